@@ -1,0 +1,37 @@
+using Toggling.Experiments;
+
+namespace Analytics.Events.FVD
+{
+    /// <summary>
+    /// Created only through the factories, so PaymentSystem is always "paypal" or "fastspring".
+    /// </summary>
+    public class ClickDiscountPayOnSinglePaymentButtonExperimentEvent : IEvent
+    {
+        public FvdSinglePaymentButtonExperiment.SinglePaymentButtonExperimentVariants ExperimentVariant { get; }
+
+        public string PaymentSystem { get; }
+
+        /// <summary>
+        /// Tags the click with the PayPal payment system.
+        /// </summary>
+        public static ClickDiscountPayOnSinglePaymentButtonExperimentEvent WithPayPal(FvdSinglePaymentButtonExperiment.SinglePaymentButtonExperimentVariants experimentVariant)
+        {
+            return new ClickDiscountPayOnSinglePaymentButtonExperimentEvent(experimentVariant, "paypal");
+        }
+
+        /// <summary>
+        /// Tags the click with the FastSpring payment system.
+        /// </summary>
+        public static ClickDiscountPayOnSinglePaymentButtonExperimentEvent WithFastSpring(FvdSinglePaymentButtonExperiment.SinglePaymentButtonExperimentVariants experimentVariant)
+        {
+            return new ClickDiscountPayOnSinglePaymentButtonExperimentEvent(experimentVariant, "fastspring");
+        }
+
+        private ClickDiscountPayOnSinglePaymentButtonExperimentEvent(FvdSinglePaymentButtonExperiment.SinglePaymentButtonExperimentVariants experimentVariant,
+                                                                     string paymentSystem)
+        {
+            ExperimentVariant = experimentVariant;
+            PaymentSystem = paymentSystem;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVD
+{
+    /// <summary>
+    /// Marker event with no payload; its type alone identifies it.
+    /// </summary>
+    public class FreeFvdForWebDownloaderApplicationCloseEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Toggling.Experiments;
+
+namespace Analytics.Events.FVD
+{
+    public class FvdShowPurchaseWithOfferwall : IEvent
+    {
+        public FvdShowPurchaseWithOfferwall(FvdSoftOfferwallExperiment.FvdSoftOfferwallExperimentVariants variant)
+        {
+            ExperimentVariant = variant;
+        }
+
+        /// <summary>
+        /// Has a public setter, so the variant can be changed after construction.
+        /// </summary>
+        public FvdSoftOfferwallExperiment.FvdSoftOfferwallExperimentVariants ExperimentVariant { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+namespace Analytics.Events.FVD
+{
+    public class StartDownloadEvent : IEvent
+    {
+        public StartDownloadEvent(string format, string duration, int videoWidth, int videoHeight, long size)
+        {
+            Format = format;
+            Duration = duration;
+            // Resolution is stored as width x height; 1920 and 1080 give "1920x1080".
+            VideoQuality = $"{videoWidth}x{videoHeight}";
+            Size = size;
+        }
+
+        public string Format { get; }
+
+        public string Duration { get; }
+
+        public string VideoQuality { get; }
+
+        public long Size { get; }
+    }
+}

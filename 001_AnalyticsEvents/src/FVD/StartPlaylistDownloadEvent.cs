@@ -1,0 +1,23 @@
+namespace Analytics.Events.FVD
+{
+    /// <summary>
+    /// Only the resolution is set at construction; the other fields are assigned afterwards.
+    /// </summary>
+    public class StartPlaylistDownloadEvent : IEvent
+    {
+        public StartPlaylistDownloadEvent(int width, int height)
+        {
+            VideoQuality = $"{width}x{height}";
+        }
+
+        public string Format { get; set; }
+
+        public string VideoQuality { get; }
+
+        public long Size { get; set; }
+
+        public string Duration { get; set; }
+
+        public int CountVideo { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using Toggling.Experiments;
+
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Records the popup design variant shown when converting without the logo.
+    /// </summary>
+    public class ClickConvertWithoutLogoNewRemoveBrandingPopupExperimentEvent : IEvent
+    {
+        public NewRemoveBrandingPopupExperiment.RemoveBrandingPopupDesignExperimentVariant Variant { get; }
+
+        public ClickConvertWithoutLogoNewRemoveBrandingPopupExperimentEvent(NewRemoveBrandingPopupExperiment.RemoveBrandingPopupDesignExperimentVariant designExperimentVariant)
+        {
+            Variant = designExperimentVariant;
+        }
+    }
+}

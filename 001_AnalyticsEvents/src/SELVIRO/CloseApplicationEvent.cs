@@ -1,0 +1,9 @@
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Marker event with no payload; its type alone identifies it.
+    /// </summary>
+    public class CloseApplicationEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Carries no data. The event type alone is the signal.
+    /// </summary>
+    public class GiraffeGoldPackPayPalClickEvent : IEvent
+    {
+        public GiraffeGoldPackPayPalClickEvent()
+        {
+        }
+    }
+}

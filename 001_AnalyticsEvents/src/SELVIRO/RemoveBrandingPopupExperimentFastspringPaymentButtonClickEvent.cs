@@ -1,0 +1,21 @@
+using Toggling.Experiments;
+
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Records the design variant and offer type for a FastSpring click; this mirrors the PayPal
+    /// event.
+    /// </summary>
+    public class RemoveBrandingPopupExperimentFastspringPaymentButtonClickEvent : IEvent
+    {
+        public NewRemoveBrandingPopupExperiment.RemoveBrandingPopupDesignExperimentVariant DesignExperimentVariant { get; }
+
+        public string OfferType { get; }
+
+        public RemoveBrandingPopupExperimentFastspringPaymentButtonClickEvent(NewRemoveBrandingPopupExperiment.RemoveBrandingPopupDesignExperimentVariant designExperimentVariant, string offerType)
+        {
+            DesignExperimentVariant = designExperimentVariant;
+            OfferType = offerType;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Toggling.Experiments;
+
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Records which popup design variant was assigned on first start.
+    /// </summary>
+    public class RemoveBrandingPopupExperimentOnFirstStartEvent : IEvent
+    {
+        public NewRemoveBrandingPopupExperiment.RemoveBrandingPopupDesignExperimentVariant Variant { get; }
+
+        public RemoveBrandingPopupExperimentOnFirstStartEvent(NewRemoveBrandingPopupExperiment
+            .RemoveBrandingPopupDesignExperimentVariant variant)
+        {
+            Variant = variant;
+        }
+    }
+}

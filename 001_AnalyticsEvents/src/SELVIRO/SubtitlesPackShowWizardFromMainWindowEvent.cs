@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+
+namespace Analytics.Events.SELVIRO
+{
+    /// <summary>
+    /// Equal when it is the same type with the same WizardSessionId, so shows in one wizard session
+    /// compare equal.
+    /// </summary>
+    public class SubtitlesPackShowWizardFromMainWindowEvent : IEvent, IWizardSessionId
+    {
+        public SubtitlesPackShowWizardFromMainWindowEvent(Guid wizardSessionId)
+        {
+            WizardSessionId = wizardSessionId;
+        }
+
+        public Guid WizardSessionId { get; }
+
+        public override bool Equals(object obj)
+        {
+            // Null or any other type yields false.
+            var @event = obj as SubtitlesPackShowWizardFromMainWindowEvent;
+            return @event != null &&
+                   WizardSessionId.Equals(@event.WizardSessionId);
+        }
+
+        public override int GetHashCode()
+        {
+            // Hash uses only WizardSessionId, which keeps it consistent with Equals.
+            return -1268064950 + EqualityComparer<Guid>.Default.GetHashCode(WizardSessionId);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+
+namespace Monetization.Packs
+{
+    /// <summary>
+    /// State machine interface
+    /// </summary>
+    public interface IGoldPackStateMachine
+    {
+        /// <summary>
+        /// runs state machine. Emit trigger with some params
+        /// </summary>
+        /// <param name="trigger">trigger to change state machine state</param>
+        /// <param name="param">object parameters for state machine</param>
+        void Fire(GoldPackStateMachineTrigger trigger, params object[] param);
+        /// <summary>
+        /// Fasting window is shown, fastspring url
+        /// </summary>
+        event EventHandler<OfferAcceptedEventArgs> UrlFastspringOpening;
+        /// <summary>
+        /// Fasting window is shown, paypal url
+        /// </summary>
+        event EventHandler<OfferAcceptedEventArgs> UrlPayPalOpening;
+        /// <summary>
+        /// Fasting window is shown
+        /// </summary>
+        event EventHandler OfferShow;
+        /// <summary>
+        /// Fasting window is shown, but we can't sell more to this user
+        /// </summary>
+        event EventHandler DiscountOfferShow;
+        /// <summary>
+        /// Enter key window was shown
+        /// </summary>
+        event EventHandler EnterKeyShow;
+        /// <summary>
+        /// key, which user types on enter key window
+        /// </summary>
+        event EventHandler<KeyChangedEventArgs> EnterKeyTyping;
+        /// <summary>
+        /// key, which user typed on enter key window and key is accepted by service
+        /// </summary>
+        event EventHandler<KeyChangedEventArgs> EnterKeyAccept;
+        /// <summary>
+        /// success dialog was shown
+        /// </summary>
+        event EventHandler SuccessDialog;
+        /// <summary>
+        /// enter key window opens because user already install pack and can enter key
+        /// </summary>
+        event EventHandler<KeyChangedEventArgs> EnterKeyInstalled;
+        /// <summary>
+        /// user clicked on  "Have a friend interested in SELVIRO? Click here to earn 25% ..." on discount offer window and our desktop app successfully opened url route
+        /// </summary>
+        event EventHandler<KeyChangedEventArgs> ReferalUrlOpening;
+        /// <summary>
+        /// event, which indicates, that business process or state machine reaches final state
+        /// </summary>
+        event Action Completed;
+        /// <summary>
+        /// shown when offer window was shown without showing barrier window. Also fires after offer is shown before showing gift window
+        /// </summary>
+        event Action NewOfferWindowShown;
+        /// <summary>
+        /// current state of state machine
+        /// </summary>
+        GoldPackSellingState CurrentState { get; }
+    }
+}

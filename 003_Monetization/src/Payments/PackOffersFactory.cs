@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using Monetization.Payments.PriceProvidersInterfaces;
+
+namespace Monetization.Payments
+{
+    /// <summary>
+    /// Builds the short, long and unlimited offer set for each pack. Every set is returned in that
+    /// order with the same currency.
+    /// </summary>
+    public class PackOffersFactory : IPackOffersFactory
+    {
+        private readonly Currency _currency;
+        private readonly bool _selviroNewDesignPurchaseWindowRbExperimentEnabled;
+
+        /// <summary>
+        /// The currency is read once here, so every offer from this instance uses it even if the
+        /// provider later reports another.
+        /// </summary>
+        public PackOffersFactory(IOfferCurrencyProvider offerCurrencyProvider, bool selviroNewDesignPurchaseWindowRbExperimentEnabled)
+        {
+            _selviroNewDesignPurchaseWindowRbExperimentEnabled = selviroNewDesignPurchaseWindowRbExperimentEnabled; 
+            _currency = offerCurrencyProvider.GetCurrency();
+        }
+
+        public IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+            // Named as three months, but GetShortPeriodPrice is paired with WebPack1, which the
+            // card store maps to a 1-month id.
+            var webPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.WebPack1, PackType.Web, OfferType.ThreeMonthsSubs, _currency);
+            var webPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.WebPack2, PackType.Web, OfferType.OneYearSubs, _currency);
+            // The unlimited entry is a plain Offer, not a SubscriptionOffer, since it is a
+            // one-time payment.
+            var webPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.WebPackUnlim, PackType.Web, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { webPack3MonthsOffer, webPack1YearOffer, webPackUnlimOffer };
+        }
+
+        public IEnumerable<IOffer> GetGoldPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+
+
+            // The short and long entries use the new subscription products, while the unlimited
+            // one keeps the older GoldPackUnlim product.
+            var goldPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.GoldPack1, PackType.Gold, OfferType.ThreeMonthsSubs, _currency);
+            var goldPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.GoldPack2, PackType.Gold, OfferType.OneYearSubs, _currency);
+            var goldPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.GoldPackUnlim, PackType.Gold, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { goldPack3MonthsOffer, goldPack1YearOffer, goldPackUnlimOffer };
+        }
+
+        public IEnumerable<IOffer> GetMegaPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+
+
+            var megaPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.MegaPack1, PackType.Mega, OfferType.ThreeMonthsSubs, _currency);
+            var megaPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.MegaPack2, PackType.Mega, OfferType.OneYearSubs, _currency);
+            var megaPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.MegaPackUnlim, PackType.Mega, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { megaPack3MonthsOffer, megaPack1YearOffer, megaPackUnlimOffer };
+        }
+
+        /// <summary>
+        /// The unlimited entry uses ConversionToMp3Unlim, not AudioPackUnlim, so the card store
+        /// resolves it to "videotomp3forever".
+        /// </summary>
+        public IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+            var conversionToMp33MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.AudioPack1, PackType.Mp3, OfferType.ThreeMonthsSubs, _currency);
+            var conversionToMp31YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.AudioPack2, PackType.Mp3, OfferType.OneYearSubs, _currency);
+            var conversionToMp3UnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.ConversionToMp3Unlim, PackType.Mp3, OfferType.Unlimited, _currency);
+            return new IOffer[] { conversionToMp33MonthsOffer, conversionToMp31YearOffer, conversionToMp3UnlimOffer };
+        }
+
+        /// <summary>
+        /// The subscription products use the "Subtitels" spelling as declared in Products.
+        /// </summary>
+        public IEnumerable<IOffer> GetSubtitlesPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+            var subtitlesPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.SubtitelsPack1, PackType.Subtitles, OfferType.ThreeMonthsSubs, _currency);
+            var subtitlesPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.SubtitelsPack2, PackType.Subtitles, OfferType.OneYearSubs, _currency);
+            var subtitlesPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.SubtitlePackUnlim, PackType.Subtitles, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { subtitlesPack3MonthsOffer, subtitlesPack1YearOffer, subtitlesPackUnlimOffer };
+        }
+
+        public IEnumerable<IOffer> GetSuperSpeedPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+            var superSpeedPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.SuperSpeedPack1, PackType.SuperSpeed, OfferType.ThreeMonthsSubs, _currency);
+            var superSpeedPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.SuperSpeedPack2, PackType.SuperSpeed, OfferType.OneYearSubs, _currency);
+            var superSpeedPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.SuperSpeedPackUnlim, PackType.SuperSpeed, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { superSpeedPack3MonthsOffer, superSpeedPack1YearOffer, superSpeedPackUnlimOffer };
+        }
+
+        /// <summary>
+        /// The experiment flag picks which product ids the remove branding offers use, and so which
+        /// store items are charged.
+        /// </summary>
+        public IEnumerable<IOffer> GetRemoveBrandingPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+            if (_selviroNewDesignPurchaseWindowRbExperimentEnabled) {
+                return GetRemoveBrandingPackOffersForDravotoPPT(subscriptionPricesProvider);
+            }
+            // Currency is passed in here because this helper is static.
+            return GetRemoveBrandingPackOffersForMediaFileConverterPPT(subscriptionPricesProvider, _currency);
+        }
+
+        private static IEnumerable<IOffer> GetRemoveBrandingPackOffersForMediaFileConverterPPT(
+            ISubscriptionPricesProvider subscriptionPricesProvider,
+            Currency currency)
+        {
+
+            var removeBranding3MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.RemoveBranding1, PackType.RemoveBranding, OfferType.ThreeMonthsSubs, currency);
+            var removeBranding1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.RemoveBranding2, PackType.RemoveBranding, OfferType.OneYearSubs, currency);
+            // The unlimited remove branding offer is tied to the GoldPack2UnlimSale product. The
+            // card store therefore charges the "dravotogoldpacktotalunlimited" item for it.
+            var removeBrandingUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.GoldPack2UnlimSale, PackType.RemoveBranding, OfferType.Unlimited, currency);
+
+            return new IOffer[] { removeBranding3MonthOffer, removeBranding1YearOffer, removeBrandingUnlimOffer };
+        }
+
+        private IEnumerable<IOffer> GetRemoveBrandingPackOffersForDravotoPPT(ISubscriptionPricesProvider subscriptionPricesProvider)
+        {
+
+            // The 1-month product is paired with OfferType.ThreeMonthsSubs, and the 6-month
+            // product with OneYearSubs. These offer types label the short and long entries, not
+            // the billing length.
+            var removeBranding1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+                Products.RemoveBranding1New1monthSBCycle, PackType.RemoveBranding, OfferType.ThreeMonthsSubs, _currency);
+            var removeBranding6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+                Products.RemoveBranding2New6monthSBCycle, PackType.RemoveBranding, OfferType.OneYearSubs, _currency);
+            var removeBrandingNewUnlimitedPayment = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+                Products.RemoveBrandingNewUnlimitedPayment, PackType.RemoveBranding, OfferType.Unlimited, _currency);
+
+            return new IOffer[] { removeBranding1MonthOffer, removeBranding6MonthsOffer, removeBrandingNewUnlimitedPayment };
+        }
+
+        /// <summary>
+        /// The price is fixed at 19 in the factory currency and not taken from any price provider.
+        /// </summary>
+        public IOffer GetSuperSalePackOffer()
+        {
+            var superSale = new Offer(19, Products.SuperSale, PackType.Super, OfferType.Unlimited, _currency);
+            return superSale;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Monetization.Services.TextProviders.InApp
+{
+    public class SuperSpeedPackInAppPaymentTextProvider : IInAppPaymentTextProvider
+    {
+        /// <summary>
+        /// Read on each access, so the title follows the current culture.
+        /// </summary>
+        public string Title
+        {
+            get { return Resources.Monetization.SELVIROInstallDravotoVideoConverterSuperSpeedPack; }
+        }
+    }
+}

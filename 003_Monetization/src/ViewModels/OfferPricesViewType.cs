@@ -1,0 +1,12 @@
+namespace Monetization.ViewModels
+{
+    /// <summary>
+    /// Layouts for the price block: two or three prices.
+    /// </summary>
+    public enum OfferPricesViewType
+    {
+        TwoPrices,
+        ThreePrices,
+        TurquoiseThreePrices
+    }
+}

@@ -1,0 +1,25 @@
+using Common.Commands;
+using DravotoCommon.Controls;
+using Monetization.Model;
+using Monetization.Model.SELVIRO;
+using Monetization.Payments;
+using Monetization.Services.SELVIRO.Branding;
+using Monetization.Services.TextProviders;
+using FastSpringOffer = Monetization.Payments.FastSpringOffer;
+using PaypalOffer = Monetization.Payments.PaypalOffer;
+using Monetization.Services.Experiment.StartScreen;
+
+namespace Monetization.ViewModels
+{
+	/// <summary>
+	/// Adds nothing to PackStateViewModel; it exists as a separate type and behaves exactly like
+	/// its base.
+	/// </summary>
+	public class PackStateViewModelNewDesignRemoveBranding : PackStateViewModel
+	{
+		public PackStateViewModelNewDesignRemoveBranding(IPackFormsTextProvider textProvider)
+			: base (textProvider)
+		{
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Monetization.Packs.KnownPacks;
+
+namespace Monetization.Views.CustomControls
+{
+  /// <summary>
+  /// Interaction logic for CustomizedPriceSelectButtonsControl.xaml
+  /// </summary>
+  public partial class CustomizedPriceSelectButtonsControl
+  {
+    /// <summary>
+    /// Its XAML holds only an empty Grid, so nothing renders.
+    /// </summary>
+    public CustomizedPriceSelectButtonsControl()
+    {
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,11 @@
+namespace Monetization.Views.CustomControls
+{
+    /// <summary>
+    /// Marker styles for list bullets.
+    /// </summary>
+    public enum ListMarkerStyle
+    {
+        Orange,
+        Gradient
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using Monetization.Packs.KnownPacks;
+
+namespace Monetization.Views.CustomControls
+{
+  public partial class PriceSelectButtonsControlNewDesign
+  {
+    /// <summary>
+    /// Discount panels and labels are declared in XAML only.
+    /// </summary>
+    public PriceSelectButtonsControlNewDesign()
+    {
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Monetization.Wizards.Downloader
+{
+	/// <summary>
+	/// Makes a premium pack wizard with no form source argument.
+	/// </summary>
+	public interface IPremiumPackSellingWizardFactory
+	{
+		IPremiumPackSellingWizard CreateInstance();
+	}
+}

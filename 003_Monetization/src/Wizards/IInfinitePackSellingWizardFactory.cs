@@ -1,0 +1,10 @@
+namespace Monetization.Wizards
+{
+	/// <summary>
+	/// Makes a new infinite pack wizard; no form source is recorded.
+	/// </summary>
+	public interface IInfinitePackSellingWizardFactory
+	{
+		IInfinitePackSellingWizard CreateInstance();
+	}
+}

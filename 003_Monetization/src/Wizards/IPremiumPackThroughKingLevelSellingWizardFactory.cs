@@ -1,0 +1,10 @@
+namespace Monetization.Wizards
+{
+    /// <summary>
+    /// Gives each call its own wizard instance.
+    /// </summary>
+    public interface IPremiumPackThroughKingLevelSellingWizardFactory
+    {
+        IPremiumPackThroughKingLevelSellingWizard CreateInstance();
+    }
+}

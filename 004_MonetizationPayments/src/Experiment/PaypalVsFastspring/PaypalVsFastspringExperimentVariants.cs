@@ -1,0 +1,11 @@
+namespace Monetization.Payments.Experiment.PaypalVsFastspring
+{
+    /// <summary>
+    /// Variant names are likely turned into stored strings, so renaming one orphans saved values.
+    /// </summary>
+    public enum PaypalVsFastspringExperimentVariants
+    {
+        Classic_FS,
+        PayPal
+    }
+}

@@ -1,0 +1,10 @@
+namespace Monetization.Payments
+{
+    /// <summary>
+    /// Decides the currency offers are shown and charged in.
+    /// </summary>
+    public interface IOfferCurrencyProvider
+    {
+        Currency GetCurrency();
+    }
+}

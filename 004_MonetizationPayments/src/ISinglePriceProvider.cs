@@ -1,0 +1,10 @@
+namespace Monetization.Payments
+{
+    /// <summary>
+    /// Price of a single pack purchase.
+    /// </summary>
+    public interface ISinglePriceProvider
+    {
+        double GetPackPrice();
+    }
+}

@@ -1,0 +1,13 @@
+namespace Monetization.Payments
+{
+    /// <summary>
+    /// Purchase term of an offer; subscriptions recur monthly or every six months.
+    /// </summary>
+    public enum OfferType
+    {
+        OneYear,
+        Unlimited,
+        SubscriptionMonth,
+        SubscriptionSixMonths
+    }
+}

@@ -1,0 +1,12 @@
+namespace Toggling
+{
+    /// <summary>
+    /// Switched on only when this name is passed on the command line, matching the base class name.
+    /// </summary>
+    public class AfterConvertationOfferFeature : CommandLineBasedIncompleteFeature
+    {
+        public AfterConvertationOfferFeature()
+            : base("AfterConvertationOfferFeature")
+        { }
+    }
+}

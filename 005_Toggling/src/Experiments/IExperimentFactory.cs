@@ -1,0 +1,12 @@
+namespace Toggling.Experiments
+{
+    public interface IExperimentFactory<out TVariant>
+    {
+        /// <summary>
+        /// Returns a single configured experiment of this variant type.
+        /// </summary>
+        IExperiment<TVariant> GetExperiment();
+
+    }
+
+}
