@@ -1,10 +1,8 @@
 namespace Toggling.Experiments {
-    public interface IExperimentVariantStorage {
-        void Save(string key, string value);
-        string Load(string key);
-        /// <summary>
-        /// Lets callers tell a missing key apart from a stored value.
-        /// </summary>
-        bool ValueExists(string key);
+    /// <summary>
+    /// The experiments' name for <see cref="IVariantStorage"/>: Save, Load and ValueExists, which
+    /// lets callers tell a missing key apart from a stored value.
+    /// </summary>
+    public interface IExperimentVariantStorage : IVariantStorage {
     }
 }

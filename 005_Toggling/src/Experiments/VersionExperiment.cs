@@ -23,6 +23,7 @@ namespace Toggling.Experiments {
 
         public TVariant Variant => _wrappedExperiment.Variant;
         public bool IsFirstLaunched => _wrappedExperiment.IsFirstLaunched;
+        public bool IsFinished => _wrappedExperiment.IsFinished;
         /// <summary>
         /// Computed on first read and cached; a null result is recomputed on each read.
         /// </summary>

@@ -1,4 +1,3 @@
-using Foundation;
 using Toggling;
 
 namespace Toggling.Experiments.SinglePaymentButton
