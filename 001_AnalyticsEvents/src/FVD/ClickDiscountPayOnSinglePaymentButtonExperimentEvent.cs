@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using FvdSinglePaymentButtonExperiment = Toggling.Experiments.FvdSinglePaymentButtonExperiment;
 
 namespace Analytics.Events.FVD
 {

@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using FvdSoftOfferwallExperiment = Toggling.Experiments.FvdSoftOfferwallExperiment;
 
 namespace Analytics.Events.FVD
 {

@@ -1,6 +1,7 @@
 using System;
 using Analytics.Events.FVD;
 using Toggling.Experiments;
+using FvdSinglePaymentButtonExperiment = Toggling.Experiments.FvdSinglePaymentButtonExperiment;
 
 namespace Analytics.Events.FVD
 {

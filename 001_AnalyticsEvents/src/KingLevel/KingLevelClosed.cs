@@ -1,4 +1,3 @@
-using PlatformSettings;
 
 namespace Analytics.Events.KingLevel
 {

@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using AaExperiment = Toggling.Experiments.AaExperiment;
 
 namespace Analytics.Events.SELVIRO
 {

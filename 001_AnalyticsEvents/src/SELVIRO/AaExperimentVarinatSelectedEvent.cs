@@ -1,5 +1,6 @@
 using Analytics.Events;
 using Toggling.Experiments;
+using AaExperiment = Toggling.Experiments.AaExperiment;
 
 namespace Analytics.Events.SELVIRO
 {

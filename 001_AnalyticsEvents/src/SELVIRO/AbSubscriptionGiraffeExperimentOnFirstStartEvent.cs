@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using AbSubscriptionGiraffeExperiment = Toggling.Experiments.AbSubscriptionGiraffeExperiment;
 
 namespace Analytics.Events.SELVIRO
 {

@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using NewRemoveBrandingPopupExperiment = Toggling.Experiments.NewRemoveBrandingPopupExperiment;
 
 namespace Analytics.Events.SELVIRO
 {

@@ -1,4 +1,5 @@
 using Toggling.Experiments;
+using PreselectedCrossSellItemsExperiment = Toggling.Experiments.PreselectedCrossSellItemsExperiment;
 
 namespace Analytics.Events.SELVIRO
 {

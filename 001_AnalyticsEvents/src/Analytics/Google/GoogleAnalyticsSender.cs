@@ -649,9 +649,9 @@ namespace Analytics.Google
                     SendGoogleAnalyticsEventOnce(GetEventKey(showOfferEvent), FvdExperimentsTrackingId, FvdSinglePaymentButton, "show_offer", showOfferEvent.ExperimentVariant);
                     break;
                 case ClickPayOnSinglePaymentButtonExperimentEvent clickPayEvent:
-                    // Only the Control variant maps to "click". Every other variant is reported as
+                    // Only the Enabled (single button) variant maps to "click". Every other variant is reported as
                     // "click_two_buttons".
-                    var clickAction = clickPayEvent.ExperimentVariant == SinglePaymentButtonExperimentVariants.Control ? "click" : "click_two_buttons";
+                    var clickAction = clickPayEvent.ExperimentVariant == SinglePaymentButtonExperimentVariants.Enabled ? "click" : "click_two_buttons";
                     SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, clickAction, clickPayEvent.PaymentSystem);
                     break;
                 case FirstLaunchWithSingleButtonExperimentEvent firstLaunchEvent:
@@ -662,15 +662,15 @@ namespace Analytics.Google
                     SendGoogleAnalyticsEventOnce(GetEventKey(showDiscountOfferEvent), FvdExperimentsTrackingId, FvdSinglePaymentButton, "show_discount_offer", showDiscountOfferEvent.SinglePaymentButtonExperimentVariant.ToString());
                     break;
                 case ClickDiscountPayOnSinglePaymentButtonExperimentEvent clickDiscountPayEvent:
-                    var paramAction = clickDiscountPayEvent.ExperimentVariant == SinglePaymentButtonExperimentVariants.Control ? "click_discount_single_button" : "click_discount_two_buttons";
+                    var paramAction = clickDiscountPayEvent.ExperimentVariant == SinglePaymentButtonExperimentVariants.Enabled ? "click_discount_single_button" : "click_discount_two_buttons";
                     SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, paramAction , clickDiscountPayEvent.PaymentSystem);
                     break;
                 
                 // New design RB experiment
                 case NewDesignRbExperimentFirstLaunchEvent newDesignFirstLaunchEvent:
-                    // The Control variant maps to the "new design" action and every other variant
+                    // The Enabled variant maps to the "new design" action and every other variant
                     // maps to "old design". Changing this mapping splits the historical series.
-                    var launchVariant = newDesignFirstLaunchEvent.ExperimentVariant == SelviroNewDesignRbExperimentVariants.Control
+                    var launchVariant = newDesignFirstLaunchEvent.ExperimentVariant == SelviroNewDesignRbExperimentVariants.Enabled
                         ? "open_selviro_new_design_RB"
                         : "open_selviro_old_design_RB";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, NewDesignRbExperiment, launchVariant);
@@ -678,9 +678,9 @@ namespace Analytics.Google
                 
                 // Remove Branding Popup experiment
                 case RemoveBrandingPopupExperimentOnFirstStartEvent popupFirstStartEvent:
-                    // As with the design experiment, Control reports the "new" popup and any other
+                    // As with the design experiment, the new design reports the "new" popup and any other
                     // variant reports the "old" one.
-                    var popupVariant = popupFirstStartEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var popupVariant = popupFirstStartEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? "open_selviro_new_RB_popup"
                         : "open_selviro_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, popupVariant);
@@ -699,19 +699,19 @@ namespace Analytics.Google
                     break;
                 
                 case ShowRemoveBrandingPopupWithExperimentEvent showPopupEvent:
-                    var notificationVariant = showPopupEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var notificationVariant = showPopupEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? "show_notification_popup_new_RB_popup"
                         : "show_notification_popup_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, notificationVariant);
                     break;
                 case ClickConvertWithoutLogoNewRemoveBrandingPopupExperimentEvent convertWithoutLogoEvent:
-                    var withoutLogoVariant = convertWithoutLogoEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var withoutLogoVariant = convertWithoutLogoEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? "click_convert_without_logo_new_RB_popup"
                         : "click_convert_without_logo_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, withoutLogoVariant);
                     break;
                 case ClickConvertWithLogoNewRemoveBrandingPopupExperimentEvent convertWithLogoEvent:
-                    var withLogoVariant = convertWithLogoEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var withLogoVariant = convertWithLogoEvent.Variant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? "click_convert_with_logo_new_RB_popup"
                         : "click_convert_with_logo_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, withLogoVariant);
@@ -722,13 +722,13 @@ namespace Analytics.Google
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, "click_close_old_RB_popup");
                     break;
                 case RemoveBrandingPopupExperimentFastspringPaymentButtonClickEvent popupFastspringClickEvent:
-                    var cardVariant = popupFastspringClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var cardVariant = popupFastspringClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? $"pay_selected_card_new_RB_popup"
                         : $"pay_selected_card_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, cardVariant, popupFastspringClickEvent.OfferType);
                     break;
                 case RemoveBrandingPopupExperimentPaypalPaymentButtonClickEvent popupPaypalClickEvent:
-                    var paypalVariant = popupPaypalClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.Control
+                    var paypalVariant = popupPaypalClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
                         ? $"pay_selected_paypal_new_RB_popup"
                         : $"pay_selected_paypal_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, paypalVariant, popupPaypalClickEvent.OfferType);

@@ -1,0 +1,9 @@
+namespace Analytics.UserBehaviour
+{
+    /// <summary>
+    /// One user-behaviour record, batched and posted as JSON by AccumulativeHttpSenderWrapper.
+    /// </summary>
+    public class UserBehaviourEvent
+    {
+    }
+}
