@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Toggling;
 using Xunit;
 
@@ -13,6 +14,14 @@ namespace Tests.Toggling
             Assert.Equal("", arguments["FunnelsFeature"]);
             Assert.Equal("fast", arguments["Mode"]);
             Assert.False(arguments.ArgumentDictionary.ContainsKey("C:\\Program Files\\app.exe"));
+        }
+
+        [Fact]
+        public void RepeatedOptionBecomesAList()
+        {
+            var arguments = Arguments.Parse("app.exe -x=a -x=b -x=c");
+
+            Assert.Equal(new List<object> { "a", "b", "c" }, arguments["x"]);
         }
     }
 }
