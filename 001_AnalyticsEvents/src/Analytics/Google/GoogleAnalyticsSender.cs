@@ -638,10 +638,9 @@ namespace Analytics.Google
                     break;
                 
                 case RemoteExperimentDeterminationEvent remoteDeterminationEvent :
-                    // TimeSpan.Seconds is only the seconds part, from 0 to 59, not the total. For
-                    // example, 75 seconds elapsed gives "15". This differs from the TotalSeconds
-                    // used for the payability rate above.
-                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService, remoteDeterminationEvent.DeterminationStatus, remoteDeterminationEvent.TimerElapsed.Seconds.ToString());
+                    // Whole seconds, truncated toward zero, as for the payability rate above. For
+                    // example, 75 seconds elapsed gives "75".
+                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService, remoteDeterminationEvent.DeterminationStatus, ((int) remoteDeterminationEvent.TimerElapsed.TotalSeconds).ToString());
                     break;
                 
                 // Remove Branding Single Payment Button Experiment

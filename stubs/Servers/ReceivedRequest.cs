@@ -1,0 +1,39 @@
+// Stands in for the outside web services the code calls: one request the stand-in received.
+using System.Collections.Generic;
+
+namespace Servers
+{
+    public class ReceivedRequest
+    {
+        public ReceivedRequest(string method, string path, string query, string contentType, string body,
+            IReadOnlyDictionary<string, string> form)
+        {
+            Method = method;
+            Path = path;
+            Query = query;
+            ContentType = contentType;
+            Body = body;
+            Form = form;
+        }
+
+        public string Method { get; }
+
+        public string Path { get; }
+
+        public string Query { get; }
+
+        public string ContentType { get; }
+
+        public string Body { get; }
+
+        /// <summary>
+        /// The fields of a form-urlencoded body; empty for any other body.
+        /// </summary>
+        public IReadOnlyDictionary<string, string> Form { get; }
+
+        public override string ToString()
+        {
+            return $"{Method} {Path}{Query} {Body}";
+        }
+    }
+}
