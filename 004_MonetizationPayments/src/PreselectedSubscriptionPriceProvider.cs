@@ -1,3 +1,5 @@
+using Monetization.Payments.PriceProvidersInterfaces;
+
 namespace Monetization.Payments
 {
     /// <summary>

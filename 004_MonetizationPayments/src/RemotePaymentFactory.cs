@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using Analytics;
 using Common.Experiments.Tools;
-using Common.Monetization;
 using Common.Tools;
 using Common.Tools.PaymentLinkExperiments;
 using Monetization.Payments.DefaultPaymentUriProviders;

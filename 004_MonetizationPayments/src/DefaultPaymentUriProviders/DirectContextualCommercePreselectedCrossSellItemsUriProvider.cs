@@ -23,7 +23,7 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
                 ? new Uri("https://direct.dravoto.com")
                 : new Uri("http://staging-direct.dravoto.com");
 
-            // The registry may return null; the query then reports the Control variant.
+            // The registry may return null; the query then reports the OnePreselected variant.
             _preselectedCrossSellItemsExperiment = availableExperimentsRegistry.Get<PreselectedCrossSellItemsExperiment, PreselectedCrossSellItemsExperimentVariant>();
         }
 
@@ -38,7 +38,7 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
                 {"price", queryParameters.Price},
                 {"productName", queryParameters.ProductName},
                 {"referrer", queryParameters.Referrer},
-                {"preselectedCrossSellItemsExperiment", _preselectedCrossSellItemsExperiment?.Variant.ToString() ?? PreselectedCrossSellItemsExperimentVariant.Control.ToString()}
+                {"preselectedCrossSellItemsExperiment", _preselectedCrossSellItemsExperiment?.Variant.ToString() ?? PreselectedCrossSellItemsExperimentVariant.OnePreselected.ToString()}
             };
 
             // Form encoding escapes every value, e.g. a referrer "a b&c" becomes "a+b%26c". It
