@@ -6,7 +6,7 @@ namespace Servers
     public class ReceivedRequest
     {
         public ReceivedRequest(string method, string path, string query, string contentType, string body,
-            IReadOnlyDictionary<string, string> form)
+            IReadOnlyDictionary<string, string> form, IReadOnlyDictionary<string, string> headers)
         {
             Method = method;
             Path = path;
@@ -14,6 +14,7 @@ namespace Servers
             ContentType = contentType;
             Body = body;
             Form = form;
+            Headers = headers;
         }
 
         public string Method { get; }
@@ -30,6 +31,11 @@ namespace Servers
         /// The fields of a form-urlencoded body; empty for any other body.
         /// </summary>
         public IReadOnlyDictionary<string, string> Form { get; }
+
+        /// <summary>
+        /// The request headers, names compared without case.
+        /// </summary>
+        public IReadOnlyDictionary<string, string> Headers { get; }
 
         public override string ToString()
         {

@@ -23,6 +23,8 @@ namespace Servers
             {
                 ["/collect"] = AnalyticsEndpoints.Collect,
                 ["/userbehaviour/events_receiver.php"] = AnalyticsEndpoints.ReceiveEvents,
+                ["/paypal_payment_url_provider.php"] = PaymentEndpoints.PayPalPaymentUrl,
+                ["/payment"] = PaymentEndpoints.Payment,
             };
         }
 
@@ -30,6 +32,15 @@ namespace Servers
         /// Path -> endpoint; a request to any other path is recorded and answered 404.
         /// </summary>
         public IDictionary<string, Func<ReceivedRequest, Answer>> Handlers { get; }
+
+        /// <summary>
+        /// The paths the code asks with GET; every other endpoint takes a POST.
+        /// </summary>
+        private static readonly ISet<string> GetPaths = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "/paypal_payment_url_provider.php",
+            "/payment",
+        };
 
         public int Port { get; private set; }
 
@@ -114,9 +125,9 @@ namespace Servers
             {
                 answer = Answer.Text(404, "no such path: " + request.Path);
             }
-            else if (request.Method != "POST")
+            else if (request.Method != (GetPaths.Contains(request.Path) ? "GET" : "POST"))
             {
-                answer = Answer.Text(405, "POST expected");
+                answer = Answer.Text(405, (GetPaths.Contains(request.Path) ? "GET" : "POST") + " expected");
             }
             else
             {
@@ -126,6 +137,10 @@ namespace Servers
             var response = context.Response;
             response.StatusCode = answer.StatusCode;
             response.ContentType = answer.ContentType;
+            foreach (var header in answer.Headers)
+            {
+                response.AddHeader(header.Key, header.Value);
+            }
             response.ContentLength64 = answer.Body.Length;
             response.OutputStream.Write(answer.Body, 0, answer.Body.Length);
             response.Close();
@@ -149,7 +164,9 @@ namespace Servers
                 }
             }
 
-            return new ReceivedRequest(request.HttpMethod, request.Url.AbsolutePath, request.Url.Query, request.ContentType, body, form);
+            var headers = request.Headers.AllKeys.ToDictionary(name => name, name => request.Headers[name], StringComparer.OrdinalIgnoreCase);
+
+            return new ReceivedRequest(request.HttpMethod, request.Url.AbsolutePath, request.Url.Query, request.ContentType, body, form, headers);
         }
 
         private static int FindFreePort()
