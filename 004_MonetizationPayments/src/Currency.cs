@@ -6,6 +6,7 @@ namespace Monetization.Payments
     public enum Currency
     {
         Usd,
-        Euro
+        Euro,
+        Unknown
     }
 }

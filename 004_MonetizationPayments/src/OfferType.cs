@@ -8,6 +8,9 @@ namespace Monetization.Payments
         OneYear,
         Unlimited,
         SubscriptionMonth,
-        SubscriptionSixMonths
+        SubscriptionSixMonths,
+        Subscription,
+        Original,
+        StaticProlongation
     }
 }

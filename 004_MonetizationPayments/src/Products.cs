@@ -89,6 +89,11 @@ namespace Monetization.Payments
 
         FvdKingLevel = 65,
         FvdRemoveBrandingSubscriptionMonth = 66,
-        FvdPremiumPackSubscriptionMonth = 67
+        FvdPremiumPackSubscriptionMonth = 67,
+
+        FvdTotalPackUnlimited = 68,
+        FvdTotalPackOneYear = 69,
+        FvdTotalPackSale = 70,
+        FvdTotalPack = 71
     }
 }

@@ -26,11 +26,11 @@ namespace Monetization.Payments
         {
             switch (product)
             {
-                case Products.AudioUnlimited:
+                case Products.InfinitePackUnlimited:
                     return "dravotoaudioconverterinfinitepackunlimited";
-                case Products.Audio1Year:
+                case Products.InfinitePackOneYear:
                     return "dravotoaudioconverterinfinitepack1year";
-                case Products.None:
+                case Products.Unknown:
                     throw new System.InvalidOperationException("Unknown product");
                 default:
                     throw new System.ArgumentOutOfRangeException();

@@ -23,11 +23,11 @@ namespace Monetization.Payments
 			switch (product)
 			{
 				// Only the two audio pack products are mapped; every other product throws.
-				case Products.AudioPackUnlim:
+				case Products.InfinitePackUnlimited:
 					return "dravotoaudioconverterinfinitepackunlimitedppt";
-				case Products.AudioPack1Year:
+				case Products.InfinitePackOneYear:
 					return "dravotoaudioconverterinfinitepack1yearppt";
-				case Products.None:
+				case Products.Unknown:
 					throw new InvalidOperationException("Unknown product");
 				default:
 					throw new ArgumentOutOfRangeException();

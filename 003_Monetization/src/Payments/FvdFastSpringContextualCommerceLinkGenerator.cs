@@ -41,33 +41,33 @@ namespace Monetization.Payments
             {
                 //FVD
                 #region Deprecated products
-                case Products.FvdPremiumPackUnlim:
+                case Products.PremiumUnlimited:
                     return "dravotovideodownloaderpremiumpackunlimited";
-                case Products.FvdPremiumPack1Year:
+                case Products.PremiumOneYear:
                     return "dravotovideodownloaderpremiumpack1year";
                 // Three sale products share the id "premiumpacksale".
-                case Products.FvdPremiumPackSale:
+                case Products.PremiumSale:
                     return "premiumpacksale";
-                case Products.FvdPremiumConversionUnlim:
+                case Products.ConversionPremiumUnlimited:
                     return "premiumconversionunlimited";
-                case Products.FvdPremiumConversion1Year:
+                case Products.ConversionPremiumOneYear:
                     return "premiumconversion1year";
-                case Products.FvdPremiumPackSale85:
+                case Products.ConversionPremiumSale:
                     return "premiumpacksale";
-                case Products.FvdTotalPackUnlim:
+                case Products.FvdTotalPackUnlimited:
                     return "fvdpremiumpackunlimited";
                 case Products.FvdTotalPack:
                     return "fvdpremiumpack";
-                case Products.FvdTotalPack1Year:
+                case Products.FvdTotalPackOneYear:
                     return "fvdpremiumpack1year";
                 case Products.FvdTotalPackSale:
                     return "premiumpacksale";
-                case Products.FvdRemoveBranding1Month:
+                case Products.FvdRemoveBrandingSubscriptionMonth:
                     return "dravotovideodownloaderremovebranding1month";
-                case Products.FvdPremiumPack1Month:
+                case Products.FvdPremiumPackSubscriptionMonth:
                     return "dravotovideodownloaderpremiumpack1month";
                 #endregion
-                case Products.None:
+                case Products.Unknown:
                     throw new InvalidOperationException("Unknown product");
                 default:
                     throw new ArgumentOutOfRangeException();

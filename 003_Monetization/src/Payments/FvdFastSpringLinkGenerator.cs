@@ -57,34 +57,34 @@ namespace Monetization.Payments
             switch (product)
             {
 #region Free Video Downloader
-                case Products.FVDDownloaderPremiumPackUnlimited:
+                case Products.PremiumUnlimited:
                     return "dravotovideodownloaderpremiumpackunlimited";
-                case Products.FVDDownloaderPremiumPackOneYear:
+                case Products.PremiumOneYear:
                     return "dravotovideodownloaderpremiumpack1year";
                 // All three OneYearSales products map to the same id, "premiumpacksale".
-                case Products.FVDDownloaderPremiumPackOneYearSales:
+                case Products.PremiumSale:
                     return "premiumpacksale";
 #endregion
 #region Free Video Converter
-                case Products.SELVIRODownloaderPremiumPackUnlimited:
+                case Products.ConversionPremiumUnlimited:
                     return "premiumconversionunlimited";
-                case Products.SELVIRODownloaderPremiumPackOneYear:
+                case Products.ConversionPremiumOneYear:
                     return "premiumconversion1year";
-                case Products.SELVIRODownloaderPremiumPackOneYearSales:
+                case Products.ConversionPremiumSale:
                     return "premiumpacksale";
 #endregion
 #region Fvd
-                case Products.FVDPremiumPackUnlimited:
+                case Products.FvdTotalPackUnlimited:
                     return "fvdpremiumpackunlimited";
-                case Products.FVDPremiumPackOneYear:
+                case Products.FvdTotalPackOneYear:
                     return "fvdpremiumpack1year";
-                case Products.FVDPremiumPackOneYearSales:
+                case Products.FvdTotalPackSale:
                     return "premiumpacksale";
 #endregion
 #region FVl
-                case Products.FVLRemoveCopyright:
+                case Products.FvdRemoveBrandingSubscriptionMonth:
                     return "dravotovideodownloaderremovebranding1month";
-                case Products.FVLMonthlySubscription:
+                case Products.FvdPremiumPackSubscriptionMonth:
                     return "dravotovideodownloaderpremiumpack1month";
 
                 case Products.Unknown:

@@ -27,13 +27,13 @@ namespace Monetization.Payments
             // Named as three months, but GetShortPeriodPrice is paired with WebPack1, which the
             // card store maps to a 1-month id.
             var webPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.WebPack1, PackType.Web, OfferType.ThreeMonthsSubs, _currency);
+                Products.WebPackOneMonthSubscription, PackType.Web, OfferType.SubscriptionMonth, _currency);
             var webPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.WebPack2, PackType.Web, OfferType.OneYearSubs, _currency);
+                Products.WebPackSixMonthsSubscription, PackType.Web, OfferType.SubscriptionSixMonths, _currency);
             // The unlimited entry is a plain Offer, not a SubscriptionOffer, since it is a
             // one-time payment.
             var webPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.WebPackUnlim, PackType.Web, OfferType.Unlimited, _currency);
+                Products.WebPackUnlimited, PackType.Web, OfferType.Unlimited, _currency);
 
             return new IOffer[] { webPack3MonthsOffer, webPack1YearOffer, webPackUnlimOffer };
         }
@@ -45,11 +45,11 @@ namespace Monetization.Payments
             // The short and long entries use the new subscription products, while the unlimited
             // one keeps the older GoldPackUnlim product.
             var goldPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.GoldPack1, PackType.Gold, OfferType.ThreeMonthsSubs, _currency);
+                Products.GoldPackOneMonthSubscription, PackType.Gold, OfferType.SubscriptionMonth, _currency);
             var goldPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.GoldPack2, PackType.Gold, OfferType.OneYearSubs, _currency);
+                Products.GoldPackSixMonthsSubscription, PackType.Gold, OfferType.SubscriptionSixMonths, _currency);
             var goldPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.GoldPackUnlim, PackType.Gold, OfferType.Unlimited, _currency);
+                Products.GoldPackUnlimited, PackType.Gold, OfferType.Unlimited, _currency);
 
             return new IOffer[] { goldPack3MonthsOffer, goldPack1YearOffer, goldPackUnlimOffer };
         }
@@ -59,11 +59,11 @@ namespace Monetization.Payments
 
 
             var megaPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.MegaPack1, PackType.Mega, OfferType.ThreeMonthsSubs, _currency);
+                Products.MegaPackOneMonthSubscription, PackType.Mega, OfferType.SubscriptionMonth, _currency);
             var megaPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.MegaPack2, PackType.Mega, OfferType.OneYearSubs, _currency);
+                Products.MegaPackSixMonthsSubscription, PackType.Mega, OfferType.SubscriptionSixMonths, _currency);
             var megaPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.MegaPackUnlim, PackType.Mega, OfferType.Unlimited, _currency);
+                Products.MegaPackUnlimited, PackType.Mega, OfferType.Unlimited, _currency);
 
             return new IOffer[] { megaPack3MonthsOffer, megaPack1YearOffer, megaPackUnlimOffer };
         }
@@ -75,11 +75,11 @@ namespace Monetization.Payments
         public IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var conversionToMp33MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.AudioPack1, PackType.Mp3, OfferType.ThreeMonthsSubs, _currency);
+                Products.Mp3PackOneMonthSubscription, PackType.Mp3, OfferType.SubscriptionMonth, _currency);
             var conversionToMp31YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.AudioPack2, PackType.Mp3, OfferType.OneYearSubs, _currency);
+                Products.Mp3PackSixMonthsSubscription, PackType.Mp3, OfferType.SubscriptionSixMonths, _currency);
             var conversionToMp3UnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.ConversionToMp3Unlim, PackType.Mp3, OfferType.Unlimited, _currency);
+                Products.Mp3PackUnlimited, PackType.Mp3, OfferType.Unlimited, _currency);
             return new IOffer[] { conversionToMp33MonthsOffer, conversionToMp31YearOffer, conversionToMp3UnlimOffer };
         }
 
@@ -89,11 +89,11 @@ namespace Monetization.Payments
         public IEnumerable<IOffer> GetSubtitlesPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var subtitlesPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.SubtitelsPack1, PackType.Subtitles, OfferType.ThreeMonthsSubs, _currency);
+                Products.SubtitlesPackOneMonthSubscription, PackType.Subtitles, OfferType.SubscriptionMonth, _currency);
             var subtitlesPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.SubtitelsPack2, PackType.Subtitles, OfferType.OneYearSubs, _currency);
+                Products.SubtitlesPackSixMonthsSubscription, PackType.Subtitles, OfferType.SubscriptionSixMonths, _currency);
             var subtitlesPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.SubtitlePackUnlim, PackType.Subtitles, OfferType.Unlimited, _currency);
+                Products.SubtitlesPackUnlimited, PackType.Subtitles, OfferType.Unlimited, _currency);
 
             return new IOffer[] { subtitlesPack3MonthsOffer, subtitlesPack1YearOffer, subtitlesPackUnlimOffer };
         }
@@ -101,11 +101,11 @@ namespace Monetization.Payments
         public IEnumerable<IOffer> GetSuperSpeedPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var superSpeedPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.SuperSpeedPack1, PackType.SuperSpeed, OfferType.ThreeMonthsSubs, _currency);
+                Products.SuperSpeedPackOneMonthSubscription, PackType.SuperSpeed, OfferType.SubscriptionMonth, _currency);
             var superSpeedPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.SuperSpeedPack2, PackType.SuperSpeed, OfferType.OneYearSubs, _currency);
+                Products.SuperSpeedPackSixMonthsSubscription, PackType.SuperSpeed, OfferType.SubscriptionSixMonths, _currency);
             var superSpeedPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.SuperSpeedPackUnlim, PackType.SuperSpeed, OfferType.Unlimited, _currency);
+                Products.SuperSpeedPackUnlimited, PackType.SuperSpeed, OfferType.Unlimited, _currency);
 
             return new IOffer[] { superSpeedPack3MonthsOffer, superSpeedPack1YearOffer, superSpeedPackUnlimOffer };
         }
@@ -129,13 +129,13 @@ namespace Monetization.Payments
         {
 
             var removeBranding3MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.RemoveBranding1, PackType.RemoveBranding, OfferType.ThreeMonthsSubs, currency);
+                Products.RemoveBrandingPackOneMonthSubscription, PackType.RemoveBranding, OfferType.SubscriptionMonth, currency);
             var removeBranding1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.RemoveBranding2, PackType.RemoveBranding, OfferType.OneYearSubs, currency);
+                Products.RemoveBrandingPackSixMonthsSubscription, PackType.RemoveBranding, OfferType.SubscriptionSixMonths, currency);
             // The unlimited remove branding offer is tied to the GoldPack2UnlimSale product. The
             // card store therefore charges the "dravotogoldpacktotalunlimited" item for it.
             var removeBrandingUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.GoldPack2UnlimSale, PackType.RemoveBranding, OfferType.Unlimited, currency);
+                Products.RemoveBrandingPackUnlimited, PackType.RemoveBranding, OfferType.Unlimited, currency);
 
             return new IOffer[] { removeBranding3MonthOffer, removeBranding1YearOffer, removeBrandingUnlimOffer };
         }
@@ -143,15 +143,14 @@ namespace Monetization.Payments
         private IEnumerable<IOffer> GetRemoveBrandingPackOffersForDravotoPPT(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
 
-            // The 1-month product is paired with OfferType.ThreeMonthsSubs, and the 6-month
-            // product with OneYearSubs. These offer types label the short and long entries, not
-            // the billing length.
+            // The 1-month product is paired with OfferType.SubscriptionMonth, and the 6-month
+            // product with SubscriptionSixMonths.
             var removeBranding1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
-                Products.RemoveBranding1New1monthSBCycle, PackType.RemoveBranding, OfferType.ThreeMonthsSubs, _currency);
+                Products.RemoveBrandingPackNewDesignOneMonthSubscription, PackType.RemoveBranding, OfferType.SubscriptionMonth, _currency);
             var removeBranding6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
-                Products.RemoveBranding2New6monthSBCycle, PackType.RemoveBranding, OfferType.OneYearSubs, _currency);
+                Products.RemoveBrandingPackNewDesignSixMonthsSubscription, PackType.RemoveBranding, OfferType.SubscriptionSixMonths, _currency);
             var removeBrandingNewUnlimitedPayment = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-                Products.RemoveBrandingNewUnlimitedPayment, PackType.RemoveBranding, OfferType.Unlimited, _currency);
+                Products.RemoveBrandingPackNewDesignUnlimited, PackType.RemoveBranding, OfferType.Unlimited, _currency);
 
             return new IOffer[] { removeBranding1MonthOffer, removeBranding6MonthsOffer, removeBrandingNewUnlimitedPayment };
         }
@@ -161,7 +160,7 @@ namespace Monetization.Payments
         /// </summary>
         public IOffer GetSuperSalePackOffer()
         {
-            var superSale = new Offer(19, Products.SuperSale, PackType.Super, OfferType.Unlimited, _currency);
+            var superSale = new Offer(19, Products.SuperSalePack, PackType.SuperSale, OfferType.Unlimited, _currency);
             return superSale;
         }
     }

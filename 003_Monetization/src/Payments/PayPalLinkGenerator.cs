@@ -45,119 +45,119 @@ namespace Monetization.Payments
         {
             switch (product)
             {
-                case Products.AudioPackUnlim:
+                case Products.InfinitePackUnlimited:
                     return "dravotoaudioconverterinfinitepackunlimited";
-                case Products.AudioPack1Year:
+                case Products.InfinitePackOneYear:
                     return "dravotoaudioconverterinfinitepack1year";
-                case Products.MegaPackUnlim:
+                case Products.MegaPackUnlimited:
                     return "dravotovideoconvertermegapackunlimited";
-                case Products.MegaPack1Year:
+                case Products.MegaPackOneYear:
                     return "dravotovideoconvertermegapack1year";
-                case Products.WebPack1Year:
+                case Products.WebPackOneYear:
                     return "dravotovideoconverterwebpack1year";
-                case Products.WebPackUnlim:
+                case Products.WebPackUnlimited:
                     return "dravotovideoconverterwebpackunlimited";
                 case Products.WebPackSale:
                     return "webpacksale";
-                case Products.GoldPackUnlim:
+                case Products.GoldPackUnlimited:
                     return "dravotovideoconvertergoldpackunlimited";
-                case Products.GoldPack1Year:
+                case Products.GoldPackOneYear:
                     return "dravotovideoconvertergoldpack1year";
-                case Products.GoldPackSale85:
+                case Products.GoldPackSale:
                     return "goldpacksale85";
-                case Products.GoldPackUnlim45:
+                case Products.SelviroKingLevel:
                     return "kinglevel";
                 // RemoveBrandingNewUnlimitedPayment shares its id with GoldPack2UnlimSale.
-                case Products.GoldPack2UnlimSale:
-                case Products.RemoveBrandingNewUnlimitedPayment:
+                case Products.RemoveBrandingPackUnlimited:
+                case Products.RemoveBrandingPackNewDesignUnlimited:
                     return "dravotogoldpackunlimiteda";
-                case Products.GoldPack2Year1Sale:
+                case Products.RemoveBrandingPackOneYear:
                     return "dravotogoldpack1yeara";
-                case Products.RemoveBrandingSale85:
+                case Products.RemoveBrandingPackSale:
                     return "removebrandingsale85";
-                case Products.SubtitlePackUnlim:
+                case Products.SubtitlesPackUnlimited:
                     return "dravotovideoconvertersubtitlepackunlimited";
-                case Products.SubtitlePack1Year:
+                case Products.SubtitlesPackOneYear:
                     return "dravotovideoconvertersubtitle1year";
-                case Products.SubtitlePackSale85:
+                case Products.SubtitlesPackSale:
                     return "subtitlespacksale85";
-                case Products.SuperSpeedPackUnlim:
+                case Products.SuperSpeedPackUnlimited:
                     return "superspeedpackunlimited";
-                case Products.SuperSpeedPack1Year:
+                case Products.SuperSpeedPackOneYear:
                     return "superspeedpack1year";
-                case Products.SuperSpeedPackSale45:
+                case Products.SuperSpeedPackSale:
                     return "superspeedpacksale45";
-                case Products.ConversionToMp3Unlim:
+                case Products.Mp3PackUnlimited:
                     return "videotomp3forever";
-                case Products.ConversionToMp31Year:
+                case Products.Mp3PackOneYear:
                     return "videotomp31year";
-                case Products.ConversionToMp3Sale85:
+                case Products.Mp3PackSale:
                     return "conversiontomp3sale85";
 
                 //FVD
 
-                case Products.FvdPremiumPackUnlim:
+                case Products.PremiumUnlimited:
                     return "dravotovideodownloaderpremiumpackunlimited";
-                case Products.FvdPremiumPack1Year:
+                case Products.PremiumOneYear:
                     return "dravotovideodownloaderpremiumpack1year";
-                case Products.FvdPremiumPackSale:
+                case Products.PremiumSale:
                     return "premiumpacksale";
-                case Products.FvdPremiumConversionUnlim:
+                case Products.ConversionPremiumUnlimited:
                     return "premiumconversionunlimited";
-                case Products.FvdPremiumConversion1Year:
+                case Products.ConversionPremiumOneYear:
                     return "premiumconversion1year";
-                case Products.FvdPremiumPackSale85:
+                case Products.ConversionPremiumSale:
                     return "premiumpacksale";
-                case Products.FvdTotalPackUnlim:
+                case Products.FvdTotalPackUnlimited:
                     return "fvdpremiumpackunlimited";
-                case Products.FvdTotalPack1Year:
+                case Products.FvdTotalPackOneYear:
                     return "fvdpremiumpack1year";
                 case Products.FvdTotalPack:
                     return "fvdpremiumpack";
                 case Products.FvdTotalPackSale: 
                     return "premiumpacksale";
-                case Products.FvdRemoveBranding1Month:
+                case Products.FvdRemoveBrandingSubscriptionMonth:
                     return "dravotoremovebrandingsubscriptionfor1month";
-                case Products.FvdPremiumPack1Month:
+                case Products.FvdPremiumPackSubscriptionMonth:
                     return "dravotopremiumpacksubscriptionfor1month";
 
                 //New Subscription model:
-                case Products.GoldPack1: case Products.GoldPack3:
+                case Products.GoldPackOneMonthSubscription: case Products.GoldPackOneMonthPreselected:
                     return "dravoto-gold-pack-1-month-sb";
-                case Products.GoldPack2: case Products.GoldPack4:
+                case Products.GoldPackSixMonthsSubscription: case Products.GoldPackSixMonthsPreselected:
                     return "dravoto-gold-pack-6-month-sb";
-                case Products.SuperSpeedPack1: case Products.SuperSpeedPack3:
+                case Products.SuperSpeedPackOneMonthSubscription: case Products.SuperSpeedPackOneMonthPreselected:
                     return "dravoto-super-speed-pack-1-month-sb";
-                case Products.SuperSpeedPack2: case Products.SuperSpeedPack4:
+                case Products.SuperSpeedPackSixMonthsSubscription: case Products.SuperSpeedPackSixMonthsPreselected:
                     return "dravoto-super-speed-pack-6-month-sb";
-                case Products.WebPack1: case Products.WebPack3:
+                case Products.WebPackOneMonthSubscription: case Products.WebPackOneMonthPreselected:
                     return "dravoto-web-pack-1-month-sb";
-                case Products.WebPack2: case Products.WebPack4:
+                case Products.WebPackSixMonthsSubscription: case Products.WebPackSixMonthsPreselected:
                     return "dravoto-web-pack-6-month-sb";
-                case Products.MegaPack1: case Products.MegaPack3:
+                case Products.MegaPackOneMonthSubscription: case Products.MegaPackOneMonthPreselected:
                     return "dravoto-mega-pack-1-month-sb";
                 // This id ends in "6-months-sb", unlike the "6-month-sb" id the card store uses
                 // for MegaPack2.
-                case Products.MegaPack2: case Products.MegaPack4:
+                case Products.MegaPackSixMonthsSubscription: case Products.MegaPackSixMonthsPreselected:
                     return "dravoto-mega-pack-6-months-sb";
-                case Products.AudioPack1: case Products.AudioPack3:
+                case Products.Mp3PackOneMonthSubscription: case Products.Mp3PackOneMonthPreselected:
                     return "dravoto-mp3-1-month-sb";
-                case Products.AudioPack2: case Products.AudioPack4:
+                case Products.Mp3PackSixMonthsSubscription: case Products.Mp3PackSixMonthsPreselected:
                     return "dravoto-mp3-6-month-sb";
                 // The new remove branding cycle products fall back to the older subscription ids
                 // here. On the card store they have "-new" ids of their own.
-                case Products.RemoveBranding1: case Products.RemoveBranding3: case Products.RemoveBranding1New1monthSBCycle: 
+                case Products.RemoveBrandingPackOneMonthSubscription: case Products.RemoveBrandingPackOneMonthPreselected: case Products.RemoveBrandingPackNewDesignOneMonthSubscription: 
                     return "dravoto-remove-branding-1-month-sb";
-                case Products.RemoveBranding2: case Products.RemoveBranding4:
-                case Products.RemoveBranding2New6monthSBCycle:
+                case Products.RemoveBrandingPackSixMonthsSubscription: case Products.RemoveBrandingPackSixMonthsPreselected:
+                case Products.RemoveBrandingPackNewDesignSixMonthsSubscription:
                     return "dravoto-remove-branding-6-month-sb";
-                case Products.SubtitelsPack1: case Products.SubtitelsPack3:
+                case Products.SubtitlesPackOneMonthSubscription: case Products.SubtitlesPackOneMonthPreselected:
                     return "dravoto-subtitles-pack-1-month-sb";
-                case Products.SubtitelsPack2: case Products.SubtitelsPack4:
+                case Products.SubtitlesPackSixMonthsSubscription: case Products.SubtitlesPackSixMonthsPreselected:
                     return "dravoto-subtitles-pack-6-month-sb";
-                case Products.SuperSale:
+                case Products.SuperSalePack:
                     return "dravotosupersale";
-                case Products.None:
+                case Products.Unknown:
                     throw new InvalidOperationException("Unknown product");
                 default:
                     throw new ArgumentOutOfRangeException("Product not found");

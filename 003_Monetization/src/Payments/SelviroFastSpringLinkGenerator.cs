@@ -43,122 +43,122 @@ namespace Monetization.Payments
             switch (product)
             {
                 #region Deprecated Products
-                case Products.MegaPackUnlim:
+                case Products.MegaPackUnlimited:
                     return "dravotovideoconvertermegapackunlimited";
-                case Products.MegaPack1Year:
+                case Products.MegaPackOneYear:
                     return "dravotovideoconvertermegapack1year";
-                case Products.WebPackUnlim:
+                case Products.WebPackUnlimited:
                     return "dravotovideoconverterwebpackunlimited";
-                case Products.WebPack1Year:
+                case Products.WebPackOneYear:
                     return "dravotovideoconverterwebpack1year";
                 case Products.WebPackSale:
                     return "webpacksale";
-                case Products.GoldPackUnlim:
+                case Products.GoldPackUnlimited:
                     return "dravotovideoconvertergoldpackunlimited";
-                case Products.GoldPack1Year:
+                case Products.GoldPackOneYear:
                     return "dravotovideoconvertergoldpack1year";
                 // The sale and discount products have their own store ids, apart from the
                 // unlimited and 1-year ones.
-                case Products.GoldPackSale85:
+                case Products.GoldPackSale:
                     return "goldpacksale85";
-                case Products.GoldPackUnlim45:
+                case Products.SelviroKingLevel:
                     return "goldpack2";
-                case Products.GoldPack2UnlimSale:
+                case Products.RemoveBrandingPackUnlimited:
                     return "dravotogoldpacktotalunlimited";
-                case Products.GoldPack2Year1Sale:
+                case Products.RemoveBrandingPackOneYear:
                     return "dravotogoldpacktotal1year";
 
-                case Products.RemoveBrandingSale85:
+                case Products.RemoveBrandingPackSale:
                     return "removebrandingsale85";
-                case Products.SubtitlePackUnlim:
+                case Products.SubtitlesPackUnlimited:
                     return "dravotovideoconvertersubtitlepackunlimited";
-                case Products.SubtitlePack1Year:
+                case Products.SubtitlesPackOneYear:
                     return "dravotovideoconvertersubtitle1year";
-                case Products.SubtitlePackSale85:
+                case Products.SubtitlesPackSale:
                     return "subtitlespacksale85";
-                case Products.SuperSpeedPackUnlim:
+                case Products.SuperSpeedPackUnlimited:
                     return "superspeedpackunlimited";
-                case Products.SuperSpeedPack1Year:
+                case Products.SuperSpeedPackOneYear:
                     return "superspeedpack1year";
-                case Products.SuperSpeedPackSale45:
+                case Products.SuperSpeedPackSale:
                     return "superspeedpacksale45";
-                case Products.ConversionToMp3Unlim:
+                case Products.Mp3PackUnlimited:
                     return "videotomp3forever";
-                case Products.ConversionToMp31Year:
+                case Products.Mp3PackOneYear:
                     return "videotomp31year";
-                case Products.ConversionToMp3Sale85:
+                case Products.Mp3PackSale:
                     return "conversiontomp3sale85";
-                case Products.SuperSale :
+                case Products.SuperSalePack :
                     return "dravotosupersale";
                 // GoldPack1 and GoldPack2 map to the "-sb" ids, GoldPack3 and GoldPack4 to the
                 // plain ones. The same split holds for every pack below.
-                case Products.GoldPack1 :
+                case Products.GoldPackOneMonthSubscription :
                     return "dravoto-gold-pack-1-month-sb";
-                case Products.GoldPack2 :
+                case Products.GoldPackSixMonthsSubscription :
                     return "dravoto-gold-pack-6-month-sb";
-                case Products.GoldPack3 : 
+                case Products.GoldPackOneMonthPreselected : 
                     return "dravoto-gold-pack-1-month";
-                case Products.GoldPack4 :
+                case Products.GoldPackSixMonthsPreselected :
                     return "dravoto-gold-pack-6-month";
-                case Products.SuperSpeedPack1 :
+                case Products.SuperSpeedPackOneMonthSubscription :
                     return "dravoto-super-speed-pack-1-month-sb";
-                case Products.SuperSpeedPack2 :
+                case Products.SuperSpeedPackSixMonthsSubscription :
                     return "dravoto-super-speed-pack-6-month-sb";
-                case Products.SuperSpeedPack3 :
+                case Products.SuperSpeedPackOneMonthPreselected :
                     return "dravoto-super-speed-pack-1-month";
-                case Products.SuperSpeedPack4 :
+                case Products.SuperSpeedPackSixMonthsPreselected :
                     return "dravoto-super-speed-pack-6-month";
-                case Products.WebPack1 :
+                case Products.WebPackOneMonthSubscription :
                     return "dravoto-web-pack-1-month-sb";
-                case Products.WebPack2 :
+                case Products.WebPackSixMonthsSubscription :
                     return "dravoto-web-pack-6-month-sb";
-                case Products.WebPack3 :
+                case Products.WebPackOneMonthPreselected :
                     return "dravoto-web-pack-1-month";
-                case Products.WebPack4 :
+                case Products.WebPackSixMonthsPreselected :
                     return "dravoto-web-pack-6-month";
-                case Products.MegaPack1 :
+                case Products.MegaPackOneMonthSubscription :
                     return "dravoto-mega-pack-1-month-sb";
-                case Products.MegaPack2 :
+                case Products.MegaPackSixMonthsSubscription :
                     return "dravoto-mega-pack-6-month-sb";
-                case Products.MegaPack3 :
+                case Products.MegaPackOneMonthPreselected :
                     return "dravoto-mega-pack-1-month";
-                case Products.MegaPack4 :
+                case Products.MegaPackSixMonthsPreselected :
                     return "dravoto-mega-pack-6-month";
-                case Products.AudioPack1 :
+                case Products.Mp3PackOneMonthSubscription :
                     return "dravoto-mp3-1-month-sb";
-                case Products.AudioPack2 :
+                case Products.Mp3PackSixMonthsSubscription :
                     return "dravoto-mp3-6-month-sb";
-                case Products.AudioPack3 :
+                case Products.Mp3PackOneMonthPreselected :
                     return "dravoto-mp3-1-month";
-                case Products.AudioPack4 :
+                case Products.Mp3PackSixMonthsPreselected :
                     return "dravoto-mp3-6-month";
-                case Products.RemoveBranding1 :
+                case Products.RemoveBrandingPackOneMonthSubscription :
                     return "dravoto-remove-branding-1-month-sb";
-                case Products.RemoveBranding2 :
+                case Products.RemoveBrandingPackSixMonthsSubscription :
                     return "dravoto-remove-branding-6-month-sb";
-                case Products.RemoveBranding3 :
+                case Products.RemoveBrandingPackOneMonthPreselected :
                     return "dravoto-remove-branding-1-month";
-                case Products.RemoveBranding4:
+                case Products.RemoveBrandingPackSixMonthsPreselected:
                     return "dravoto-remove-branding-6-month";
-                case Products.SubtitelsPack1 :
+                case Products.SubtitlesPackOneMonthSubscription :
                     return "dravoto-subtitles-pack-1-month-sb";
-                case Products.SubtitelsPack2 :
+                case Products.SubtitlesPackSixMonthsSubscription :
                     return "dravoto-subtitles-pack-6-month-sb";
-                case Products.SubtitelsPack3 :
+                case Products.SubtitlesPackOneMonthPreselected :
                     return "dravoto-subtitles-pack-1-month";
-                case Products.SubtitelsPack4 :
+                case Products.SubtitlesPackSixMonthsPreselected :
                     return "dravoto-subtitles-pack-6-month";
                 // These three are the ids that PackOffersFactory uses for remove branding when the
                 // new-design experiment flag is on.
-                case Products.RemoveBranding1New1monthSBCycle :
+                case Products.RemoveBrandingPackNewDesignOneMonthSubscription :
                     return "dravoto-remove-branding-1-month-sb-new";                
-                case Products.RemoveBranding2New6monthSBCycle:
+                case Products.RemoveBrandingPackNewDesignSixMonthsSubscription:
                     return "dravoto-remove-branding-6-month-sb-new";                    
-                case Products.RemoveBrandingNewUnlimitedPayment:
+                case Products.RemoveBrandingPackNewDesignUnlimited:
                     return "dravoto-remove-branding-unlimited-new";
                 #endregion
                 // None is rejected apart from other unmapped values, with its own exception type.
-                case Products.None:
+                case Products.Unknown:
                     throw new InvalidOperationException("Unknown product");
                 default:
                     throw new ArgumentOutOfRangeException("Product not found");

@@ -294,13 +294,13 @@ namespace Monetization.Wizards
         private void SendAnalyticsOnPaypalButtonClicked(OfferAcceptedEventArgs offerAcceptedEventArgs)
         {
             // A discount purchase sends the Giraffe events whatever the offer type. Otherwise only
-            // Year and Unlimited offers get a per-type event, and other types get none here.
+            // OneYear and Unlimited offers get a per-type event, and other types get none here.
             if (State == GoldPackSellingState.OpenPayPalUrlFromDiscount)
             {
                 _analytics.HandleEvent(new GiraffeGoldPackPayPalClickEvent());
                 _analytics.HandleEvent(new AbSubscriptionGiraffeExperimentPaymentButtonClickedEvent("paypal", "Gold Pack", offerAcceptedEventArgs.Offer.Price));
             }
-            else if (offerAcceptedEventArgs.Offer.Type == OfferType.Year)
+            else if (offerAcceptedEventArgs.Offer.Type == OfferType.OneYear)
             {
                 _analytics.HandleEvent(new GoldPackPayPalOneYearClickEvent(IsPurchaseFromCustomWatermark));
             }
@@ -324,7 +324,7 @@ namespace Monetization.Wizards
                 _analytics.HandleEvent(new GiraffeGoldPackFastSpringClickEvent());
                 _analytics.HandleEvent(new AbSubscriptionGiraffeExperimentPaymentButtonClickedEvent("card", "Gold Pack", offerAcceptedEventArgs.Offer.Price));
             }
-            else if (offerAcceptedEventArgs.Offer.Type == OfferType.Year)
+            else if (offerAcceptedEventArgs.Offer.Type == OfferType.OneYear)
             {
                 _analytics.HandleEvent(new GoldPackFastSpringOneYearClickEvent(IsPurchaseFromCustomWatermark));
             }

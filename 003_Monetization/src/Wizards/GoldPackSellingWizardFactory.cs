@@ -88,9 +88,9 @@ namespace Monetization.Wizards
             // offer is built here.
             var packOffers = _packOffersFactory.GetGoldPackOffers(_subscriptionPricesProvider);
 
-            // The discount offer is always Unlimited with pack type GoldDiscount. Its price is
+            // The discount offer is always Unlimited with pack type Gold. Its price is
             // what the payment systems receive when this offer is accepted.
-            var discountOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.GoldPack, PackType.GoldDiscount,
+            var discountOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.GoldPackSale, PackType.Gold,
                 OfferType.Unlimited, currency);
             // GetDiscountPrice is called a second time for the text. Both calls must return the
             // same value, or the shown price and the offer price differ.

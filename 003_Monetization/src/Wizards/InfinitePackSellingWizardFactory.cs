@@ -67,13 +67,13 @@ namespace Monetization.Wizards
             // later price change reaches only wizards created afterwards.
             Offer oneYearOffer = new Offer(
                 _packTwoPricesProvider.GetOneYearPrice(),
-                Products.Selviro,
-                PackType.InfinityPack,
-                OfferType.OneYearLicense);
+                Products.InfinitePackOneYear,
+                PackType.Infinite,
+                OfferType.OneYear);
             Offer unlimitedOffer = new Offer(
                 _packTwoPricesProvider.GetUnlimitedPrice(),
-                Products.Fvd,
-                PackType.InfinityPack,
+                Products.InfinitePackUnlimited,
+                PackType.Infinite,
                 OfferType.Unlimited);
 
             IPackSaleUiService packSaleUiService = new PackSaleUiService(

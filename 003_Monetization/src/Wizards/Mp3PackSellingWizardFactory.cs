@@ -100,7 +100,7 @@ namespace Monetization.Wizards
 			// The discount offer is always Unlimited and priced by the discount provider. Its
 			// final argument is passed as null.
 			var giraffeOffer = new Offer(_discountPriceProvider.GetDiscountPrice(),
-				Products.Mp3Pack, PackType.Mp3Pack, OfferType.Unlimited, currency, null);
+				Products.Mp3PackSale, PackType.Mp3, OfferType.Unlimited, currency, null);
 			// The discount amount and the discounted price are read separately from the provider.
 			// If the provider's values change between calls, the text and the offer price can
 			// disagree.

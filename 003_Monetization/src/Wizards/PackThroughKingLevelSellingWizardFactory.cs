@@ -104,12 +104,12 @@ namespace Monetization.Wizards
         public IPackThroughKingLevelSellingWizard CreateInstance()
         {
             Currency currency = _offerCurrencyProvider.GetCurrency();
-            // The offer is always Unlimited and PackType.Plain, priced from the unlimited price
+            // The offer is always Unlimited and PackType.KingLevel, priced from the unlimited price
             // provider in the offer currency. The final argument is left null.
             Offer offer = new Offer(
                 _unlimitedPriceProvider.GetUnlimitedPrice(),
                 _product,
-                PackType.Plain,
+                PackType.KingLevel,
                 OfferType.Unlimited,
                 currency,
                 null);

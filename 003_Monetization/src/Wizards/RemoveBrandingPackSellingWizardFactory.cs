@@ -108,7 +108,7 @@ namespace Monetization.Wizards
 			// The discount offer is always Unlimited at the provider's discount price. The same
 			// price is given to the text provider below, so what is shown and what is charged come
 			// from the same value.
-			var discountPackOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.RemoveBrandingPack, PackType.FreeTrial, OfferType.Unlimited, priceCurrency, null);
+			var discountPackOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.RemoveBrandingPackSale, PackType.RemoveBranding, OfferType.Unlimited, priceCurrency, null);
 			var offerTextProvider = new GiraffeOfferTextProvider(
 				Resources.Monetization.CarambaForRemoveBrandingPack,
 				_discountPriceProvider.GetDiscount(),

@@ -117,8 +117,8 @@ namespace Monetization.Wizards
 			// analytics then label its clicks as Unlimited.
 			var discountSpecificOneYearOffer = new Offer(
 				price: _discountPriceProvider.GetDiscountPrice(),
-				product: Products.SubtitlesPack,
-				packType: PackType.SubtitlesPackDiscount,
+				product: Products.SubtitlesPackSale,
+				packType: PackType.Subtitles,
 				offerType: Monetization.Payments.OfferType.Unlimited,
 				currency: currency);
 

@@ -105,7 +105,7 @@ namespace Monetization.Wizards
             // it as a normal SuperSpeed purchase.
             var giraffeSuperSpeedOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
-                product: Products.SuperSpeed,
+                product: Products.SuperSpeedPackSale,
                 type: PackType.SuperSpeed,
                 offerType: OfferType.Original,
                 currency: currency);

@@ -103,8 +103,8 @@ namespace Monetization.Wizards
             // WebPack offer; the regular offers above come from the subscription prices.
             var giraffeWebPackOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
-                product: Products.Webpack,
-                type: PackType.WebPack,
+                product: Products.WebPackSale,
+                type: PackType.Web,
                 offerType: OfferType.Original,
                 currency: currency);
             // Discount values are read again from the provider; the text matches the offer only

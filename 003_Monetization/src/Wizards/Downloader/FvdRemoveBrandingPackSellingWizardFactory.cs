@@ -98,10 +98,10 @@ namespace Monetization.Wizards.Downloader
 
             // The one-year product is a one-time offer and the unlimited product a subscription,
             // as in the subscription pack factory.
-            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.FvdRemoveAdsPackOneYear, PackType.FvdRemoveBranding, OfferType.OneTime, currency);
-            var unlimitedOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.FvdRemoveAdsPack, PackType.FvdRemoveBranding, OfferType.Subscription, currency);
+            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.FvdRemoveBrandingPackOneYear, PackType.FvdRemoveBranding, OfferType.OneYear, currency);
+            var unlimitedOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.FvdRemoveBrandingPackUnlimited, PackType.FvdRemoveBranding, OfferType.Subscription, currency);
 
-            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.FvdRemoveAdsPackOneYearDiscount, PackType.FvdRemoveBranding, OfferType.Subscription, currency);
+            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.FvdRemoveBrandingPackSale, PackType.FvdRemoveBranding, OfferType.Subscription, currency);
             // The promo text reuses the gold pack resource string but is filled with this pack's
             // discount and price.
             var giraffeOfferTextProvider = new GiraffeOfferTextProvider(Monetization.Resources.Monetization.CarambaForGoldPack, _premiumPackPricesProvider.GetDiscount(), _premiumPackPricesProvider.GetDiscountPrice(), currency.ToCurrencySign());

@@ -242,7 +242,7 @@ namespace Monetization.Wizards.Downloader
 
             // The offerwall analytics is sent only for the Downloader pack type. The factories
             // shown here pass other types.
-            if (_packType == PackType.Downloader)
+            if (_packType == PackType.Premium)
             {
                 _analytics.HandleEvent(new FvdShowPurchaseWithOfferwall(_availableExperiments.Get<FvdSoftOfferwallExperiment, FvdSoftOfferwallExperimentVariants>().Variant));
 

@@ -95,11 +95,11 @@ namespace Monetization.Wizards.Downloader
         public IPremiumPackSellingWizard CreateInstance()
         {
             Currency currency = _offerCurrencyProvider.GetCurrency();
-            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.PremiumPack, PackType.Downloader, OfferType.PerPeriod, currency, null);
-            var infinityOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.PremiumPackLifetime, PackType.Downloader, OfferType.Unlimited, currency, null);
+            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.PremiumOneYear, PackType.Premium, OfferType.OneYear, currency, null);
+            var infinityOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.PremiumUnlimited, PackType.Premium, OfferType.Unlimited, currency, null);
             // The discount offer is kept out of the offers array below; it reaches the UI only
             // through the discount view model factory.
-            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.PremiumPackUnlimited, PackType.Downloader, OfferType.Unlimited, currency, null);
+            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.PremiumSale, PackType.Premium, OfferType.Unlimited, currency, null);
 
             // Order matters to consumers: yearly first, lifetime second.
             var offers = new Offer[] { oneYearOffer, infinityOffer };
@@ -123,7 +123,7 @@ namespace Monetization.Wizards.Downloader
             return new PremiumPackSellingWizard(_premiumPack, _premiumPackLicenseChecker, stateMachine, 
                  packSaleUiService, _keyActivationStatisticsSender, _payPalPaymentSystem, _fastSpringPaymentSystem,
                  _reactivateKeyService, _giraffeForPremiumPackDisplayCondition, _unlimitedDownloadsGift,
-                 _analytics, _paymentParametersBuilder, _availableExperiments, PackType.Downloader);
+                 _analytics, _paymentParametersBuilder, _availableExperiments, PackType.Premium);
         }
 
 

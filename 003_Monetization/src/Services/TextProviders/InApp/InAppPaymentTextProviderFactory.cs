@@ -12,24 +12,23 @@ namespace Monetization.Services.TextProviders.InApp
         {
             switch (packType)
             {
-                // NightAndDayPack maps to the King level provider; no case is named KingLevel.
-                case PackType.NightAndDayPack:
+                case PackType.KingLevel:
                     return new KingLevelInAppPaymentTextProvider();
-                case PackType.SuperSalePack:
+                case PackType.SuperSale:
                     return new SuperSalePackInAppPaymentTextProvider();
-                case PackType.GoldPack:
+                case PackType.Gold:
                     return new GoldPackInAppPaymentTextProvider();
-                case PackType.RemoveBrandingPack:
+                case PackType.RemoveBranding:
                     return new RemoveBrandingInAppPaymentTextProvider();
-                case PackType.SubtitlePack:
+                case PackType.Subtitles:
                     return new SubtitlePackInAppPaymentTextProvider();
-                case PackType.SuperSpeedPack:
+                case PackType.SuperSpeed:
                     return new SuperSpeedPackInAppPaymentTextProvider();
-                case PackType.WebPack:
+                case PackType.Web:
                     return new WebPackInAppPaymentTextProvider();
-                case PackType.Mp3Pack:
+                case PackType.Mp3:
                     return new Mp3PackInAppPaymentTextProvider();
-                case PackType.MegaPack:
+                case PackType.Mega:
                     return new MegaPackInAppPaymentTextProvider();
                 // Any PackType not listed throws NotSupportedException instead of falling back to
                 // a default title.
