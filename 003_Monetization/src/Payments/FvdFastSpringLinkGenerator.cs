@@ -1,6 +1,5 @@
 using System;
 using Common.Tools;
-using Monetization.Payments.ProductOffers;
 
 namespace Monetization.Payments
 {

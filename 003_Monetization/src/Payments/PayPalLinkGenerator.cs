@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using Analytics;
 using Common.Tools;
-using Common.Tools.Json;
 using Monetization.Payments.DefaultPaymentUriProviders;
 using Newtonsoft.Json.Linq;
 

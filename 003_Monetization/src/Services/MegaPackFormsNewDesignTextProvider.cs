@@ -1,3 +1,4 @@
+using Monetization.Services.TextProviders;
 using LocalizationResources = Monetization.Resources.Monetization;
 
 namespace Monetization.Services
@@ -34,6 +35,8 @@ namespace Monetization.Services
          ReactivationSuccessText = Common.DravotoCommon.ReactivateSuccessText;
          ReactivationFailedTitleText = Common.DravotoCommon.ReactivateFailedTitle;
          ReactivationFailedText = Common.DravotoCommon.ReactivateFailedText;
+         PurchaseBodyDescriptionText = LocalizationResources.ChooseSubscriptionPlanTextFirstRow;
+         PurchaseBodyAdditionalDescriptionText = LocalizationResources.ChooseSubscriptionPlanTextSecondRow;
       }
 
       #endregion
@@ -55,6 +58,8 @@ namespace Monetization.Services
       public string ReactivationSuccessText { get; }
       public string ReactivationFailedTitleText { get; }
       public string ReactivationFailedText { get; }
+      public string PurchaseBodyDescriptionText { get; }
+      public string PurchaseBodyAdditionalDescriptionText { get; }
 
       #endregion
    }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Monetization.Services.TextProviders;
 using LocalizationResources = Monetization.Resources.Monetization;
 
 namespace Monetization.Services

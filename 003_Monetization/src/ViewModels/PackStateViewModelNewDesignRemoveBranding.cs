@@ -1,13 +1,10 @@
 using Common.Commands;
-using DravotoCommon.Controls;
 using Monetization.Model;
 using Monetization.Model.SELVIRO;
 using Monetization.Payments;
-using Monetization.Services.SELVIRO.Branding;
 using Monetization.Services.TextProviders;
 using FastSpringOffer = Monetization.Payments.FastSpringOffer;
 using PaypalOffer = Monetization.Payments.PaypalOffer;
-using Monetization.Services.Experiment.StartScreen;
 
 namespace Monetization.ViewModels
 {

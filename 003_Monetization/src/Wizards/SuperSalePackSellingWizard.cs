@@ -5,7 +5,6 @@ using Common.Models;
 using Common.Tools.License;
 using Monetization.Packs;
 using Monetization.Payments;
-using Monetization.Payments.Factories;
 using Monetization.ResultHandlers;
 using Monetization.Services;
 using Monetization.Services.ReactivateKey;

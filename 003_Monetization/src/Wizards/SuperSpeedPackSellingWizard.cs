@@ -4,7 +4,6 @@ using Analytics.Events.SELVIRO;
 using Common.Features;
 using Common.Models;
 using Common.Tools.License;
-using Monetization.Feature.Model;
 using Monetization.Packs;
 using Monetization.Payments;
 using Monetization.ResultHandlers;

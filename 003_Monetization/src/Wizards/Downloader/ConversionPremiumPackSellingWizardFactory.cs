@@ -16,7 +16,6 @@ using Monetization.Services.TextProviders;
 using Toggling.Experiments;
 using Monetization.Services.ReactivateKey;
 using Monetization.ViewModels;
-using Monetization.ViewModels.PremiumPackSellingWizard;
 
 namespace Monetization.Wizards.Downloader
 {
