@@ -320,7 +320,7 @@ namespace Monetization.Packs
         public void Fire(Mp3PackStateMachineTrigger trigger, params object[] parameters)
         {
             var parametiredTrigger = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(parametiredTrigger, parameters);
+            _stateMachine.Fire<object>(parametiredTrigger, parameters);
         }
 
         /// <summary>

@@ -171,7 +171,7 @@ namespace Monetization.Packs
         public void Fire(RemoveBrandingPackStateMachineTrigger trigger, params object[] parameters)
         {
             var parametiredTrigger = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(parametiredTrigger, parameters);
+            _stateMachine.Fire<object>(parametiredTrigger, parameters);
         }
 
         private StateMachine<RemoveBrandingPackSellingState, RemoveBrandingPackStateMachineTrigger>.TriggerWithParameters<object> WrapTriggerWithParameters(RemoveBrandingPackStateMachineTrigger trigger)

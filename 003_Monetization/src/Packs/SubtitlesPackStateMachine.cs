@@ -179,7 +179,7 @@ namespace Monetization.Packs
         public void Fire(SubtitlesPackStateMachineTrigger trigger, params object[] parameters)
         {
             var parametrizedTrigger = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(parametrizedTrigger, parameters);
+            _stateMachine.Fire<object>(parametrizedTrigger, parameters);
         }
 
 

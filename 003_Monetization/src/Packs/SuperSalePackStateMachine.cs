@@ -109,7 +109,7 @@ namespace Monetization.Packs
         public void Fire(SuperSalePackStateMachineTrigger trigger, params object[] parameters)
         {
             var parametrizedTrigger = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(parametrizedTrigger, parameters);
+            _stateMachine.Fire<object>(parametrizedTrigger, parameters);
         }
 
         private void OnNewOfferWindowShow(object parameter)

@@ -160,7 +160,7 @@ namespace Monetization.Packs
         public void Fire(SuperSpeedPackStateMachineTrigger trigger, params object[] parameters)
         {
             var trigerWithParmeters = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(trigerWithParmeters, parameters);
+            _stateMachine.Fire<object>(trigerWithParmeters, parameters);
         }
 
         /// <summary>

@@ -148,7 +148,7 @@ namespace Monetization.Packs
         public void Fire(WebPackStateMachineTrigger trigger, params object[] parameters)
         {
             var trigerWithParmeters = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(trigerWithParmeters, parameters);
+            _stateMachine.Fire<object>(trigerWithParmeters, parameters);
         }
 
         private StateMachine<WebPackSellingState, WebPackStateMachineTrigger>.TriggerWithParameters<object> WrapTriggerWithParameters(WebPackStateMachineTrigger trigger)

@@ -52,11 +52,11 @@ namespace Monetization.ViewModels
 			PayPalButtonText = packFormsTextProvider.PayPalButtonText;
 			FastspringButtonText = packFormsTextProvider.FastspringButtonText;
 
-			// Falls back to Control when the registry has no entry for the experiment; both Get
+			// Falls back to Enabled when the registry has no entry for the experiment; both Get
 			// calls must agree.
-			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>() != null) 
-				? availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>().Variant
-				: SinglePaymentButtonExperimentVariants.Control;
+			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null) != null) 
+				? availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null).Variant
+				: SinglePaymentButtonExperimentVariants.Enabled;
 		}
 
 		public SinglePaymentButtonExperimentVariants SinglePaymentButtonExperimentVariant { get; }

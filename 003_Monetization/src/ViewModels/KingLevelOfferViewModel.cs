@@ -68,9 +68,9 @@ namespace Monetization.ViewModels
 
 			// Control is the variant used when the experiment is absent from the registry; the
 			// registry is queried twice.
-			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>() != null) 
-				? availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>().Variant
-				: SinglePaymentButtonExperimentVariants.Control;
+			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null) != null) 
+				? availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null).Variant
+				: SinglePaymentButtonExperimentVariants.Enabled;
 		}
 
 		/// <summary>

@@ -47,9 +47,9 @@ namespace Monetization.ViewModels
 			Offer = offer;
 			// When the registry has no such experiment, Control is used. Get is called twice, and
 			// both calls must return the same entry.
-			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>() != null)
-				? availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>().Variant
-				: SinglePaymentButtonExperimentVariants.Control;
+			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null) != null)
+				? availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null).Variant
+				: SinglePaymentButtonExperimentVariants.Enabled;
 
 			// The culture is read once here, so the badge does not follow a later culture change.
 			CornerImagePath = LocalizedCornerImage();

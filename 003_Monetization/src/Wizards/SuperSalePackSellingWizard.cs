@@ -90,7 +90,7 @@ namespace Monetization.Wizards
 		}
 
 		public SuperSalePackSellingState State => _superSalePackStateMachine.CurrentState;
-		public ISuperSalePackUiServiceSpy PackSaleUiService => _packSaleUiService;
+		public ISuperSalePackUiServiceSpy PackSaleUiService => (ISuperSalePackUiServiceSpy)_packSaleUiService;
 
 		public void HandleClose()
 		{

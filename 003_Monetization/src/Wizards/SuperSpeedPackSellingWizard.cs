@@ -38,7 +38,7 @@ namespace Monetization.Wizards
 		/// </summary>
 		private readonly IBusinessFeature _giraffeDisplayCondition;
 
-		public IPackSaleUiServiceSpy PackSaleUiService => _packSaleUiService;
+		public IPackSaleUiServiceSpy PackSaleUiService => (IPackSaleUiServiceSpy)_packSaleUiService;
 
 		/// <summary>
 		/// Links the discount offer show event to this wizard instance.

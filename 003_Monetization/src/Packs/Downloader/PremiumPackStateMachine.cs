@@ -191,7 +191,7 @@ namespace Monetization.Packs.Downloader
         public void Fire(PremiumPackStateMachineTrigger trigger, params object[] parameters)
         {
             var t = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(t, parameters);
+            _stateMachine.Fire<object>(t, parameters);
         }
 
         /// <summary>
