@@ -18,9 +18,9 @@ namespace Monetization.Packs
 					// this throws.
 					Application.Current.Dispatcher.Invoke(new Action(action));
 			});
-			// BeginInvoke without EndInvoke, so the caller never sees exceptions the action
-			// throws.
-			backgroundAction.BeginInvoke(null, null);
+			// The task is not awaited, so the caller never sees exceptions the action throws.
+			// (Delegate.BeginInvoke is not supported on .NET.)
+			System.Threading.Tasks.Task.Run(backgroundAction);
 		}
 
 		public void Execute(Action<object> action, object parameter)
@@ -29,7 +29,7 @@ namespace Monetization.Packs
 			{
 				Application.Current.Dispatcher.Invoke(new Action<object>(action), p);
 			});
-			backgroundAction.BeginInvoke(parameter, null, null);
+			System.Threading.Tasks.Task.Run(() => backgroundAction(parameter));
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace Monetization.Services
         {
             // Reads the variant on each call, so the choice follows the registry's current
             // assignment.
-            if (_availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant != SelviroNewDesignPurchaseWindowRbExperimentVariants.NewDesign)
+            if (_availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant != SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled)
             {
                 return base.CreatePackContainerViewModel();
             }

@@ -119,10 +119,8 @@ namespace Monetization.Wizards
 				offerTextProvider,
 				_removeBrandingPackFormTextProvider,
 				_availableExperiments);
-			// This is a different experiment from the one the wizard reports in analytics. This
-			// one decides the purchase window design. The new general form design is always off
-			// for this pack, and only the pack-specific design follows the experiment.
-			var isSelviroNewDesignRbExperimentEnabled = _availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant == SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled;
+			// No referral system for this pack. The new general form design is always off for it; the
+			// pack-specific design follows its experiment, which PackViewModelsNewDesignRemoveBrandingFactory reads.
 			var viewModelFactory = new PackSaleUiService(new PackViewModelsNewDesignRemoveBrandingFactory(
 				_keyValidationTextProvider,
 				_removeBrandingPackFormTextProvider,
@@ -130,8 +128,8 @@ namespace Monetization.Wizards
 				discountOfferViewModelFactory,
 				removeBrandingPackOffers,
 				_availableExperiments,
-				newFormDesign:false,
-				newFormDesignRb: isSelviroNewDesignRbExperimentEnabled),
+				isReferralSystemEnabled: false,
+				turquoisePurchaseWindowDesignEnabled: false),
 				_navigator,
 				_packActivationNotifyDialogShower);
 			

@@ -118,8 +118,8 @@ namespace Monetization.Wizards
 			var discountSpecificOneYearOffer = new Offer(
 				price: _discountPriceProvider.GetDiscountPrice(),
 				product: Products.SubtitlesPackSale,
-				packType: PackType.Subtitles,
-				offerType: Monetization.Payments.OfferType.Unlimited,
+				pack: PackType.Subtitles,
+				type: Monetization.Payments.OfferType.Unlimited,
 				currency: currency);
 
 			// The caption price is read from the provider again rather than taken from the offer.
@@ -133,7 +133,7 @@ namespace Monetization.Wizards
 			var discountOfferViewModelFactory = new DiscountOfferViewModelFactory(
 				offer: discountSpecificOneYearOffer,
 				discountOfferTextProvider: discountOfferTextProvider,
-				subtitlesPackFormTextProvider: _subtitlesPackFormTextProvider,
+				packFormsTextProvider: _subtitlesPackFormTextProvider,
 				availableExperiments: _availableExperiments);
 
 			var packViewModelFactory = new PackViewModelsFactory(

@@ -106,8 +106,8 @@ namespace Monetization.Wizards
             var giraffeSuperSpeedOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
                 product: Products.SuperSpeedPackSale,
-                type: PackType.SuperSpeed,
-                offerType: OfferType.Original,
+                pack: PackType.SuperSpeed,
+                type: OfferType.Original,
                 currency: currency);
             // Regular offers come from the subscription prices, separate from the discounted offer
             // above; changing one does not change the other.

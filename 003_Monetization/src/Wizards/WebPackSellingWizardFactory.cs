@@ -104,8 +104,8 @@ namespace Monetization.Wizards
             var giraffeWebPackOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
                 product: Products.WebPackSale,
-                type: PackType.Web,
-                offerType: OfferType.Original,
+                pack: PackType.Web,
+                type: OfferType.Original,
                 currency: currency);
             // Discount values are read again from the provider; the text matches the offer only
             // while the provider returns the same values.
