@@ -5,7 +5,6 @@ using Common.Models;
 using Common.Tools.License;
 using Monetization.Packs;
 using Monetization.Payments;
-using Monetization.Payments.Factories;
 using Monetization.ResultHandlers;
 using Monetization.Services;
 using Monetization.Services.ReactivateKey;
@@ -91,7 +90,7 @@ namespace Monetization.Wizards
 		}
 
 		public SuperSalePackSellingState State => _superSalePackStateMachine.CurrentState;
-		public ISuperSalePackUiServiceSpy PackSaleUiService => _packSaleUiService;
+		public ISuperSalePackUiServiceSpy PackSaleUiService => (ISuperSalePackUiServiceSpy)_packSaleUiService;
 
 		public void HandleClose()
 		{
