@@ -304,9 +304,12 @@ namespace Monetization.Wizards
 			}
 		}
 
+		/// <summary>
+		/// The remove branding flow offers no free key, so this handler throws.
+		/// </summary>
 		public void HandleGetFreeKeyLink(string key)
 		{
-			_stateMachine.Fire(RemoveBrandingPackStateMachineTrigger.EnterKeyGetFreeKey, key);
+			throw new NotSupportedException();
 		}
 
 		/// <summary>

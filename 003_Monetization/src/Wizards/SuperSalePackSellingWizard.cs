@@ -143,9 +143,12 @@ namespace Monetization.Wizards
 			}
 		}
 
+		/// <summary>
+		/// The super sale flow has no referral system, so this handler throws.
+		/// </summary>
 		public void HandleGetFreeKeyLink(string key)
 		{
-			_superSalePackStateMachine.Fire(SuperSalePackStateMachineTrigger.EnterKeyGetFreeKey, key);
+			throw new NotSupportedException();
 		}
 
 		public void Start()
