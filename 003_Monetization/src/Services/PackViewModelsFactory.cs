@@ -29,7 +29,7 @@ namespace Monetization.Services
             IDiscountOfferViewModelFactory discountOfferViewModelFactory,
             IEnumerable<IOffer> offers,
             IAvailableExperimentsRegistry availableExperiments,
-            bool isReferralSystemEnabled,
+            bool isReferralSystemEnabled = false,
             bool turquoisePurchaseWindowDesignEnabled = false)
         {
             _keyValidationTextProvider = keyValidationTextProvider;
