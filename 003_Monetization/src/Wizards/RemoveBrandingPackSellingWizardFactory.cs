@@ -108,7 +108,7 @@ namespace Monetization.Wizards
 			// The discount offer is always Unlimited at the provider's discount price. The same
 			// price is given to the text provider below, so what is shown and what is charged come
 			// from the same value.
-			var discountPackOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.RemoveBrandingPack, PackType.FreeTrial, OfferType.Unlimited, priceCurrency, null);
+			var discountPackOffer = new Offer(_discountPriceProvider.GetDiscountPrice(), Products.RemoveBrandingPackSale, PackType.RemoveBranding, OfferType.Unlimited, priceCurrency, null);
 			var offerTextProvider = new GiraffeOfferTextProvider(
 				Resources.Monetization.CarambaForRemoveBrandingPack,
 				_discountPriceProvider.GetDiscount(),
@@ -119,10 +119,8 @@ namespace Monetization.Wizards
 				offerTextProvider,
 				_removeBrandingPackFormTextProvider,
 				_availableExperiments);
-			// This is a different experiment from the one the wizard reports in analytics. This
-			// one decides the purchase window design. The new general form design is always off
-			// for this pack, and only the pack-specific design follows the experiment.
-			var isSelviroNewDesignRbExperimentEnabled = _availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant == SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled;
+			// No referral system for this pack. The new general form design is always off for it; the
+			// pack-specific design follows its experiment, which PackViewModelsNewDesignRemoveBrandingFactory reads.
 			var viewModelFactory = new PackSaleUiService(new PackViewModelsNewDesignRemoveBrandingFactory(
 				_keyValidationTextProvider,
 				_removeBrandingPackFormTextProvider,
@@ -130,8 +128,8 @@ namespace Monetization.Wizards
 				discountOfferViewModelFactory,
 				removeBrandingPackOffers,
 				_availableExperiments,
-				newFormDesign:false,
-				newFormDesignRb: isSelviroNewDesignRbExperimentEnabled),
+				isReferralSystemEnabled: false,
+				turquoisePurchaseWindowDesignEnabled: false),
 				_navigator,
 				_packActivationNotifyDialogShower);
 			

@@ -117,9 +117,9 @@ namespace Monetization.Wizards
 			// analytics then label its clicks as Unlimited.
 			var discountSpecificOneYearOffer = new Offer(
 				price: _discountPriceProvider.GetDiscountPrice(),
-				product: Products.SubtitlesPack,
-				packType: PackType.SubtitlesPackDiscount,
-				offerType: Monetization.Payments.OfferType.Unlimited,
+				product: Products.SubtitlesPackSale,
+				pack: PackType.Subtitles,
+				type: Monetization.Payments.OfferType.Unlimited,
 				currency: currency);
 
 			// The caption price is read from the provider again rather than taken from the offer.
@@ -133,7 +133,7 @@ namespace Monetization.Wizards
 			var discountOfferViewModelFactory = new DiscountOfferViewModelFactory(
 				offer: discountSpecificOneYearOffer,
 				discountOfferTextProvider: discountOfferTextProvider,
-				subtitlesPackFormTextProvider: _subtitlesPackFormTextProvider,
+				packFormsTextProvider: _subtitlesPackFormTextProvider,
 				availableExperiments: _availableExperiments);
 
 			var packViewModelFactory = new PackViewModelsFactory(

@@ -103,9 +103,9 @@ namespace Monetization.Wizards
             // WebPack offer; the regular offers above come from the subscription prices.
             var giraffeWebPackOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
-                product: Products.Webpack,
-                type: PackType.WebPack,
-                offerType: OfferType.Original,
+                product: Products.WebPackSale,
+                pack: PackType.Web,
+                type: OfferType.Original,
                 currency: currency);
             // Discount values are read again from the provider; the text matches the offer only
             // while the provider returns the same values.
