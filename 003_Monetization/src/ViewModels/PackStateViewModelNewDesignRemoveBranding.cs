@@ -3,8 +3,6 @@ using Monetization.Model;
 using Monetization.Model.SELVIRO;
 using Monetization.Payments;
 using Monetization.Services.TextProviders;
-using FastSpringOffer = Monetization.Payments.FastSpringOffer;
-using PaypalOffer = Monetization.Payments.PaypalOffer;
 
 namespace Monetization.ViewModels
 {
