@@ -1,0 +1,102 @@
+using System.Linq;
+using Monetization.Payments;
+using Monetization.Services;
+using Monetization.ViewModels;
+using Monetization.Wizards;
+using Xunit;
+
+namespace Tests.Monetization.Wizards
+{
+    public class WizardJobsTests : System.IDisposable
+    {
+        private readonly WizardHost _host = new WizardHost();
+
+        public void Dispose() => _host.Dispose();
+
+        /// <summary>
+        /// Offer with three offers, PayPal pays the selected one and moves to key entry, a typed key
+        /// is refused and shown so, the first close goes to the discount offer and the second
+        /// completes.
+        /// </summary>
+        private void SellAsAScreenWould(System.Action start, System.Action<System.Action> onCompleted)
+        {
+            var completed = 0;
+            onCompleted(() => completed++);
+            start();
+
+            var container = Assert.IsAssignableFrom<IPackStateViewModel>(Assert.Single(_host.Shown));
+            Assert.True(container.OfferViewModel.IsVisible);
+            Assert.Equal(3, container.OfferViewModel.Offers.Count());
+
+            container.OfferViewModel.PayPalCommand.Execute(null);
+            Assert.Single(_host.OpenedUrls);
+            // The link provider is asked for the preselected Unlimited offer.
+            Assert.Contains("price=39.95", Assert.Single(_host.Server.ReceivedRequests).Query);
+            Assert.True(container.EnterKeyViewModel.IsVisible);
+
+            container.EnterKeyViewModel.Key = WizardHost.RefusedKey;
+            Assert.True(container.EnterKeyViewModel.IsCrossVisible);
+            Assert.False(container.EnterKeyViewModel.EnterKeyCommand.CanExecute(null));
+            Assert.Equal(_host.KeyTexts.UnsuccessfulCaseHandlingInstructionsText, container.EnterKeyViewModel.Text);
+            Assert.Null(_host.StoredKey);
+
+            container.CloseCommand.Execute(null);
+            Assert.True(container.DiscountOfferViewModel.IsVisible);
+            Assert.True(container.IsAnimalVisible);
+            Assert.Equal(0, completed);
+            container.CloseCommand.Execute(null);
+            Assert.Equal(1, completed);
+            Assert.Equal(0, _host.SuccessDialogs);
+        }
+
+        [Fact]
+        public void M2_Mp3Pack()
+        {
+            var wizard = new Mp3PackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+                _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new Mp3PackFormsTextProvider(),
+                new Mp3PackFeaturesTextProvider(), _host, _host, _host.Giraffe, _host.Offers, _host.Experiments).CreateInstance();
+
+            SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void M4_SubtitlesPack()
+        {
+            var wizard = new SubtitlesPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+                _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, _host.Experiments, new Mp3PackFormsTextProvider(),
+                new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers).CreateInstance(SubtitlesPackPurchaseFormSource.FromMenu);
+
+            SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void M5_WebPack()
+        {
+            var wizard = new WebPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+                _host.Executor, null, _host, _host.PayPal, _host.Card, new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(), _host,
+                _host.Giraffe, _host.Offers, _host.Card, _host.NoInApp, _host.Experiments).CreateInstance();
+
+            SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void M6_SuperSpeedPack()
+        {
+            var wizard = new SuperSpeedPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+                _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.Card, _host.Card, _host.NoInApp, _host.Experiments,
+                new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers).CreateInstance(SuperSpeedPackPurchaseFormSource.FromMenu);
+
+            SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void M7_RemoveBrandingPack()
+        {
+            var wizard = new RemoveBrandingPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+                _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new RemoveBrandingPackFormsTextProvider(),
+                new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers, _host.RemoveBrandingExperiments(), _host).CreateInstance(RemoveBrandingPackPurchaseFormSource.FromMenu);
+
+            SellAsAScreenWould(wizard.Start, c => wizard.Completed += (o, e) => c());
+        }
+    }
+}
