@@ -30,7 +30,8 @@ namespace Tests.Monetization.Wizards
     /// </summary>
     public class WizardHost : IDisposable, INavigator, INotifyDialogShower, IUrlOpener, IAnalytics, ILicenseStorage,
         IReactivateKeyService, IReferralSystemService, IEnvironmentProvider, ISubscriptionPricesProvider,
-        IDiscountPriceProvider, IOfferCurrencyProvider, IPaymentParametersBuilder, IVariantStorage
+        IDiscountPriceProvider, IOfferCurrencyProvider, IPaymentParametersBuilder, IVariantStorage, ILicenseManager,
+        IActivatedKeysProvider, ICompositeValidator
     {
         public const string RefusedKey = "0123456789ABCDEF0123456789ABCDEF";
 
@@ -52,6 +53,7 @@ namespace Tests.Monetization.Wizards
         public List<IEvent> Events { get; } = new List<IEvent>();
         public int SuccessDialogs { get; private set; }
         public string StoredKey { get; private set; }
+        public List<string> ReactivationsAsked { get; } = new List<string>();
         public bool ShowDiscount { get; set; } = true;
 
         public SyncExecutor Executor { get; } = new SyncExecutor();
@@ -97,7 +99,11 @@ namespace Tests.Monetization.Wizards
         public void Save(string key) => StoredKey = key;
         public void Delete() => StoredKey = null;
         public string Read() => StoredKey;
-        public bool TryReactivateKey(string key) => false;
+        public bool TryReactivateKey(string key)
+        {
+            ReactivationsAsked.Add(key);
+            return false;
+        }
         public void HandleKeyValidationResult(KeyValidationResult keyValidationResult) { }
         public void NavigateToReferralPage() { }
         public ApplicationEnvironment GetEnvironment() => ApplicationEnvironment.Staging;
@@ -112,5 +118,16 @@ namespace Tests.Monetization.Wizards
         void IVariantStorage.Save(string key, string value) => _variants[key] = value;
         public string Load(string key) => _variants[key];
         public bool ValueExists(string key) => _variants.ContainsKey(key);
+        public bool EnsureLicenseIsValid() => false;
+        public IEnumerable<string> GetActivatedKeys() => new string[0];
+        public string GetNameOfSuitableValidator(string key) => "Gold Pack";
+    }
+
+    public class AlreadyHaveKeyTexts : KeyValidationTextProvider, IAlreadyHaveKeyTextProvider
+    {
+        public AlreadyHaveKeyTexts() : base("Thank you") { }
+
+        public string PackName { get; set; }
+        public string Title => "Activate";
     }
 }

@@ -1,4 +1,7 @@
+using System.Globalization;
 using System.Linq;
+using Monetization.Model.SELVIRO;
+using Monetization.Services.TextProviders;
 using Monetization.Payments;
 using Monetization.Services;
 using Monetization.ViewModels;
@@ -97,6 +100,49 @@ namespace Tests.Monetization.Wizards
                 new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers, _host.RemoveBrandingExperiments(), _host).CreateInstance(RemoveBrandingPackPurchaseFormSource.FromMenu);
 
             SellAsAScreenWould(wizard.Start, c => wizard.Completed += (o, e) => c());
+        }
+
+        [Fact]
+        public void M8_SuperSaleBundle()
+        {
+            var wizard = new SuperSalePackSellingWizardFactory(_host.Pack(), _host, _host.KeyTexts, _host.LicenseChecker, _host, _host.Executor, null,
+                _host, _host.PayPal, _host.Card, _host.Card, _host.Experiments, new SuperSaleFormsTextProvider(), _host, _host.NoInApp, _host.Offers, _host,
+                new SuperSalePacksSetModel(19, _host, _host, _host), CultureInfo.InvariantCulture).CreateInstance();
+            var completed = 0;
+            wizard.Completed += () => completed++;
+
+            wizard.Start();
+            var container = Assert.IsAssignableFrom<ISuperSalePackStateViewModel>(Assert.Single(_host.Shown));
+            Assert.True(container.OfferViewModel.IsVisible);
+            container.OfferViewModel.PayPalCommand.Execute(null);
+            Assert.Contains("price=19", Assert.Single(_host.Server.ReceivedRequests).Query);
+            Assert.Single(_host.OpenedUrls);
+            container.EnterKeyViewModel.Key = WizardHost.RefusedKey;
+            Assert.True(container.EnterKeyViewModel.IsCrossVisible);
+            container.CloseCommand.Execute(null);
+
+            Assert.Equal(1, completed);
+            Assert.Null(_host.StoredKey);
+        }
+
+        [Fact]
+        public void M12_AlreadyHaveKeyChecksTheKeyAndDoesNotActivateARefusedOne()
+        {
+            var pack = _host.Pack();
+            var texts = new AlreadyHaveKeyTexts();
+            var wizard = new AlreadyHaveKeyWizardFactory(_host, _host, _host, null, _host.LicenseChecker, new PackLicenseKeySetter(pack), _host, _host,
+                new SelviroApplicationShortNameProvider(), texts, new NotifyDialogShowerFactory()).CreateInstance();
+
+            wizard.Start();
+            var window = Assert.IsAssignableFrom<IAlreadyHaveKeyViewModel>(Assert.Single(_host.Shown));
+            window.Key = WizardHost.RefusedKey;
+
+            Assert.True(window.IsCrossVisible);
+            Assert.False(window.AcceptCommand.CanExecute(null));
+            Assert.Equal(texts.UnsuccessfulCaseHandlingInstructionsText, window.Text);
+            Assert.False(pack.IsInstalled);
+            Assert.Null(_host.StoredKey);
+            Assert.Empty(_host.Closed);
         }
     }
 }
