@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using Monetization.Model.SELVIRO;
+using Monetization.Packs;
 using Monetization.Services.TextProviders;
 using Monetization.Payments;
 using Monetization.Services;
@@ -52,14 +53,75 @@ namespace Tests.Monetization.Wizards
             Assert.Equal(0, _host.SuccessDialogs);
         }
 
-        [Fact]
-        public void M2_Mp3Pack()
-        {
-            var wizard = new Mp3PackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+        private IMp3PackSellingWizard CreateMp3(GoldPack pack) =>
+            new Mp3PackSellingWizardFactory(pack, _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new Mp3PackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host, _host.Giraffe, _host.Offers, _host.Experiments).CreateInstance();
 
+        [Fact]
+        public void M2_Mp3Pack()
+        {
+            var wizard = CreateMp3(_host.Pack());
+
             SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void DiscountOfferIsSkippedWhenItsConditionSaysNo()
+        {
+            _host.ShowDiscount = false;
+            var wizard = CreateMp3(_host.Pack());
+            var completed = 0;
+            wizard.Completed += () => completed++;
+
+            wizard.Start();
+            var container = (IPackStateViewModel)_host.Shown.Single();
+            container.CloseCommand.Execute(null);
+
+            Assert.Equal(1, completed);
+            Assert.False(container.DiscountOfferViewModel.IsVisible);
+            Assert.DoesNotContain(_host.Events, e => e.GetType().Name.StartsWith("Giraffe"));
+        }
+
+        [Fact]
+        public void RefusedReactivationLeavesThePackOutAndTheKeyEntryOpen()
+        {
+            var pack = _host.Pack();
+            var wizard = CreateMp3(pack);
+            wizard.Start();
+            var container = (IPackStateViewModel)_host.Shown.Single();
+            container.OfferViewModel.AlreadyHaveKeyCommand.Execute(null);
+            container.EnterKeyViewModel.Key = WizardHost.RefusedKey;
+
+            container.EnterKeyViewModel.ReactivateKeyCommand.Execute(null);
+
+            Assert.Equal(new[] { WizardHost.RefusedKey }, _host.ReactivationsAsked);
+            Assert.False(pack.IsInstalled);
+            Assert.Empty(_host.Closed);
+            Assert.True(container.EnterKeyViewModel.IsVisible);
+        }
+
+        /// <summary>
+        /// What Start shows for an installed pack (no key passes the refusing checker, so the
+        /// screen service is driven directly): the key, read-only and marked accepted; accepting
+        /// closes the window.
+        /// </summary>
+        [Fact]
+        public void InstalledKeyIsShownReadOnlyAndAcceptCloses()
+        {
+            var wizard = (Mp3PackSellingWizard)CreateMp3(_host.Pack());
+            var service = new PackSaleUiService(new PackViewModelsFactory(_host.KeyTexts, new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(),
+                DiscountOfferViewModelFactory.GetStub(), _host.Offers.GetMp3PackOffers(_host), _host.Experiments), _host, _host);
+            service.InitializeViewModels(wizard, wizard);
+
+            service.ShowEnterKeyInstalled("INSTALLEDKEY");
+            var keyEntry = service.ContainerViewModel.EnterKeyViewModel;
+            Assert.Same(service.ContainerViewModel, _host.Shown.Single());
+            Assert.True(keyEntry.IsVisible && keyEntry.IsEnterKeyFieldDisabled && keyEntry.IsCheckmarkVisible);
+            Assert.Equal("INSTALLEDKEY", keyEntry.Key);
+
+            ((EnterKeyViewModel)keyEntry).AcceptCommand.Execute(null);
+            Assert.Same(service.ContainerViewModel, _host.Closed.Single());
         }
 
         [Fact]
