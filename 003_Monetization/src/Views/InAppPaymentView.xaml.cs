@@ -1,3 +1,6 @@
+using System.Windows;
+using Monetization.ViewModels;
+
 namespace Monetization.Views
 {
     /// <summary>
@@ -7,8 +10,14 @@ namespace Monetization.Views
     {
         public InAppPaymentView()
         {
-            // Markup-only window; no code-behind logic.
             InitializeComponent();
+            // Tells the payment model the user closed the page, whichever way the window closes.
+            Closed += (sender, args) => (DataContext as InAppPaymentViewModel)?.InAppWindowClosedCommand.Execute(null);
+        }
+
+        private void CloseWindow(object sender, RoutedEventArgs args)
+        {
+            Close();
         }
     }
 

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Monetization.Packs.KnownPacks;
 
 namespace Monetization.Views.CustomControls
 {

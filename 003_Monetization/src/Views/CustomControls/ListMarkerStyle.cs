@@ -6,6 +6,7 @@ namespace Monetization.Views.CustomControls
     public enum ListMarkerStyle
     {
         Orange,
-        Gradient
+        Gradient,
+        Check
     }
 }

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Monetization.ViewModels;
-using Monetization.ViewModels.SubViewModels;
 
 namespace Monetization.Views.CustomControls
 {

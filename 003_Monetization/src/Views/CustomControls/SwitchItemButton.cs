@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using DravotoCommon.Controls;
 
 namespace Monetization.Views.CustomControls
 {

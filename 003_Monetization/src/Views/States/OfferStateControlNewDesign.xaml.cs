@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Monetization.Packs.KnownPacks;
 
 namespace Monetization.Views.States
 {
