@@ -1,4 +1,8 @@
+using System.Globalization;
 using System.Linq;
+using Monetization.Model.SELVIRO;
+using Monetization.Packs;
+using Monetization.Services.TextProviders;
 using Monetization.Payments;
 using Monetization.Services;
 using Monetization.ViewModels;
@@ -49,14 +53,75 @@ namespace Tests.Monetization.Wizards
             Assert.Equal(0, _host.SuccessDialogs);
         }
 
-        [Fact]
-        public void M2_Mp3Pack()
-        {
-            var wizard = new Mp3PackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+        private IMp3PackSellingWizard CreateMp3(GoldPack pack) =>
+            new Mp3PackSellingWizardFactory(pack, _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new Mp3PackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host, _host.Giraffe, _host.Offers, _host.Experiments).CreateInstance();
 
+        [Fact]
+        public void M2_Mp3Pack()
+        {
+            var wizard = CreateMp3(_host.Pack());
+
             SellAsAScreenWould(wizard.Start, c => wizard.Completed += c);
+        }
+
+        [Fact]
+        public void DiscountOfferIsSkippedWhenItsConditionSaysNo()
+        {
+            _host.ShowDiscount = false;
+            var wizard = CreateMp3(_host.Pack());
+            var completed = 0;
+            wizard.Completed += () => completed++;
+
+            wizard.Start();
+            var container = (IPackStateViewModel)_host.Shown.Single();
+            container.CloseCommand.Execute(null);
+
+            Assert.Equal(1, completed);
+            Assert.False(container.DiscountOfferViewModel.IsVisible);
+            Assert.DoesNotContain(_host.Events, e => e.GetType().Name.StartsWith("Giraffe"));
+        }
+
+        [Fact]
+        public void RefusedReactivationLeavesThePackOutAndTheKeyEntryOpen()
+        {
+            var pack = _host.Pack();
+            var wizard = CreateMp3(pack);
+            wizard.Start();
+            var container = (IPackStateViewModel)_host.Shown.Single();
+            container.OfferViewModel.AlreadyHaveKeyCommand.Execute(null);
+            container.EnterKeyViewModel.Key = WizardHost.RefusedKey;
+
+            container.EnterKeyViewModel.ReactivateKeyCommand.Execute(null);
+
+            Assert.Equal(new[] { WizardHost.RefusedKey }, _host.ReactivationsAsked);
+            Assert.False(pack.IsInstalled);
+            Assert.Empty(_host.Closed);
+            Assert.True(container.EnterKeyViewModel.IsVisible);
+        }
+
+        /// <summary>
+        /// What Start shows for an installed pack (no key passes the refusing checker, so the
+        /// screen service is driven directly): the key, read-only and marked accepted; accepting
+        /// closes the window.
+        /// </summary>
+        [Fact]
+        public void InstalledKeyIsShownReadOnlyAndAcceptCloses()
+        {
+            var wizard = (Mp3PackSellingWizard)CreateMp3(_host.Pack());
+            var service = new PackSaleUiService(new PackViewModelsFactory(_host.KeyTexts, new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(),
+                DiscountOfferViewModelFactory.GetStub(), _host.Offers.GetMp3PackOffers(_host), _host.Experiments), _host, _host);
+            service.InitializeViewModels(wizard, wizard);
+
+            service.ShowEnterKeyInstalled("INSTALLEDKEY");
+            var keyEntry = service.ContainerViewModel.EnterKeyViewModel;
+            Assert.Same(service.ContainerViewModel, _host.Shown.Single());
+            Assert.True(keyEntry.IsVisible && keyEntry.IsEnterKeyFieldDisabled && keyEntry.IsCheckmarkVisible);
+            Assert.Equal("INSTALLEDKEY", keyEntry.Key);
+
+            ((EnterKeyViewModel)keyEntry).AcceptCommand.Execute(null);
+            Assert.Same(service.ContainerViewModel, _host.Closed.Single());
         }
 
         [Fact]
@@ -97,6 +162,49 @@ namespace Tests.Monetization.Wizards
                 new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers, _host.RemoveBrandingExperiments(), _host).CreateInstance(RemoveBrandingPackPurchaseFormSource.FromMenu);
 
             SellAsAScreenWould(wizard.Start, c => wizard.Completed += (o, e) => c());
+        }
+
+        [Fact]
+        public void M8_SuperSaleBundle()
+        {
+            var wizard = new SuperSalePackSellingWizardFactory(_host.Pack(), _host, _host.KeyTexts, _host.LicenseChecker, _host, _host.Executor, null,
+                _host, _host.PayPal, _host.Card, _host.Card, _host.Experiments, new SuperSaleFormsTextProvider(), _host, _host.NoInApp, _host.Offers, _host,
+                new SuperSalePacksSetModel(19, _host, _host, _host), CultureInfo.InvariantCulture).CreateInstance();
+            var completed = 0;
+            wizard.Completed += () => completed++;
+
+            wizard.Start();
+            var container = Assert.IsAssignableFrom<ISuperSalePackStateViewModel>(Assert.Single(_host.Shown));
+            Assert.True(container.OfferViewModel.IsVisible);
+            container.OfferViewModel.PayPalCommand.Execute(null);
+            Assert.Contains("price=19", Assert.Single(_host.Server.ReceivedRequests).Query);
+            Assert.Single(_host.OpenedUrls);
+            container.EnterKeyViewModel.Key = WizardHost.RefusedKey;
+            Assert.True(container.EnterKeyViewModel.IsCrossVisible);
+            container.CloseCommand.Execute(null);
+
+            Assert.Equal(1, completed);
+            Assert.Null(_host.StoredKey);
+        }
+
+        [Fact]
+        public void M12_AlreadyHaveKeyChecksTheKeyAndDoesNotActivateARefusedOne()
+        {
+            var pack = _host.Pack();
+            var texts = new AlreadyHaveKeyTexts();
+            var wizard = new AlreadyHaveKeyWizardFactory(_host, _host, _host, null, _host.LicenseChecker, new PackLicenseKeySetter(pack), _host, _host,
+                new SelviroApplicationShortNameProvider(), texts, new NotifyDialogShowerFactory()).CreateInstance();
+
+            wizard.Start();
+            var window = Assert.IsAssignableFrom<IAlreadyHaveKeyViewModel>(Assert.Single(_host.Shown));
+            window.Key = WizardHost.RefusedKey;
+
+            Assert.True(window.IsCrossVisible);
+            Assert.False(window.AcceptCommand.CanExecute(null));
+            Assert.Equal(texts.UnsuccessfulCaseHandlingInstructionsText, window.Text);
+            Assert.False(pack.IsInstalled);
+            Assert.Null(_host.StoredKey);
+            Assert.Empty(_host.Closed);
         }
     }
 }
