@@ -101,11 +101,15 @@ namespace Monetization.Packs
                 .Permit(Mp3PackStateMachineTrigger.CloseClicked, Mp3PackSellingState.Completed)
                 .Permit(Mp3PackStateMachineTrigger.EnterKeyAccept, Mp3PackSellingState.EnterKeyAccept)
                 .Permit(Mp3PackStateMachineTrigger.EnterKeyGetKey, Mp3PackSellingState.DiscountOffer)
-                .Permit(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey, Mp3PackSellingState.OpenReferalUrl)
+                .Permit(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey, Mp3PackSellingState.OpenReferalUrlFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
 
             _stateMachine.Configure(Mp3PackSellingState.OpenReferalUrl)
                  .Permit(Mp3PackStateMachineTrigger.OpenedReferalUrl, Mp3PackSellingState.EnterKeyTyping)
+                .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
+
+            _stateMachine.Configure(Mp3PackSellingState.OpenReferalUrlFromDiscount)
+                .Permit(Mp3PackStateMachineTrigger.OpenedReferalUrl, Mp3PackSellingState.EnterKeyTypingFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
 
             // Accepting a key only raises the event; the interface then fires SuccessDialogShow,
@@ -320,7 +324,7 @@ namespace Monetization.Packs
         public void Fire(Mp3PackStateMachineTrigger trigger, params object[] parameters)
         {
             var parametiredTrigger = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(parametiredTrigger, parameters);
+            _stateMachine.Fire<object>(parametiredTrigger, parameters);
         }
 
         /// <summary>

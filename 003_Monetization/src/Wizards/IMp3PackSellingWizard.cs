@@ -40,6 +40,7 @@ namespace Monetization.Wizards
 		OpenFastSpringUrlFromDiscount,
 		EnterKeyFromDiscount,
 		EnterKeyTypingFromDiscount,
+		OpenReferalUrlFromDiscount,
 		EnterKeyAccept,
 		EnterKeyInstalled,
 		SuccessDialog,

@@ -49,7 +49,9 @@ namespace Monetization.Packs.Downloader
 		CompletedEventFired,
 		GiftSkip,
 		GiftShow,
-		GiftWasShown
+		GiftWasShown,
+		BarrierClosedGiftAccessible,
+		OfferClosedGiftAccessible
 	}
 
 	/// <summary>

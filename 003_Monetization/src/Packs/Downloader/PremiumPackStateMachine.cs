@@ -47,6 +47,8 @@ namespace Monetization.Packs.Downloader
             _stateMachine.Configure(PremiumPackSellingState.GiftStateRouter)
                 .Permit(PremiumPackStateMachineTrigger.GiftShow, PremiumPackSellingState.GiftShow)
                 .Permit(PremiumPackStateMachineTrigger.GiftSkip, PremiumPackSellingState.Completed)
+                .Permit(PremiumPackStateMachineTrigger.BarrierClosedGiftAccessible, PremiumPackSellingState.GiftShow)
+                .Permit(PremiumPackStateMachineTrigger.OfferClosedGiftAccessible, PremiumPackSellingState.GiftShow)
                 .OnEntry(() => _stateMachine.Fire(_barrierWasShow
                     ? PremiumPackStateMachineTrigger.BarrierClosedGiftAccessible : PremiumPackStateMachineTrigger.OfferClosedGiftAccessible));
 
@@ -191,7 +193,7 @@ namespace Monetization.Packs.Downloader
         public void Fire(PremiumPackStateMachineTrigger trigger, params object[] parameters)
         {
             var t = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(t, parameters);
+            _stateMachine.Fire<object>(t, parameters);
         }
 
         /// <summary>

@@ -1,0 +1,338 @@
+using System;
+using Common.Tools;
+using Monetization.Payments;
+using Stateless;
+
+namespace Monetization.Packs
+{
+    /// <summary>
+    /// Drives the selling flow for the Gold pack as a Stateless machine, and raises one interface
+    /// event for each state it enters.
+    /// </summary>
+    public class GoldPackStateMachine : IGoldPackStateMachine
+    {
+        /// <summary>
+        /// Every event is raised through this executor, so subscribers run wherever it dispatches
+        /// work rather than on the caller's thread.
+        /// </summary>
+        private readonly IExecutor _wrapper;
+
+        private readonly StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger> _stateMachine;
+
+        public GoldPackStateMachine(IExecutor wrapper, GoldPackSellingState initial = GoldPackSellingState.Initial)
+        {
+            _wrapper = wrapper;
+
+            // Must be set before the machine is built, because the machine reads and writes its
+            // state only through this property.
+            CurrentState = initial;
+
+            // The accessor and mutator pair keeps CurrentState as the single source of truth, so a
+            // caller can restart the flow at any state through the constructor argument.
+            _stateMachine = new StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>(
+                () => CurrentState,
+                s => CurrentState = s);
+
+            // Initial either starts a fresh offer or goes straight to the installed-key dialog
+            // when a key is already present.
+            _stateMachine.Configure(GoldPackSellingState.Initial)
+                .Permit(GoldPackStateMachineTrigger.OfferShow, GoldPackSellingState.Offer)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyInstalledShow, GoldPackSellingState.EnterKeyInstalled);
+
+            // Closing the first offer leads to the discount offer rather than ending the flow.
+            _stateMachine.Configure(GoldPackSellingState.Offer)
+                .Permit(GoldPackStateMachineTrigger.OfferPayPalButtonClicked, GoldPackSellingState.OpenPayPalUrl)
+                .Permit(GoldPackStateMachineTrigger.OfferFastSpringButtonClicked, GoldPackSellingState.OpenFastSpringUrl)
+                .Permit(GoldPackStateMachineTrigger.OfferAlreadyHaveKeyClicked, GoldPackSellingState.EnterKey)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.DiscountOffer)
+                .OnEntry(OnOfferShow)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.OfferShow), OnNewOfferWindowShow);
+
+            // The discount branch mirrors the offer branch through its own FromDiscount states, so
+            // a later close ends the flow instead of looping back to the discount offer.
+            _stateMachine.Configure(GoldPackSellingState.DiscountOffer)
+                .Permit(GoldPackStateMachineTrigger.OfferPayPalButtonClicked, GoldPackSellingState.OpenPayPalUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.OfferFastSpringButtonClicked, GoldPackSellingState.OpenFastSpringUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.OfferAlreadyHaveKeyClicked, GoldPackSellingState.EnterKeyFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
+                .OnEntry(OnDiscountOfferShow);
+
+            // Payment states are transient: the interface must fire UrlOpened after opening the
+            // link to move on to key entry.
+            _stateMachine.Configure(GoldPackSellingState.OpenPayPalUrl)
+                .Permit(GoldPackStateMachineTrigger.UrlOpened, GoldPackSellingState.EnterKey)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.OfferPayPalButtonClicked), OnUrlPayPalOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenPayPalUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.UrlOpened, GoldPackSellingState.EnterKeyFromDiscount)
+               .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.OfferPayPalButtonClicked), OnUrlPayPalOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenFastSpringUrl)
+                .Permit(GoldPackStateMachineTrigger.UrlOpened, GoldPackSellingState.EnterKey)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.OfferFastSpringButtonClicked), OnUrlFastspringOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenFastSpringUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.UrlOpened, GoldPackSellingState.EnterKeyFromDiscount)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.OfferFastSpringButtonClicked), OnUrlFastspringOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.EnterKey)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.DiscountOffer)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyTyping, GoldPackSellingState.EnterKeyTyping)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.Offer)
+                .OnEntry(OnEnterKeyShow);
+
+            _stateMachine.Configure(GoldPackSellingState.EnterKeyFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyTyping, GoldPackSellingState.EnterKeyTypingFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.DiscountOffer)
+                .OnEntry(OnEnterKeyShow);
+
+            _stateMachine.Configure(GoldPackSellingState.EnterKeyTyping)
+                .PermitReentry(GoldPackStateMachineTrigger.EnterKeyTyping)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.DiscountOffer)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyAccept, GoldPackSellingState.EnterKeyAccept)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.Offer)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrl)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
+
+            _stateMachine.Configure(GoldPackSellingState.EnterKeyTypingFromDiscount)
+                .PermitReentry(GoldPackStateMachineTrigger.EnterKeyTyping)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyAccept, GoldPackSellingState.EnterKeyAccept)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.DiscountOffer)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrlFromDiscount)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenReferalUrl)
+                 .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTyping)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
+
+            _stateMachine.Configure(GoldPackSellingState.OpenReferalUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTypingFromDiscount)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
+
+            // Accepting a key only raises the event; the interface then fires SuccessDialogShow,
+            // or CloseClicked, to finish.
+            _stateMachine.Configure(GoldPackSellingState.EnterKeyAccept)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
+                .Permit(GoldPackStateMachineTrigger.SuccessDialogShow, GoldPackSellingState.SuccessDialog)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyAccept), OnEnterKeyAccept);
+
+            // This dialog is reached only from Initial and returns there on close without passing
+            // through Completed, so the Completed event is not raised.
+            _stateMachine.Configure(GoldPackSellingState.EnterKeyInstalled)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Initial)
+                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyInstalledShow), OnEnterKeyInstalledShow);
+
+            _stateMachine.Configure(GoldPackSellingState.SuccessDialog)
+                .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
+                .Permit(GoldPackStateMachineTrigger.SuccessDialogOkClicked, GoldPackSellingState.Completed)
+                .OnEntry(OnSuccessDialog);
+
+            // Completed is passed through briefly: its entry action fires CompletedEventFired,
+            // which resets the machine to Initial for the next run.
+            _stateMachine.Configure(GoldPackSellingState.Completed)
+                .Permit(GoldPackStateMachineTrigger.CompletedEventFired, GoldPackSellingState.Initial)
+                .OnEntry(OnCompleted);
+        }
+
+        public GoldPackSellingState CurrentState { get; private set; }
+
+
+        /// <summary>
+        /// New OfferWindow is shown.
+        /// </summary>
+        public event Action NewOfferWindowShown;
+
+        private void OnNewOfferWindowShow(object parameter)
+        {
+            _wrapper.Execute(() => { NewOfferWindowShown?.Invoke(); });
+        }
+
+
+        /// <summary>
+        /// Offer window closed.
+        /// </summary>
+        public event Action Completed;
+
+        private void OnCompleted()
+        {
+            // Raising Completed before firing the reset means subscribers still see CurrentState
+            // as Completed.
+            _wrapper.Execute(() =>
+            {
+                Completed?.Invoke();
+
+                // This fires from inside an entry action, so it depends on Stateless handling a
+                // nested Fire; the machine ends in Initial.
+                Fire(GoldPackStateMachineTrigger.CompletedEventFired);
+            });
+        }
+
+        /// <summary>
+        /// Success dialog.
+        /// </summary>
+        public event EventHandler SuccessDialog;
+
+        private void OnSuccessDialog()
+        {
+            _wrapper.Execute(() =>
+            {
+                SuccessDialog?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// User decided to buy, so we should open Fastspring url.
+        /// </summary>
+        public event EventHandler<OfferAcceptedEventArgs> UrlFastspringOpening;
+
+        private void OnUrlFastspringOpening(object param)
+        {
+            // The parameter arrives as the params array passed to Fire, so element 0 is the first
+            // argument given there.
+            var offer = (IOffer)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
+            });
+        }
+
+        /// <summary>
+        /// User decided to buy, so we should open PayPal url.
+        /// </summary>
+        public event EventHandler<OfferAcceptedEventArgs> UrlPayPalOpening;
+
+        private void OnUrlPayPalOpening(object param)
+        {
+            var offer = (IOffer)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
+            });
+        }
+
+        /// <summary>
+        /// Offer for Add Gold Pack is shown.
+        /// </summary>
+        public event EventHandler OfferShow;
+
+        private void OnOfferShow()
+        {
+            _wrapper.Execute(() =>
+            {
+                OfferShow?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+
+        /// <summary>
+        /// Discount offer dialog
+        /// </summary>
+        public event EventHandler DiscountOfferShow;
+
+        private void OnDiscountOfferShow()
+        {
+            _wrapper.Execute(() =>
+            {
+                DiscountOfferShow?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// EnterKey dialog is shown.
+        /// </summary>
+        public event EventHandler EnterKeyShow;
+
+        private void OnEnterKeyShow()
+        {
+            _wrapper.Execute(() =>
+            {
+                EnterKeyShow?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// User typed new license key symbol.
+        /// </summary>
+        public event EventHandler<KeyChangedEventArgs> EnterKeyTyping;
+
+        private void OnEnterKeyTyping(object param)
+        {
+            // Fire must pass the key string first; any other argument type makes this cast throw.
+            var key = (string)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                EnterKeyTyping?.Invoke(this, new KeyChangedEventArgs(key));
+            });
+        }
+
+        /// <summary>
+        /// User typed valid new license key. Now this license key should be applied to the application.
+        /// </summary>
+        public event EventHandler<KeyChangedEventArgs> EnterKeyAccept;
+
+        private void OnEnterKeyAccept(object param)
+        {
+            var key = (string)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                EnterKeyAccept?.Invoke(this, new KeyChangedEventArgs(key));
+            });
+        }
+
+        /// <summary>
+        /// EnterKeyInstalled dialog is shown.
+        /// </summary>
+        public event EventHandler<KeyChangedEventArgs> EnterKeyInstalled;
+
+        private void OnEnterKeyInstalledShow(object param)
+        {
+            var key = (string)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                EnterKeyInstalled?.Invoke(this, new KeyChangedEventArgs(key));
+            });
+        }
+
+        /// <summary>
+        /// Referal url should be opened to provide free key
+        /// </summary>
+        public event EventHandler<KeyChangedEventArgs> ReferalUrlOpening;
+
+        private void OnReferalUrlOpening(object param)
+        {
+            var key = (string)((object[])param)[0];
+
+            _wrapper.Execute(() =>
+            {
+                ReferalUrlOpening?.Invoke(this, new KeyChangedEventArgs(key));
+            });
+        }
+
+        /// <summary>
+        /// Every trigger is wrapped as a one-argument trigger so that OnEntryFrom handlers can
+        /// receive the params array; a trigger with no permitted transition from the current state
+        /// throws.
+        /// </summary>
+        public void Fire(GoldPackStateMachineTrigger trigger, params object[] parameters)
+        {
+            var parametiredTrigger = WrapTriggerWithParameters(trigger);
+            _stateMachine.Fire<object>(parametiredTrigger, parameters);
+        }
+
+        /// <summary>
+        /// A new wrapper is made per call, and Stateless matches entry actions on the underlying
+        /// trigger value, so the configured OnEntryFrom handlers still apply.
+        /// </summary>
+        private StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>.TriggerWithParameters<object> WrapTriggerWithParameters(GoldPackStateMachineTrigger trigger)
+        {
+            return new StateMachine<GoldPackSellingState, GoldPackStateMachineTrigger>.TriggerWithParameters<object>(trigger);
+        }
+    }
+}
