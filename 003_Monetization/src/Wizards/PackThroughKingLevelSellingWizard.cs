@@ -76,7 +76,7 @@ namespace Monetization.Wizards
             _availableExperiments = availableExperiments;
             // The experiment is treated as possibly absent, and its events are sent only when it
             // is present.
-            _singlePaymentButtonExperiment = _availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>();
+            _singlePaymentButtonExperiment = _availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null);
         }
 
         public event Action Completed;
