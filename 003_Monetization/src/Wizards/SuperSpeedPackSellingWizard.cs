@@ -4,7 +4,6 @@ using Analytics.Events.SELVIRO;
 using Common.Features;
 using Common.Models;
 using Common.Tools.License;
-using Monetization.Feature.Model;
 using Monetization.Packs;
 using Monetization.Payments;
 using Monetization.ResultHandlers;
@@ -39,7 +38,7 @@ namespace Monetization.Wizards
 		/// </summary>
 		private readonly IBusinessFeature _giraffeDisplayCondition;
 
-		public IPackSaleUiServiceSpy PackSaleUiService => _packSaleUiService;
+		public IPackSaleUiServiceSpy PackSaleUiService => (IPackSaleUiServiceSpy)_packSaleUiService;
 
 		/// <summary>
 		/// Links the discount offer show event to this wizard instance.
