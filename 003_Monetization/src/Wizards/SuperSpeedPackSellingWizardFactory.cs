@@ -105,9 +105,9 @@ namespace Monetization.Wizards
             // it as a normal SuperSpeed purchase.
             var giraffeSuperSpeedOriginalOffer = new Offer(
                 price: _discountPriceProvider.GetDiscountPrice(),
-                product: Products.SuperSpeed,
-                type: PackType.SuperSpeed,
-                offerType: OfferType.Original,
+                product: Products.SuperSpeedPackSale,
+                pack: PackType.SuperSpeed,
+                type: OfferType.Original,
                 currency: currency);
             // Regular offers come from the subscription prices, separate from the discounted offer
             // above; changing one does not change the other.
