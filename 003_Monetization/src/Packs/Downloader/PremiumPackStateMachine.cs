@@ -47,6 +47,8 @@ namespace Monetization.Packs.Downloader
             _stateMachine.Configure(PremiumPackSellingState.GiftStateRouter)
                 .Permit(PremiumPackStateMachineTrigger.GiftShow, PremiumPackSellingState.GiftShow)
                 .Permit(PremiumPackStateMachineTrigger.GiftSkip, PremiumPackSellingState.Completed)
+                .Permit(PremiumPackStateMachineTrigger.BarrierClosedGiftAccessible, PremiumPackSellingState.GiftShow)
+                .Permit(PremiumPackStateMachineTrigger.OfferClosedGiftAccessible, PremiumPackSellingState.GiftShow)
                 .OnEntry(() => _stateMachine.Fire(_barrierWasShow
                     ? PremiumPackStateMachineTrigger.BarrierClosedGiftAccessible : PremiumPackStateMachineTrigger.OfferClosedGiftAccessible));
 
