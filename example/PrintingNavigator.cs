@@ -17,8 +17,13 @@ namespace Example
 
         public void NavigateTo(object viewModel)
         {
-            Shown = viewModel;
             Console.WriteLine($"  [window opened] {viewModel.GetType().Name}");
+            // The container shows again after its close button: it printed its new panel already.
+            if (viewModel == Shown)
+            {
+                return;
+            }
+            Shown = viewModel;
             if (viewModel is IPackStateViewModel container)
             {
                 ((INotifyPropertyChanged)container).PropertyChanged += OnContainerChanged;

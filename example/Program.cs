@@ -28,8 +28,8 @@ namespace Example
         /// The host's remote settings: prices per country ("all_others" for the rest), per pack.
         /// </summary>
         private const string PricesJson = @"{
-            ""US,CA"": { ""mp3"": { ""OneMonth"": 4.95, ""OneYear"": 19.95, ""Unlimited"": 29.95, ""Discount"": 85, ""DiscountPrice"": 4.49 } },
-            ""all_others"": { ""mp3"": { ""OneMonth"": 3.95, ""OneYear"": 14.95, ""Unlimited"": 24.95, ""Discount"": 85, ""DiscountPrice"": 3.74 } }
+            ""US,CA"": { ""mp3"": { ""OneMonth"": 4.95, ""SixMonths"": 19.95, ""Unlimited"": 29.95, ""Discount"": 85, ""DiscountPrice"": 4.49 } },
+            ""all_others"": { ""mp3"": { ""OneMonth"": 3.95, ""SixMonths"": 14.95, ""Unlimited"": 24.95, ""Discount"": 85, ""DiscountPrice"": 3.74 } }
         }";
 
         public static int Main(string[] args)
@@ -63,10 +63,10 @@ namespace Example
                 var payPal = new PayPalSystem(executor, urlOpener, new PayPalLinkGenerator(environment, analytics, httpClient, culture), null);
                 var card = new FastSpringSystem(executor, urlOpener,
                     new SelviroFastSpringLinkGenerator(country, null, new DirectContextualCommerceUriProvider(environment)), null);
-                var prices = new PreselectedSubscriptionPriceProvider(PricesJson, country, pack, 19.95, 29.95, 4.49, 85, 4.95);
+                var prices = new PriceExtractor(PricesJson, country, pack);
 
                 var factory = new Mp3PackSellingWizardFactory(new BasePack(new MemoryLicenseStorage(), licenseChecker), navigator,
-                    prices, prices, currency, new KeyValidationTextProvider(Monetization.Resources.Monetization.SELVIROGoldPackWasInstalledSuccessfully),
+                    new PackTwoPricesProvider(prices, 0, 29.95, 4.49, 85), new SubscriptionPricesProvider(prices, 4.95, 19.95, 29.95), currency, new KeyValidationTextProvider(Monetization.Resources.Monetization.SELVIROGoldPackWasInstalledSuccessfully),
                     licenseChecker, null, executor, null, analytics, payPal, card, null, new AlwaysNotCompatibleCompatibilityChecker(),
                     new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(), new RefusingReactivateKeyService(), null,
                     new SelviroGiraffeDisplayCondition(() => true), new PackOffersFactory(currency, false), experiments);

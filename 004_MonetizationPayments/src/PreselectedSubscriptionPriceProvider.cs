@@ -6,7 +6,7 @@ namespace Monetization.Payments
     /// Implements several small price interfaces so callers can depend on only the price kind they
     /// need; one table lookup backs all of them.
     /// </summary>
-    public class PreselectedSubscriptionPriceProvider : IPreselectedSubscriptionPriceProvider, IPackTwoPricesProviderWithDiscount, IPackTwoPricesProvider, IUnlimitedPriceProvider, IOneYearPriceProvider, IDiscountPriceProvider, IOneMonthSubscriptionPriceProvider, ISubscriptionPricesProvider
+    public class PreselectedSubscriptionPriceProvider : IPreselectedSubscriptionPriceProvider, IPackTwoPricesProviderWithDiscount, IPackTwoPricesProvider, IUnlimitedPriceProvider, IOneYearPriceProvider, IDiscountPriceProvider, IOneMonthSubscriptionPriceProvider
     {
         private readonly double _defaultOneYearPrice;
         private readonly double _defaultUnlimitedPrice;
@@ -66,25 +66,6 @@ namespace Monetization.Payments
         public int GetDiscount()
         {
             return (int) _priceExtractor.GetValue(Discount, _defaultDiscount);
-        }
-
-        /// <summary>
-        /// The short, long and unlimited periods the pack offers are priced one month, one year
-        /// and unlimited.
-        /// </summary>
-        public double GetShortPeriodPrice()
-        {
-            return GetOneMonthSubscriptionPrice();
-        }
-
-        public double GetLongPeriodPrice()
-        {
-            return GetOneYearPrice();
-        }
-
-        public double GetUnlimitedPeriodPrice()
-        {
-            return GetUnlimitedPrice();
         }
     }
 }
