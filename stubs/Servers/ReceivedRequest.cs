@@ -5,13 +5,12 @@ namespace Servers
 {
     public class ReceivedRequest
     {
-        public ReceivedRequest(string method, string path, string query, string contentType, string body,
+        public ReceivedRequest(string method, string path, string query, string body,
             IReadOnlyDictionary<string, string> form, IReadOnlyDictionary<string, string> headers)
         {
             Method = method;
             Path = path;
             Query = query;
-            ContentType = contentType;
             Body = body;
             Form = form;
             Headers = headers;
@@ -22,8 +21,6 @@ namespace Servers
         public string Path { get; }
 
         public string Query { get; }
-
-        public string ContentType { get; }
 
         public string Body { get; }
 

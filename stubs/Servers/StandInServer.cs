@@ -166,7 +166,7 @@ namespace Servers
 
             var headers = request.Headers.AllKeys.ToDictionary(name => name, name => request.Headers[name], StringComparer.OrdinalIgnoreCase);
 
-            return new ReceivedRequest(request.HttpMethod, request.Url.AbsolutePath, request.Url.Query, request.ContentType, body, form, headers);
+            return new ReceivedRequest(request.HttpMethod, request.Url.AbsolutePath, request.Url.Query, body, form, headers);
         }
 
         private static int FindFreePort()
