@@ -4,10 +4,10 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace Tests
+namespace Servers
 {
     /// <summary>
-    /// Sends each request of the HttpClient the code takes to the stand-in on 127.0.0.1, keeping its
+    /// Sends each request of the HttpClient handed to the code to the stand-in on 127.0.0.1, keeping its
     /// path and query; the address the code asked for is kept in OriginalUris.
     /// </summary>
     public class RedirectToStandInHandler : DelegatingHandler
