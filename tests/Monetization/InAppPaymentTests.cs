@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading;
 using Analytics.Events.SELVIRO.SelviroInApp;
 using Common.Interfaces;
@@ -34,8 +33,7 @@ namespace Tests.Monetization
         private static ModelOpener Pay()
         {
             var opener = new ModelOpener();
-            var offer = new PackOffersFactory(new Prices(), false).GetGoldPackOffers(new Prices()).Last();
-            new InAppFastspringPaymentSystem(new FvdFastSpringLinkGenerator(), null, opener).Pay(new PaymentInfo(Guid.NewGuid(), new Offer(offer.Price, Products.PremiumUnlimited, PackType.Gold, OfferType.Unlimited)));
+            new InAppFastspringPaymentSystem(new FvdFastSpringLinkGenerator(), null, opener).Pay(new PaymentInfo(Guid.NewGuid(), new Offer(49.99, Products.PremiumUnlimited, PackType.Gold, OfferType.Unlimited)));
             opener.Model.StartOpeningInApp();
             return opener;
         }

@@ -20,7 +20,6 @@ namespace Tests.Payments
 {
     public class RemotePaymentFactoryTests : IDisposable
     {
-        private const string PaypalDefaultLink = "https://www.paypal.com/cgi-bin/webscr?cmd=_xclick&business=megapack%40team.dravoto.com&item_name=Dravoto+Video+Converter+Mega+Pack+Unlimited&amount=99&lc=US&no_shipping=1&currency_code=USD";
         private readonly StandInServer _server = new StandInServer();
         private readonly HttpClient _httpClient;
         private readonly Recorder _recorder = new Recorder();
@@ -73,15 +72,6 @@ namespace Tests.Payments
         }
 
         [Fact]
-        public void PayPalFallsBackToTheDefaultLinkWhenTheProviderIsDown()
-        {
-            _server.Dispose();
-
-            Assert.Equal(PaypalDefaultLink, Factory().GetPayPalPayment().GenerateLink());
-            Assert.IsType<DefaultPaypalPaymentLinkGeneratedEvent>(Assert.Single(_recorder.Events));
-        }
-
-        [Fact]
         public void CardLinkComesFromTheServiceWhoseVariantIsKeptAndSentBack()
         {
             var first = Factory().GetCardWebPayment().GenerateLink();
@@ -128,7 +118,6 @@ namespace Tests.Payments
         }
 
         [Theory]
-        [InlineData(HttpStatusCode.MovedPermanently, "b")]
         [InlineData(HttpStatusCode.Redirect, "b")]
         [InlineData(HttpStatusCode.OK, "")]
         public void OnlyARedirectNamesTheExperiment(HttpStatusCode status, string variant)

@@ -19,7 +19,7 @@ namespace Monetization.Payments
         }
 
         /// <summary>
-        /// Only the two audio products have checkout ids. None throws InvalidOperationException,
+        /// Only the two audio products have checkout ids. Unknown throws InvalidOperationException,
         /// and any other value throws ArgumentOutOfRangeException.
         /// </summary>
         private static string GetProductId(Products product)

@@ -24,7 +24,7 @@ namespace Monetization.Payments
 
         public IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
-            // Named as three months, but GetShortPeriodPrice is paired with WebPack1, which the
+            // Named as three months, but GetShortPeriodPrice is paired with WebPackOneMonthSubscription, which the
             // card store maps to a 1-month id.
             var webPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.WebPackOneMonthSubscription, PackType.Web, OfferType.SubscriptionMonth, _currency);
@@ -43,7 +43,7 @@ namespace Monetization.Payments
 
 
             // The short and long entries use the new subscription products, while the unlimited
-            // one keeps the older GoldPackUnlim product.
+            // one keeps the older GoldPackUnlimited product.
             var goldPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.GoldPackOneMonthSubscription, PackType.Gold, OfferType.SubscriptionMonth, _currency);
             var goldPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
@@ -69,7 +69,7 @@ namespace Monetization.Payments
         }
 
         /// <summary>
-        /// The unlimited entry uses ConversionToMp3Unlim, not AudioPackUnlim, so the card store
+        /// The unlimited entry uses Mp3PackUnlimited, not InfinitePackUnlimited, so the card store
         /// resolves it to "videotomp3forever".
         /// </summary>
         public IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
@@ -132,7 +132,7 @@ namespace Monetization.Payments
                 Products.RemoveBrandingPackOneMonthSubscription, PackType.RemoveBranding, OfferType.SubscriptionMonth, currency);
             var removeBranding1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.RemoveBrandingPackSixMonthsSubscription, PackType.RemoveBranding, OfferType.SubscriptionSixMonths, currency);
-            // The unlimited remove branding offer is tied to the GoldPack2UnlimSale product. The
+            // The unlimited remove branding offer is tied to the RemoveBrandingPackUnlimited product. The
             // card store therefore charges the "dravotogoldpacktotalunlimited" item for it.
             var removeBrandingUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.RemoveBrandingPackUnlimited, PackType.RemoveBranding, OfferType.Unlimited, currency);

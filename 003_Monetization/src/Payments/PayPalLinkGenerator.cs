@@ -66,7 +66,7 @@ namespace Monetization.Payments
                     return "goldpacksale85";
                 case Products.SelviroKingLevel:
                     return "kinglevel";
-                // RemoveBrandingNewUnlimitedPayment shares its id with GoldPack2UnlimSale.
+                // RemoveBrandingPackNewDesignUnlimited shares its id with RemoveBrandingPackUnlimited.
                 case Products.RemoveBrandingPackUnlimited:
                 case Products.RemoveBrandingPackNewDesignUnlimited:
                     return "dravotogoldpackunlimiteda";
@@ -136,7 +136,7 @@ namespace Monetization.Payments
                 case Products.MegaPackOneMonthSubscription: case Products.MegaPackOneMonthPreselected:
                     return "dravoto-mega-pack-1-month-sb";
                 // This id ends in "6-months-sb", unlike the "6-month-sb" id the card store uses
-                // for MegaPack2.
+                // for MegaPackSixMonthsSubscription.
                 case Products.MegaPackSixMonthsSubscription: case Products.MegaPackSixMonthsPreselected:
                     return "dravoto-mega-pack-6-months-sb";
                 case Products.Mp3PackOneMonthSubscription: case Products.Mp3PackOneMonthPreselected:

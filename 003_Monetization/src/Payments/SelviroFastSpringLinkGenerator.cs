@@ -90,7 +90,7 @@ namespace Monetization.Payments
                     return "conversiontomp3sale85";
                 case Products.SuperSalePack :
                     return "dravotosupersale";
-                // GoldPack1 and GoldPack2 map to the "-sb" ids, GoldPack3 and GoldPack4 to the
+                // The subscription products map to the "-sb" ids, the preselected ones to the
                 // plain ones. The same split holds for every pack below.
                 case Products.GoldPackOneMonthSubscription :
                     return "dravoto-gold-pack-1-month-sb";
@@ -157,7 +157,7 @@ namespace Monetization.Payments
                 case Products.RemoveBrandingPackNewDesignUnlimited:
                     return "dravoto-remove-branding-unlimited-new";
                 #endregion
-                // None is rejected apart from other unmapped values, with its own exception type.
+                // Unknown is rejected apart from other unmapped values, with its own exception type.
                 case Products.Unknown:
                     throw new InvalidOperationException("Unknown product");
                 default:

@@ -66,7 +66,7 @@ namespace Monetization.ViewModels
 			KingPackSubheaderPart3 = packFormsTextProvider.KingPackSubheaderPart3;
 			KingPackFeatures = packFormsTextProvider.KingPackFeatures;
 
-			// Control is the variant used when the experiment is absent from the registry; the
+			// Enabled is the variant used when the experiment is absent from the registry; the
 			// registry is queried twice.
 			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null) != null) 
 				? availableExperiments.Get<SinglePaymentButtonExperiment,SinglePaymentButtonExperimentVariants>(null).Variant

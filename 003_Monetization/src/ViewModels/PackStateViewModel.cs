@@ -43,7 +43,7 @@ namespace Monetization.ViewModels
 		{
 			var currentContentViewModels = GetContentViewModels().ToArray();
 
-			if (viewModel == null || currentContentViewModels.Contains(viewModel) == false)
+			if (currentContentViewModels.Contains(viewModel) == false)
 			{
 				throw new ArgumentException("This view model does not contain view model to switch");
 			}

@@ -45,7 +45,7 @@ namespace Monetization.ViewModels
 			_cultureInfo = cultureInfo;
 			_packFormsTextProvider = packFormsTextProvider;
 			Offer = offer;
-			// When the registry has no such experiment, Control is used. Get is called twice, and
+			// When the registry has no such experiment, Enabled is used. Get is called twice, and
 			// both calls must return the same entry.
 			SinglePaymentButtonExperimentVariant = (availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null) != null)
 				? availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null).Variant

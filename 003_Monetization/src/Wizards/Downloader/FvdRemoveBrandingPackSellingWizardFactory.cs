@@ -123,7 +123,7 @@ namespace Monetization.Wizards.Downloader
                 _navigator,
                 _dialogShower);
 
-            // Since the pack type is FvdRemoveBranding and not Downloader, ShowOffer skips the
+            // Since the pack type is FvdRemoveBranding and not Premium, ShowOffer skips the
             // soft-offerwall analytics for this wizard.
             return new PremiumPackSellingWizard(
                 _premiumPack,

@@ -242,7 +242,7 @@ namespace Monetization.Wizards.Downloader
         {
             _analytics.HandleEvent(new ShowPackOfferWithSingleButtonExperimentEvent(_singlePaymentButtonExperimentVariant.ToString(), _wizardSessionId));
 
-            // The offerwall analytics is sent only for the Downloader pack type. The factories
+            // The offerwall analytics is sent only for the Premium pack type. The factories
             // shown here pass other types.
             if (_packType == PackType.Premium)
             {

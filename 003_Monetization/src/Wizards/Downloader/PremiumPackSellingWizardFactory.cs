@@ -19,7 +19,7 @@ using Toggling.Experiments;
 namespace Monetization.Wizards.Downloader
 {
     /// <summary>
-    /// Assembles the premium pack selling wizard for the Downloader pack type from injected
+    /// Assembles the premium pack selling wizard for the Premium pack type from injected
     /// services.
     /// </summary>
     public class PremiumPackSellingWizardFactory : IPremiumPackSellingWizardFactory
@@ -119,7 +119,7 @@ namespace Monetization.Wizards.Downloader
             // Every wizard starts from the Initial state.
             var stateMachine = new PremiumPackStateMachine(_executor, PremiumPackSellingState.Initial);
 
-            // The pack type given here must match the Downloader type used in the offers above.
+            // The pack type given here must match the Premium type used in the offers above.
             return new PremiumPackSellingWizard(_premiumPack, _premiumPackLicenseChecker, stateMachine, 
                  packSaleUiService, _keyActivationStatisticsSender, _payPalPaymentSystem, _fastSpringPaymentSystem,
                  _reactivateKeyService, _giraffeForPremiumPackDisplayCondition, _unlimitedDownloadsGift,
