@@ -9,11 +9,8 @@ namespace Monetization.Payments
     /// </summary>
     public abstract class WebPayment : IWebPayment
     {
-        protected readonly IWebPaymentAnalyticsSender WebPaymentAnalyticsSender;
-
         protected WebPayment(IWebPaymentAnalyticsSender webPaymentAnalyticsSender)
         {
-            WebPaymentAnalyticsSender = webPaymentAnalyticsSender;
             AnalyticSessionGuid = Guid.NewGuid();
         }
 

@@ -304,12 +304,9 @@ namespace Monetization.Wizards
 			}
 		}
 
-		/// <summary>
-		/// The remove branding flow offers no free key, so this handler throws.
-		/// </summary>
 		public void HandleGetFreeKeyLink(string key)
 		{
-			throw new NotSupportedException();
+			_stateMachine.Fire(RemoveBrandingPackStateMachineTrigger.EnterKeyGetFreeKey, key);
 		}
 
 		/// <summary>

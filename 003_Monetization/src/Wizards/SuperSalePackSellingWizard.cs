@@ -142,12 +142,9 @@ namespace Monetization.Wizards
 			}
 		}
 
-		/// <summary>
-		/// The super sale flow has no referral system, so this handler throws.
-		/// </summary>
 		public void HandleGetFreeKeyLink(string key)
 		{
-			throw new NotSupportedException();
+			_superSalePackStateMachine.Fire(SuperSalePackStateMachineTrigger.EnterKeyGetFreeKey, key);
 		}
 
 		public void Start()
