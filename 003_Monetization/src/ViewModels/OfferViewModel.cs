@@ -78,6 +78,10 @@ namespace Monetization.ViewModels
 		public ICommand FastSpringCommand => new DelegateCommand(() => OnFastSpringButtonClicked?.Invoke(SelectedOffer));
 		public ICommand AlreadyHaveKeyCommand => new DelegateCommand(() => OnAlreadyHaveKeyButtonClicked?.Invoke());
 
-		private IOffer SelectedOffer => Offers.First(offer => offer.Type == SelectedOfferType);
+		/// <summary>
+		/// The premium factories tag their lifetime offer Subscription: when no offer has the
+		/// selected type, the last offer, the lifetime one, is paid.
+		/// </summary>
+		private IOffer SelectedOffer => Offers.FirstOrDefault(offer => offer.Type == SelectedOfferType) ?? Offers.Last();
 	}
 }

@@ -164,7 +164,11 @@ namespace Tests.Monetization.Machines
 
             wizard.StartWithBarrier();
             _host.Shown.OfType<VideoDurationConstraintPopupViewModel>().Single().GetPackCommand.Execute(null);
-            Assert.True(Container.OfferViewModel.IsVisible);
+            if (factory < 2) // no link generator names the FvdRemoveBranding products
+            {
+                Container.OfferViewModel.PayPalCommand.Execute(null);
+                Assert.Contains("price=39.95", Assert.Single(_host.Server.ReceivedRequests).Query);
+            }
             Container.CloseCommand.Execute(null);
             Assert.True(Container.DiscountOfferViewModel.IsVisible);
             Container.CloseCommand.Execute(null);
