@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net.Http;
@@ -14,7 +15,9 @@ using Monetization.ViewModels;
 using Monetization.Wizards;
 using Servers;
 using Stubs.ReactivateKey;
+using Toggling;
 using Toggling.Experiments;
+using Toggling.Experiments.FvdSinglePaymentButtonExperiment;
 
 namespace Example
 {
@@ -60,6 +63,16 @@ namespace Example
                 var executor = new SyncExecutor();
                 var currency = new DollarOffers();
                 var experiments = new AvailableExperimentsRegistry();
+
+                // A host's start: the features named on its command line (e.g. -WarmupInappBrowserFeature)
+                // and the experiments the screens read, each variant kept in the host's store.
+                IncompleteFeatures.Add(new WarmupInappBrowserFeature());
+                experiments.Add(new SinglePaymentButtonExperiment(new ExperimentVariants<SinglePaymentButtonExperimentVariants>(),
+                    new FairCroupier<SinglePaymentButtonExperimentVariants>(), new RegistryVariantStorage(),
+                    new VariantConverter<SinglePaymentButtonExperimentVariants>(),
+                    new StorageKeyProvider(new Dictionary<Type, string> { [typeof(SinglePaymentButtonExperiment)] = "singlePaymentButton" }), false));
+                Console.Write(IncompleteFeatures.GetReport());
+                Console.WriteLine($"SinglePaymentButtonExperiment: {experiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>().Variant}");
 
                 var payPal = new PayPalSystem(executor, urlOpener, new PayPalLinkGenerator(environment, analytics, httpClient, culture), null);
                 var card = new FastSpringSystem(executor, urlOpener,
