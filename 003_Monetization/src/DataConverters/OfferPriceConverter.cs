@@ -10,7 +10,9 @@ namespace Monetization.DataConverters
 {
     /// <summary>
     /// Price of the offer of a given type, with its currency sign: values are the offers and the
-    /// offer type. With a number of months as parameter it gives the price of one month.
+    /// offer type. With no offer of that type it takes the last offer, the one
+    /// OfferViewModel pays then. With a number of months as parameter it gives the price of one
+    /// month.
     /// </summary>
     public class OfferPriceConverter : IMultiValueConverter
     {
@@ -22,7 +24,7 @@ namespace Monetization.DataConverters
                 return DependencyProperty.UnsetValue;
             }
 
-            var offer = offers.FirstOrDefault(o => o.Type == type);
+            var offer = offers.FirstOrDefault(o => o.Type == type) ?? offers.LastOrDefault();
             if (offer == null)
             {
                 return DependencyProperty.UnsetValue;

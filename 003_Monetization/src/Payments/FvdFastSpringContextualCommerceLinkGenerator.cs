@@ -48,6 +48,12 @@ namespace Monetization.Payments
                 // Three sale products share the id "premiumpacksale".
                 case Products.PremiumSale:
                     return "premiumpacksale";
+                case Products.FvdRemoveBrandingPackUnlimited:
+                    return "dravotovideodownloaderremovebrandingunlimited";
+                case Products.FvdRemoveBrandingPackOneYear:
+                    return "dravotovideodownloaderremovebranding1year";
+                case Products.FvdRemoveBrandingPackSale:
+                    return "removebrandingsale";
                 case Products.ConversionPremiumUnlimited:
                     return "premiumconversionunlimited";
                 case Products.ConversionPremiumOneYear:

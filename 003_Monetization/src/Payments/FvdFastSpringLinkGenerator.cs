@@ -63,6 +63,12 @@ namespace Monetization.Payments
                 // All three OneYearSales products map to the same id, "premiumpacksale".
                 case Products.PremiumSale:
                     return "premiumpacksale";
+                case Products.FvdRemoveBrandingPackUnlimited:
+                    return "dravotovideodownloaderremovebrandingunlimited";
+                case Products.FvdRemoveBrandingPackOneYear:
+                    return "dravotovideodownloaderremovebranding1year";
+                case Products.FvdRemoveBrandingPackSale:
+                    return "removebrandingsale";
 #endregion
 #region Free Video Converter
                 case Products.ConversionPremiumUnlimited:

@@ -101,6 +101,12 @@ namespace Monetization.Payments
                     return "dravotovideodownloaderpremiumpack1year";
                 case Products.PremiumSale:
                     return "premiumpacksale";
+                case Products.FvdRemoveBrandingPackUnlimited:
+                    return "dravotovideodownloaderremovebrandingunlimited";
+                case Products.FvdRemoveBrandingPackOneYear:
+                    return "dravotovideodownloaderremovebranding1year";
+                case Products.FvdRemoveBrandingPackSale:
+                    return "removebrandingsale";
                 case Products.ConversionPremiumUnlimited:
                     return "premiumconversionunlimited";
                 case Products.ConversionPremiumOneYear:

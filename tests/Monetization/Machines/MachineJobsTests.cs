@@ -144,10 +144,11 @@ namespace Tests.Monetization.Machines
         }
 
         [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        [InlineData(2)]
-        public void M11_PremiumPacks_BarrierOfferDiscountAndTheGiftOnce(int factory)
+        [InlineData(0, false)]
+        [InlineData(1, true)]
+        [InlineData(2, false)]
+        [InlineData(2, true)]
+        public void M11_PremiumPacks_BarrierOfferDiscountAndTheGiftOnce(int factory, bool contextualCommerce)
         {
             var keys = new StorageKeyProvider(new Dictionary<Type, string> { { typeof(FvdSoftOfferwallExperiment), "offerwall" } });
             ((IVariantStorage)_host).Save("offerwall", "Enabled");
@@ -155,8 +156,10 @@ namespace Tests.Monetization.Machines
                 new FairCroupier<FvdSoftOfferwallExperimentVariants>(), _host, new VariantConverter<FvdSoftOfferwallExperimentVariants>(), keys, false));
             var prices = new PackTwoPricesProvider(new PriceExtractor(null, "US", "premium"), 19.95, 39.95, 29.95, 25);
             var gift = new Gift();
+            var card = new FastSpringSystem(_host.Executor, _host, contextualCommerce
+                ? new FvdFastSpringContextualCommerceLinkGenerator("US", null, _host) : new FvdFastSpringLinkGenerator(), null);
             var arguments = new object[] { _host.Pack(), _host, prices, _host, _host.KeyTexts, _host.LicenseChecker, _host, _host.Executor, null,
-                _host.PayPal, _host.Card, _host.Experiments, new PremiumPackFormsTextProvider(), new PremiumPackFeaturesTextProvider(), _host, _host.Giraffe,
+                _host.PayPal, card, _host.Experiments, new PremiumPackFormsTextProvider(), new PremiumPackFeaturesTextProvider(), _host, _host.Giraffe,
                 gift, _host, _host };
             var factoryType = new[] { typeof(PremiumPackSellingWizardFactory), typeof(ConversionPremiumPackSellingWizardFactory), typeof(FvdRemoveBrandingPackSellingWizardFactory) }[factory];
             var wizard = (IPremiumPackSellingWizard)factoryType.GetMethod("CreateInstance").Invoke(Activator.CreateInstance(factoryType, arguments), null);
@@ -164,13 +167,15 @@ namespace Tests.Monetization.Machines
 
             wizard.StartWithBarrier();
             _host.Shown.OfType<VideoDurationConstraintPopupViewModel>().Single().GetPackCommand.Execute(null);
-            if (factory < 2) // no link generator names the FvdRemoveBranding products
-            {
-                Container.OfferViewModel.PayPalCommand.Execute(null);
-                Assert.Contains("price=39.95", Assert.Single(_host.Server.ReceivedRequests).Query);
-            }
+            Container.OfferViewModel.PayPalCommand.Execute(null);
+            var unlimited = new[] { "dravotovideodownloaderpremiumpackunlimited", "premiumconversionunlimited", "dravotovideodownloaderremovebrandingunlimited" }[factory];
+            Assert.Contains("price=39.95&", Assert.Single(_host.Server.ReceivedRequests).Query);
+            Assert.Contains($"product_name={unlimited}&", _host.Server.ReceivedRequests[0].Query);
             Container.CloseCommand.Execute(null);
             Assert.True(Container.DiscountOfferViewModel.IsVisible);
+            Container.DiscountOfferViewModel.FastSpringCommand.Execute(null);
+            var sale = new[] { "premiumpacksale", "premiumpacksale", "removebrandingsale" }[factory];
+            Assert.Contains(contextualCommerce ? $"price=29.95&productName={sale}&" : $"/{sale}?tags=total=2995&", _host.OpenedUrls.Last().ToString());
             Container.CloseCommand.Execute(null);
             Assert.True(gift.IsObtained);
             Assert.Equal(1, _completed);

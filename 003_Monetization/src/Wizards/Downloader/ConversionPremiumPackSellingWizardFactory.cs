@@ -98,12 +98,12 @@ namespace Monetization.Wizards.Downloader
 
             // The one-year product is sent as a one-time offer and the lifetime product as a
             // subscription. The shown code only passes these tags along.
-            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.GoldPackOneYear, PackType.ConversionPremium, OfferType.OneYear, currency);
-            var unlimitedOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.GoldPackUnlimited, PackType.ConversionPremium, OfferType.Subscription, currency);
+            var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.ConversionPremiumOneYear, PackType.ConversionPremium, OfferType.OneYear, currency);
+            var unlimitedOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.ConversionPremiumUnlimited, PackType.ConversionPremium, OfferType.Subscription, currency);
 
             // The discount offer is kept out of the main offer list. It reaches the UI only
             // through the discount view model factory.
-            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.GoldPackSale, PackType.ConversionPremium, OfferType.Subscription, currency);
+            var discountOffer = new Offer(_premiumPackPricesProvider.GetDiscountPrice(), Products.ConversionPremiumSale, PackType.ConversionPremium, OfferType.Subscription, currency);
             // The discount, the discounted price and the currency sign come from the same
             // providers as the offers, so the text matches the price actually charged.
             var giraffeOfferTextProvider = new GiraffeOfferTextProvider(Monetization.Resources.Monetization.CarambaForGoldPack, _premiumPackPricesProvider.GetDiscount(), _premiumPackPricesProvider.GetDiscountPrice(), currency.ToCurrencySign());
