@@ -15,5 +15,10 @@ namespace Monetization.Views
             // missing.
             Style = (Style) TryFindResource("MyWindowStyle");
         }
+
+        public void CloseWindow(object sender, System.EventArgs args)
+        {
+            Close();
+        }
     }
 }

@@ -9,8 +9,12 @@ namespace Monetization.Views
     {
         public InstallKingLevelMainView()
         {
-            // Markup-only window; no code-behind logic.
             InitializeComponent();
+        }
+
+        public void CloseWindow(object sender, System.EventArgs args)
+        {
+            Close();
         }
     }
 }

@@ -15,5 +15,10 @@ namespace Monetization.Views
             // null.
             Style = (Style) TryFindResource("MyWindowStyle");
         }
+
+        public void CloseWindow(object sender, System.EventArgs args)
+        {
+            Close();
+        }
     }
 }
