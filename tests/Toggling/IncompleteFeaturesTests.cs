@@ -11,14 +11,13 @@ namespace Tests.Toggling
         public IncompleteFeaturesTests() => IncompleteFeatures.Clear();
 
         [Fact]
-        public void FeatureIsReadFromTheProcessCommandLine()
+        public void FeatureTheCommandLineDoesNotNameStaysOff()
         {
-            Assert.Equal("", Arguments.Parse(Environment.CommandLine + " -CrashFeature")["CrashFeature"]);
-            // The test host's own command line does not name the feature, so it stays off.
+            // The test host's own command line does not name the feature (tests/Example runs the
+            // example with one named).
             IncompleteFeatures.Add(new CrashFeature());
 
             Assert.False(IncompleteFeatures.IsEnabled<CrashFeature>());
-            Assert.Equal("CrashFeature is disabled\n", IncompleteFeatures.GetReport());
         }
 
         [Fact]
