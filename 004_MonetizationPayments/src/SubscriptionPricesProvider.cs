@@ -7,7 +7,7 @@ namespace Monetization.Payments
     /// (short, long and unlimited period) from the extractor, using the constructor defaults when
     /// settings have no entry.
     /// </summary>
-    public class SubscriptionPricesProvider : ISubscriptionPricesProvider, IOneMonthSubscriptionPriceProvider, ISixMonthsSubscriptionPriceProvider, IUnlimitedPriceProvider
+    public class SubscriptionPricesProvider : ISubscriptionPricesProvider
     {
         private readonly double _defaultOneMonthPrice;
         private readonly double _defaultSixMonthsPrice;
@@ -27,34 +27,19 @@ namespace Monetization.Payments
             _priceExtractor = priceExtractor;
         }
 
-        public double GetOneMonthSubscriptionPrice()
+        public double GetShortPeriodPrice()
         {
             return _priceExtractor.GetValue(OneMonthPriceKey, _defaultOneMonthPrice);
         }
 
-        public double GetSixMonthsSubscriptionPrice()
+        public double GetLongPeriodPrice()
         {
             return _priceExtractor.GetValue(SixMonthsPriceKey, _defaultSixMonthsPrice);
         }
 
-        public double GetUnlimitedPrice()
-        {
-            return _priceExtractor.GetValue(UnlimitedPriceKey, _defaultUnlimitedPrice);
-        }
-
-        public double GetShortPeriodPrice()
-        {
-            return GetOneMonthSubscriptionPrice();
-        }
-
-        public double GetLongPeriodPrice()
-        {
-            return GetSixMonthsSubscriptionPrice();
-        }
-
         public double GetUnlimitedPeriodPrice()
         {
-            return GetUnlimitedPrice();
+            return _priceExtractor.GetValue(UnlimitedPriceKey, _defaultUnlimitedPrice);
         }
     }
 }

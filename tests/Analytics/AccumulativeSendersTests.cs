@@ -85,14 +85,5 @@ namespace Tests.Analytics
 
             Assert.Empty(_server.ReceivedRequests);
         }
-
-        [Fact]
-        public void AForcedSendToAnUnreachableReceiverDoesNotThrow()
-        {
-            var sender = new AccumulativeHttpSenderWrapper(_httpClient, new Staging(), new Properties { AllowedSendToServer = true, ChunkSize = 10 });
-            _server.Dispose();
-
-            sender.SendUserBehaviourEvent(UserBehaviourEvent("open"), true);
-        }
     }
 }

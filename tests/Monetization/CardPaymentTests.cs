@@ -13,7 +13,7 @@ namespace Tests.Monetization
         [Fact]
         public void EachCardLinkGeneratorOpensItsLinkForTheOffer()
         {
-            var goldUnlimited = new PackOffersFactory(new Prices(), false).GetGoldPackOffers(new Prices()).Last();
+            var goldUnlimited = new PackOffersFactory(new EuroCurrency(), false).GetGoldPackOffers(new SubscriptionPricesProvider(new PriceExtractor(null, "DE", "gold"), 4.99, 24.99, 49.99)).Last();
             var premium = new Offer(29.99, Products.PremiumUnlimited, PackType.Premium, OfferType.Unlimited, Currency.Euro);
             var infinite = new Offer(19.99, Products.InfinitePackUnlimited, PackType.Infinite, OfferType.Unlimited, Currency.Euro);
             var cases = new (ILinkGenerator Generator, IOffer Offer, string Expected)[]

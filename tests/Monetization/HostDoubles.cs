@@ -6,7 +6,6 @@ using Common.Services;
 using Common.Tools;
 using Common.Tools.Web;
 using Monetization.Payments;
-using Monetization.Payments.PriceProvidersInterfaces;
 using Monetization.Services;
 
 namespace Tests.Monetization
@@ -42,11 +41,8 @@ namespace Tests.Monetization
         public ApplicationEnvironment GetEnvironment() => ApplicationEnvironment.Staging;
     }
 
-    public class Prices : ISubscriptionPricesProvider, IOfferCurrencyProvider
+    public class EuroCurrency : IOfferCurrencyProvider
     {
-        public double GetShortPeriodPrice() => 4.99;
-        public double GetLongPeriodPrice() => 24.99;
-        public double GetUnlimitedPeriodPrice() => 49.99;
         public Currency GetCurrency() => Currency.Euro;
     }
 

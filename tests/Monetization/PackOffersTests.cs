@@ -9,15 +9,15 @@ namespace Tests.Monetization
         [Fact]
         public void EachPackHasMonthSixMonthsAndUnlimitedOffersAtTheProvidersPricesInOneCurrency()
         {
-            var prices = new Prices();
-            var factory = new PackOffersFactory(prices, false);
+            var prices = new SubscriptionPricesProvider(new PriceExtractor(null, "DE", "gold"), 4.99, 24.99, 49.99);
+            var factory = new PackOffersFactory(new EuroCurrency(), false);
             var packs = new[]
             {
                 (PackType.Web, factory.GetWebPackOffers(prices)), (PackType.Gold, factory.GetGoldPackOffers(prices)),
                 (PackType.Mega, factory.GetMegaPackOffers(prices)), (PackType.Mp3, factory.GetMp3PackOffers(prices)),
                 (PackType.Subtitles, factory.GetSubtitlesPackOffers(prices)), (PackType.SuperSpeed, factory.GetSuperSpeedPackOffers(prices)),
                 (PackType.RemoveBranding, factory.GetRemoveBrandingPackOffers(prices)),
-                (PackType.RemoveBranding, new PackOffersFactory(prices, true).GetRemoveBrandingPackOffers(prices)),
+                (PackType.RemoveBranding, new PackOffersFactory(new EuroCurrency(), true).GetRemoveBrandingPackOffers(prices)),
             };
 
             foreach (var (pack, offers) in packs)
@@ -27,7 +27,7 @@ namespace Tests.Monetization
                 Assert.All(offers, o => Assert.Equal((pack, Currency.Euro), (o.Pack, o.Currency)));
                 Assert.Equal(3, offers.Select(o => o.Product).Distinct().Count());
             }
-            Assert.NotEqual(factory.GetRemoveBrandingPackOffers(prices).Last().Product, new PackOffersFactory(prices, true).GetRemoveBrandingPackOffers(prices).Last().Product);
+            Assert.NotEqual(factory.GetRemoveBrandingPackOffers(prices).Last().Product, new PackOffersFactory(new EuroCurrency(), true).GetRemoveBrandingPackOffers(prices).Last().Product);
             Assert.Equal((19d, Currency.Euro), (factory.GetSuperSalePackOffer().Price, factory.GetSuperSalePackOffer().Currency));
         }
     }

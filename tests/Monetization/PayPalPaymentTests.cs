@@ -17,7 +17,7 @@ namespace Tests.Monetization
             var opener = new RecordingUrlOpener();
             var analytics = new RecordingAnalytics();
             var generator = new PayPalLinkGenerator(new Environment(), analytics, new HttpClient(new RedirectToStandInHandler(server.Port)), "de-DE");
-            var offer = new PackOffersFactory(new Prices(), false).GetGoldPackOffers(new Prices()).Last();
+            var offer = new PackOffersFactory(new EuroCurrency(), false).GetGoldPackOffers(new SubscriptionPricesProvider(new PriceExtractor(null, "DE", "gold"), 4.99, 24.99, 49.99)).Last();
             new PayPalSystem(new SyncExecutor(), opener, generator, null).Pay(new PaymentInfo(Guid.NewGuid(), offer));
             return (opener, analytics);
         }

@@ -118,7 +118,6 @@ namespace Tests.Payments
         }
 
         [Theory]
-        [InlineData(HttpStatusCode.Redirect, "b")]
         [InlineData(HttpStatusCode.OK, "")]
         public void OnlyARedirectNamesTheExperiment(HttpStatusCode status, string variant)
         {

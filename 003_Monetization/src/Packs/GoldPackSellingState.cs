@@ -55,10 +55,6 @@ namespace Monetization.Packs
         /// </summary>
         EnterKeyTypingFromDiscount,
         /// <summary>
-        /// user clicked referal button on enter key window from discount branch and we are opening referal webpage
-        /// </summary>
-        OpenReferalUrlFromDiscount,
-        /// <summary>
         /// key was accepted and we show success dialog
         /// </summary>
         EnterKeyAccept,

@@ -100,15 +100,11 @@ namespace Monetization.Packs
                 .Permit(GoldPackStateMachineTrigger.CloseClicked, GoldPackSellingState.Completed)
                 .Permit(GoldPackStateMachineTrigger.EnterKeyAccept, GoldPackSellingState.EnterKeyAccept)
                 .Permit(GoldPackStateMachineTrigger.EnterKeyGetKey, GoldPackSellingState.DiscountOffer)
-                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrlFromDiscount)
+                .Permit(GoldPackStateMachineTrigger.EnterKeyGetFreeKey, GoldPackSellingState.OpenReferalUrl)
                 .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
 
             _stateMachine.Configure(GoldPackSellingState.OpenReferalUrl)
                  .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTyping)
-                .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
-
-            _stateMachine.Configure(GoldPackSellingState.OpenReferalUrlFromDiscount)
-                .Permit(GoldPackStateMachineTrigger.OpenedReferalUrl, GoldPackSellingState.EnterKeyTypingFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(GoldPackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
 
             // Accepting a key only raises the event; the interface then fires SuccessDialogShow,

@@ -101,15 +101,11 @@ namespace Monetization.Packs
                 .Permit(Mp3PackStateMachineTrigger.CloseClicked, Mp3PackSellingState.Completed)
                 .Permit(Mp3PackStateMachineTrigger.EnterKeyAccept, Mp3PackSellingState.EnterKeyAccept)
                 .Permit(Mp3PackStateMachineTrigger.EnterKeyGetKey, Mp3PackSellingState.DiscountOffer)
-                .Permit(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey, Mp3PackSellingState.OpenReferalUrlFromDiscount)
+                .Permit(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey, Mp3PackSellingState.OpenReferalUrl)
                 .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyTyping), OnEnterKeyTyping);
 
             _stateMachine.Configure(Mp3PackSellingState.OpenReferalUrl)
                  .Permit(Mp3PackStateMachineTrigger.OpenedReferalUrl, Mp3PackSellingState.EnterKeyTyping)
-                .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
-
-            _stateMachine.Configure(Mp3PackSellingState.OpenReferalUrlFromDiscount)
-                .Permit(Mp3PackStateMachineTrigger.OpenedReferalUrl, Mp3PackSellingState.EnterKeyTypingFromDiscount)
                 .OnEntryFrom(WrapTriggerWithParameters(Mp3PackStateMachineTrigger.EnterKeyGetFreeKey), OnReferalUrlOpening);
 
             // Accepting a key only raises the event; the interface then fires SuccessDialogShow,

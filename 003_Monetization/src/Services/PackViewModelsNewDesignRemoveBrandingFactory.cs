@@ -8,11 +8,13 @@ using Toggling.Experiments.SelviroNewDesignPurchaseWindowRbExperiment;
 namespace Monetization.Services
 {
     /// <summary>
-    /// Uses the new-design container only for the NewDesign experiment variant; every other variant
-    /// gets the base factory's container.
+    /// Uses the new-design container only when newFormDesignRb is set; otherwise the base
+    /// factory's container. newFormDesign is the base factory's purchase window design; no referral link.
     /// </summary>
     public class PackViewModelsNewDesignRemoveBrandingFactory : PackViewModelsFactory
     {
+        private readonly bool _newFormDesignRb;
+
         public PackViewModelsNewDesignRemoveBrandingFactory(
                 IKeyValidationTextProvider keyValidationTextProvider,
                 IPackFormsTextProvider packFormsTextProvider,
@@ -20,18 +22,17 @@ namespace Monetization.Services
                 IDiscountOfferViewModelFactory discountOfferViewModelFactory,
                 IEnumerable<IOffer> offers,
                 IAvailableExperimentsRegistry availableExperiments,
-                bool isReferralSystemEnabled,
+                bool newFormDesign,
 
-                bool turquoisePurchaseWindowDesignEnabled = false) : base(keyValidationTextProvider, packFormsTextProvider, packFeaturesTextProvider,
-                discountOfferViewModelFactory, offers, availableExperiments, isReferralSystemEnabled, turquoisePurchaseWindowDesignEnabled)
+                bool newFormDesignRb) : base(keyValidationTextProvider, packFormsTextProvider, packFeaturesTextProvider,
+                discountOfferViewModelFactory, offers, availableExperiments, false, newFormDesign)
         {
+            _newFormDesignRb = newFormDesignRb;
         }
 
         public override IPackStateViewModel CreatePackContainerViewModel()
         {
-            // Reads the variant on each call, so the choice follows the registry's current
-            // assignment.
-            if (_availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant != SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled)
+            if (!_newFormDesignRb)
             {
                 return base.CreatePackContainerViewModel();
             }

@@ -40,7 +40,6 @@ namespace Monetization.Wizards
 		OpenFastSpringUrlFromDiscount,
 		EnterKeyFromDiscount,
 		EnterKeyTypingFromDiscount,
-		OpenReferalUrlFromDiscount,
 		EnterKeyAccept,
 		EnterKeyInstalled,
 		SuccessDialog,

@@ -268,11 +268,11 @@ namespace Monetization.Wizards
 
         private void SendAnalyticsOnPaypalButtonClicked(OfferAcceptedEventArgs offerAcceptedEventArgs)
         {
-            // Offer types other than OneYear and Unlimited get no MegaPack-specific event,
+            // Offer types other than Subscription and Unlimited get no MegaPack-specific event,
             // but still get the generic ClickPaymentButtonEvent below.
             switch (offerAcceptedEventArgs.Offer.Type)
             {
-                case OfferType.OneYear:
+                case OfferType.Subscription:
                     _analytics.HandleEvent(new MegaPackPayPalOneYearClickEvent(_wizardSessionId));
                     break;
 
@@ -286,7 +286,7 @@ namespace Monetization.Wizards
 
         private void SendAnalyticsOnFastspringButtonClicked(OfferAcceptedEventArgs offerAcceptedEventArgs)
         {
-            if (offerAcceptedEventArgs.Offer.Type == OfferType.OneYear)
+            if (offerAcceptedEventArgs.Offer.Type == OfferType.Subscription)
             {
                 _analytics.HandleEvent(new MegaPackFastSpringOneYearClickEvent(_wizardSessionId));
             }

@@ -119,8 +119,10 @@ namespace Monetization.Wizards
 				offerTextProvider,
 				_removeBrandingPackFormTextProvider,
 				_availableExperiments);
-			// No referral system for this pack. The new general form design is always off for it; the
-			// pack-specific design follows its experiment, which PackViewModelsNewDesignRemoveBrandingFactory reads.
+			// This is a different experiment from the one the wizard reports in analytics. This
+			// one decides the purchase window design. The new general form design is always off
+			// for this pack, and only the pack-specific design follows the experiment.
+			var isSelviroNewDesignRbExperimentEnabled = _availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant == SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled;
 			var viewModelFactory = new PackSaleUiService(new PackViewModelsNewDesignRemoveBrandingFactory(
 				_keyValidationTextProvider,
 				_removeBrandingPackFormTextProvider,
@@ -128,8 +130,8 @@ namespace Monetization.Wizards
 				discountOfferViewModelFactory,
 				removeBrandingPackOffers,
 				_availableExperiments,
-				isReferralSystemEnabled: false,
-				turquoisePurchaseWindowDesignEnabled: false),
+				newFormDesign:false,
+				newFormDesignRb: isSelviroNewDesignRbExperimentEnabled),
 				_navigator,
 				_packActivationNotifyDialogShower);
 			

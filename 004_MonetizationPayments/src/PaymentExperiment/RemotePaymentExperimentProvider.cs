@@ -9,7 +9,7 @@ namespace Monetization.Payments.PaymentExperiment
 {
     /// <summary>
     /// Asks the direct-link service which payment page to use by reading its redirect rather than
-    /// following it, so the HttpClient given must not follow redirects (AllowAutoRedirect false).
+    /// following it.
     /// </summary>
     public class RemotePaymentExperimentProvider : IExperimentProvider
     {
@@ -60,9 +60,9 @@ namespace Monetization.Payments.PaymentExperiment
             // AggregateException.
             var response = _httpClient.GetAsync(formattedPaymentLink).Result;
 
-            // Only a 301 or 302 redirect counts as an answer; any other status, including 200,
-            // yields an empty experiment.
-            if (response.StatusCode == HttpStatusCode.MovedPermanently || response.StatusCode == HttpStatusCode.Redirect)
+            // Only a 301 counts as an answer; any other status, including 200, yields an empty
+            // experiment.
+            if (response.StatusCode == HttpStatusCode.MovedPermanently || response.StatusCode == HttpStatusCode.MovedPermanently)
             {
                 var link = string.Empty;
                 var variant = string.Empty;

@@ -43,7 +43,7 @@ namespace Tests.Monetization.Machines
         [Fact]
         public void M1_GoldPack_DiscountOfferReferralLinkAndPurchaseSource()
         {
-            var wizard = new GoldPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            var wizard = new GoldPackSellingWizardFactory(_host.Pack(), _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.Experiments, new Mp3PackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host, _host.Giraffe, _host.NoInApp, _host.Offers).CreateInstance(GoldPackPurchaseFormSource.FromAds);
             wizard.Completed += () => _completed++;
@@ -60,10 +60,12 @@ namespace Tests.Monetization.Machines
             Assert.Equal("Giraffe Gold Pack", _host.Events.OfType<ClickPaymentButtonEvent>().Single().PackName);
             TypeRefusedKey(Container.EnterKeyViewModel);
 
-            // The referral link taken from the discount branch keeps the wizard there: closing ends it.
+            // The referral link taken from the discount branch returns to the first key entry: closing shows the discount offer again.
             Container.EnterKeyViewModel.GetFreeKeyCommand.Execute(null);
             Assert.Contains(_host.Events, e => e is GetFreeKeyButtonPressedEvent);
-            Assert.Equal(GoldPackSellingState.EnterKeyTypingFromDiscount, wizard.State);
+            Assert.Equal(GoldPackSellingState.EnterKeyTyping, wizard.State);
+            Container.CloseCommand.Execute(null);
+            Assert.True(Container.DiscountOfferViewModel.IsVisible);
             Container.CloseCommand.Execute(null);
             Assert.Equal(1, _completed);
             Assert.Equal(GoldPackSellingState.Initial, wizard.State);
@@ -72,7 +74,7 @@ namespace Tests.Monetization.Machines
         [Fact]
         public void M3_MegaPack_ClosingTheOfferCompletesWithoutDiscount()
         {
-            var wizard = new MegaPackSellingWizardFactory(_host.Pack(), _host, _host, _host.KeyTexts, _host.LicenseChecker, _host, _host.Executor, null, _host,
+            var wizard = new MegaPackSellingWizardFactory(_host.Pack(), _host, _host.Prices, _host.KeyTexts, _host.LicenseChecker, _host, _host.Executor, null, _host,
                 _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new MegaPackFormsNewDesignTextProvider(), new MegaPackFeaturesNewDesignTextProvider(),
                 _host, _host.Offers, _host.Experiments).CreateInstance(MegaPackPurchaseFormSource.FromMenu);
             wizard.Completed += () => _completed++;

@@ -12,13 +12,13 @@ using Common.Tools.Web;
 using Monetization.Packs;
 using Monetization.Payments;
 using Monetization.Payments.DefaultPaymentUriProviders;
-using Monetization.Payments.PriceProvidersInterfaces;
 using Monetization.Services;
 using Monetization.Services.Giraffe;
 using Monetization.Services.ReactivateKey;
 using Monetization.Services.TextProviders;
 using Servers;
 using Toggling.Experiments;
+using Toggling.Experiments.FvdSinglePaymentButtonExperiment;
 using Toggling.Experiments.SelviroNewDesignPurchaseWindowRbExperiment;
 using Toggling.Experiments.SelviroNewDesignRbExperiment;
 
@@ -29,8 +29,8 @@ namespace Tests.Monetization.Wizards
     /// packs, payment systems (003 link generators, links to the stand-in server) and offers.
     /// </summary>
     public class WizardHost : IDisposable, INavigator, INotifyDialogShower, IUrlOpener, IAnalytics, ILicenseStorage,
-        IReactivateKeyService, IReferralSystemService, IEnvironmentProvider, ISubscriptionPricesProvider,
-        IDiscountPriceProvider, IOfferCurrencyProvider, IPaymentParametersBuilder, IVariantStorage, ILicenseManager,
+        IReactivateKeyService, IReferralSystemService, IEnvironmentProvider,
+        IOfferCurrencyProvider, IPaymentParametersBuilder, IVariantStorage, ILicenseManager,
         IActivatedKeysProvider, ICompositeValidator
     {
         public const string RefusedKey = "0123456789ABCDEF0123456789ABCDEF";
@@ -45,6 +45,10 @@ namespace Tests.Monetization.Wizards
             PayPal = new PayPalSystem(Executor, this, new PayPalLinkGenerator(this, this, httpClient, "en"), null);
             Card = new FastSpringSystem(Executor, this, new SelviroFastSpringLinkGenerator("US", null, new DirectContextualCommerceUriProvider(this)), null);
             Offers = new PackOffersFactory(this, false);
+            // The experiment the screens read, registered as a host's start does (example/Program.cs).
+            Experiments.Add(new SinglePaymentButtonExperiment(new ExperimentVariants<SinglePaymentButtonExperimentVariants>(),
+                new FairCroupier<SinglePaymentButtonExperimentVariants>(), this, new VariantConverter<SinglePaymentButtonExperimentVariants>(),
+                new StorageKeyProvider(new Dictionary<Type, string> { [typeof(SinglePaymentButtonExperiment)] = "singlePaymentButton" }), false));
         }
 
         public List<object> Shown { get; } = new List<object>();
@@ -64,6 +68,8 @@ namespace Tests.Monetization.Wizards
         public AlwaysNotCompatibleCompatibilityChecker NoInApp { get; } = new AlwaysNotCompatibleCompatibilityChecker();
         public KeyValidationTextProvider KeyTexts { get; } = new KeyValidationTextProvider("Thank you");
         public AvailableExperimentsRegistry Experiments { get; } = new AvailableExperimentsRegistry();
+        public SubscriptionPricesProvider Prices { get; } = new SubscriptionPricesProvider(new PriceExtractor(null, "US", "gold"), 9.95, 19.95, 39.95);
+        public PackTwoPricesProvider Discount { get; } = new PackTwoPricesProvider(new PriceExtractor(null, "US", "gold"), 19.95, 39.95, 29.95, 25);
 
         public SelviroGiraffeDisplayCondition Giraffe => new SelviroGiraffeDisplayCondition(() => ShowDiscount);
 
@@ -107,11 +113,6 @@ namespace Tests.Monetization.Wizards
         public void HandleKeyValidationResult(KeyValidationResult keyValidationResult) { }
         public void NavigateToReferralPage() { }
         public ApplicationEnvironment GetEnvironment() => ApplicationEnvironment.Staging;
-        public double GetShortPeriodPrice() => 9.95;
-        public double GetLongPeriodPrice() => 19.95;
-        public double GetUnlimitedPeriodPrice() => 39.95;
-        public double GetDiscountPrice() => 29.95;
-        public int GetDiscount() => 25;
         public Currency GetCurrency() => Currency.Usd;
         public void SetAdditionalParameter(string name, string value) { }
         public void RemoveAdditionalParameter(string name) { }

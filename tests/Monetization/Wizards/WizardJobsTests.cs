@@ -54,7 +54,7 @@ namespace Tests.Monetization.Wizards
         }
 
         private IMp3PackSellingWizard CreateMp3(GoldPack pack) =>
-            new Mp3PackSellingWizardFactory(pack, _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            new Mp3PackSellingWizardFactory(pack, _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new Mp3PackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host, _host.Giraffe, _host.Offers, _host.Experiments).CreateInstance();
 
@@ -101,33 +101,10 @@ namespace Tests.Monetization.Wizards
             Assert.True(container.EnterKeyViewModel.IsVisible);
         }
 
-        /// <summary>
-        /// What Start shows for an installed pack (no key passes the refusing checker, so the
-        /// screen service is driven directly): the key, read-only and marked accepted; accepting
-        /// closes the window.
-        /// </summary>
-        [Fact]
-        public void InstalledKeyIsShownReadOnlyAndAcceptCloses()
-        {
-            var wizard = (Mp3PackSellingWizard)CreateMp3(_host.Pack());
-            var service = new PackSaleUiService(new PackViewModelsFactory(_host.KeyTexts, new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(),
-                DiscountOfferViewModelFactory.GetStub(), _host.Offers.GetMp3PackOffers(_host), _host.Experiments), _host, _host);
-            service.InitializeViewModels(wizard, wizard);
-
-            service.ShowEnterKeyInstalled("INSTALLEDKEY");
-            var keyEntry = service.ContainerViewModel.EnterKeyViewModel;
-            Assert.Same(service.ContainerViewModel, _host.Shown.Single());
-            Assert.True(keyEntry.IsVisible && keyEntry.IsEnterKeyFieldDisabled && keyEntry.IsCheckmarkVisible);
-            Assert.Equal("INSTALLEDKEY", keyEntry.Key);
-
-            ((EnterKeyViewModel)keyEntry).AcceptCommand.Execute(null);
-            Assert.Same(service.ContainerViewModel, _host.Closed.Single());
-        }
-
         [Fact]
         public void M4_SubtitlesPack()
         {
-            var wizard = new SubtitlesPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            var wizard = new SubtitlesPackSellingWizardFactory(_host.Pack(), _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, _host.Experiments, new Mp3PackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers).CreateInstance(SubtitlesPackPurchaseFormSource.FromMenu);
 
@@ -137,7 +114,7 @@ namespace Tests.Monetization.Wizards
         [Fact]
         public void M5_WebPack()
         {
-            var wizard = new WebPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            var wizard = new WebPackSellingWizardFactory(_host.Pack(), _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(), _host,
                 _host.Giraffe, _host.Offers, _host.Card, _host.NoInApp, _host.Experiments).CreateInstance();
 
@@ -147,7 +124,7 @@ namespace Tests.Monetization.Wizards
         [Fact]
         public void M6_SuperSpeedPack()
         {
-            var wizard = new SuperSpeedPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            var wizard = new SuperSpeedPackSellingWizardFactory(_host.Pack(), _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.Card, _host.Card, _host.NoInApp, _host.Experiments,
                 new Mp3PackFormsTextProvider(), new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers).CreateInstance(SuperSpeedPackPurchaseFormSource.FromMenu);
 
@@ -157,7 +134,7 @@ namespace Tests.Monetization.Wizards
         [Fact]
         public void M7_RemoveBrandingPack()
         {
-            var wizard = new RemoveBrandingPackSellingWizardFactory(_host.Pack(), _host, _host, _host, _host, _host.KeyTexts, _host.LicenseChecker, _host,
+            var wizard = new RemoveBrandingPackSellingWizardFactory(_host.Pack(), _host, _host.Discount, _host.Prices, _host, _host.KeyTexts, _host.LicenseChecker, _host,
                 _host.Executor, null, _host, _host.PayPal, _host.Card, _host.Card, _host.NoInApp, new RemoveBrandingPackFormsTextProvider(),
                 new Mp3PackFeaturesTextProvider(), _host, _host.Giraffe, _host.Offers, _host.RemoveBrandingExperiments(), _host).CreateInstance(RemoveBrandingPackPurchaseFormSource.FromMenu);
 

@@ -72,13 +72,10 @@ namespace Analytics.UserBehaviour
             if (synch)
             {
                 var task = _httpClient.PostAsync(AnalyticsBackendUrl, content);
-                // A failed post surfaces here as an AggregateException, which is caught so the
-                // failure does not reach the caller.
-                try
-                {
-                    task.Wait();
-                }
-                catch (AggregateException)
+                // Wait throws an AggregateException if the post fails, so the IsFaulted check
+                // below is reached only for a task that did not throw.
+                task.Wait();
+                if(task.IsFaulted)
                 {
                     HandleErrorMessage(task);
                 }

@@ -51,7 +51,7 @@ namespace Monetization.Wizards.Downloader
         private readonly IPaymentParametersBuilder _paymentParametersBuilder;
         private readonly IAvailableExperimentsRegistry _availableExperiments;
         private readonly PackType _packType;
-        private readonly SinglePaymentButtonExperimentVariants _singlePaymentButtonExperimentVariant;
+        private readonly IExperiment<SinglePaymentButtonExperimentVariants> _singlePaymentButtonExperiment;
 
         public PremiumPackSellingWizard(
             IPack premiumPack,
@@ -106,10 +106,8 @@ namespace Monetization.Wizards.Downloader
             _unlimitedDownloadsGift = unlimitedDownloadsGift;
             _analytics = analytics;
             // The variant is read once, so every analytics event in this session reports the same
-            // experiment variant; an absent experiment reports the control variant, as the offer
-            // view models do.
-            _singlePaymentButtonExperimentVariant = availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>(null)?.Variant
-                ?? SinglePaymentButtonExperimentVariants.Enabled;
+            // experiment variant.
+            _singlePaymentButtonExperiment = availableExperiments.Get<SinglePaymentButtonExperiment, SinglePaymentButtonExperimentVariants>();
             _paymentParametersBuilder = paymentParametersBuilder;
             _availableExperiments = availableExperiments;
             _packType = packType;
@@ -186,11 +184,11 @@ namespace Monetization.Wizards.Downloader
             // from the discount. No event is sent from any other state.
             if (_stateMachine.CurrentState == PremiumPackSellingState.OpenFastSpringUrl)
             {
-                _analytics.HandleEvent(ClickPayOnSinglePaymentButtonExperimentEvent.WithFastSpring(_singlePaymentButtonExperimentVariant));
+                _analytics.HandleEvent(ClickPayOnSinglePaymentButtonExperimentEvent.WithFastSpring(_singlePaymentButtonExperiment.Variant));
             }
             else if (_stateMachine.CurrentState == PremiumPackSellingState.OpenFastSpringUrlFromDiscount)
             {
-                _analytics.HandleEvent(ClickDiscountPayOnSinglePaymentButtonExperimentEvent.WithFastSpring(_singlePaymentButtonExperimentVariant));
+                _analytics.HandleEvent(ClickDiscountPayOnSinglePaymentButtonExperimentEvent.WithFastSpring(_singlePaymentButtonExperiment.Variant));
             }
 
             // Every payment attempt gets a new Guid, so retries are separate payments.
@@ -206,11 +204,11 @@ namespace Monetization.Wizards.Downloader
             // Works like the FastSpring branch: regular and discount states send different events.
             if (_stateMachine.CurrentState == PremiumPackSellingState.OpenPayPalUrl)
             {
-                _analytics.HandleEvent(ClickPayOnSinglePaymentButtonExperimentEvent.WithPayPal(_singlePaymentButtonExperimentVariant));
+                _analytics.HandleEvent(ClickPayOnSinglePaymentButtonExperimentEvent.WithPayPal(_singlePaymentButtonExperiment.Variant));
             }
             else if (_stateMachine.CurrentState == PremiumPackSellingState.OpenPayPalUrlFromDiscount)
             {
-                _analytics.HandleEvent(ClickDiscountPayOnSinglePaymentButtonExperimentEvent.WithPayPal(_singlePaymentButtonExperimentVariant));
+                _analytics.HandleEvent(ClickDiscountPayOnSinglePaymentButtonExperimentEvent.WithPayPal(_singlePaymentButtonExperiment.Variant));
             }
 
             var paymentInfo = new PaymentInfo(Guid.NewGuid(), offerAcceptedEventArgs.Offer);
@@ -229,7 +227,7 @@ namespace Monetization.Wizards.Downloader
             // ends.
             if (_giraffeDisplayCondition.IsApplicable())
             {
-                _analytics.HandleEvent(new ShowDiscountOfferWithSinglePaymentButtonExperimentEvent(_singlePaymentButtonExperimentVariant, _wizardSessionId));
+                _analytics.HandleEvent(new ShowDiscountOfferWithSinglePaymentButtonExperimentEvent(_singlePaymentButtonExperiment.Variant, _wizardSessionId));
                 _packSaleUiService.ShowDiscountOffer();
             }
             else
@@ -240,7 +238,7 @@ namespace Monetization.Wizards.Downloader
 
         private void ShowOffer(object sender, EventArgs e)
         {
-            _analytics.HandleEvent(new ShowPackOfferWithSingleButtonExperimentEvent(_singlePaymentButtonExperimentVariant.ToString(), _wizardSessionId));
+            _analytics.HandleEvent(new ShowPackOfferWithSingleButtonExperimentEvent(_singlePaymentButtonExperiment.Variant.ToString(), _wizardSessionId));
 
             // The offerwall analytics is sent only for the Premium pack type. The factories
             // shown here pass other types.
