@@ -1,3 +1,5 @@
+// Stands in for the outside web services the code calls: the HttpClient handler that sends the
+// code's requests to the stand-in.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
