@@ -200,17 +200,24 @@ namespace Tests.Monetization.Machines
             machine.PayPalOneYearClickedOnTwoPricesWindow += (s, e) => raised.Add("paypal one year");
             machine.ShowPremiumPackDiscountOffer += (s, e) => raised.Add("discount shown");
             machine.CardPremiumPackDiscountButtonClicked += (s, e) => raised.Add("discount card");
+            machine.PurchaseFormShownOnSelectSpeed += (s, e) => raised.Add("from speed");
+            machine.PurchaseFormShownAfterClickOnVideoDurationConstraintView += (s, e) => raised.Add("from popup");
+            var download = SaleStateMachine.Trigger.UserClickedDownloadButtonOnSelectQualityForm;
+            var close = SaleStateMachine.Trigger.UserClickedCloseOnTwoPricesWindow;
 
+            // A reselected speed, a repeated download click or a closed popup shows no form and reports none.
             foreach (var trigger in new[] { SaleStateMachine.Trigger.UserClickedBannerOnMainPage, SaleStateMachine.Trigger.PremiumPackPurchaseFormShown,
-                SaleStateMachine.Trigger.UserClickedPayPalOneYearButtonOnTwoPricesWindow, SaleStateMachine.Trigger.UserClickedCloseOnTwoPricesWindow,
-                SaleStateMachine.Trigger.NeedShowOffer, SaleStateMachine.Trigger.UserClickedCardUnlimitedButtonOnTwoPricesWindow,
-                SaleStateMachine.Trigger.UserClickedCloseOnTwoPricesWindow })
+                SaleStateMachine.Trigger.UserClickedPayPalOneYearButtonOnTwoPricesWindow, close,
+                SaleStateMachine.Trigger.NeedShowOffer, SaleStateMachine.Trigger.UserClickedCardUnlimitedButtonOnTwoPricesWindow, close,
+                SaleStateMachine.Trigger.UserSelectLimitedSpeed, SaleStateMachine.Trigger.UserSelectLimitedSpeed, SaleStateMachine.Trigger.PremiumPackPurchaseFormShown,
+                close, close, download, download, SaleStateMachine.Trigger.UserClickedCloseOnVideoDurationConstraintPopupWindow, download,
+                SaleStateMachine.Trigger.PremiumPackPurchaseFormShown })
             {
                 machine.Fire(trigger);
             }
 
-            Assert.Equal(new[] { "from banner", "paypal one year", "discount shown", "discount card" }, raised);
-            Assert.Equal(SaleStateMachine.State.Initial, machine.CurrentState);
+            Assert.Equal(new[] { "from banner", "paypal one year", "discount shown", "discount card", "from speed", "discount shown", "from popup" }, raised);
+            Assert.Equal(SaleStateMachine.State.TwoPricesPremiumPackShown, machine.CurrentState);
         }
     }
 }

@@ -88,14 +88,19 @@ namespace Monetization.Packs.Downloader
                 .OnExit(OnPurchaseFormShownOnDownloadFasterBanner);
 
             // Selecting limited speed again while here is allowed as a reentry. Stateless runs
-            // exit and entry actions on reentry, so this state's OnExit also runs each time the
-            // speed is reselected.
+            // exit and entry actions on reentry, so the event is raised only when a form is shown.
             _stateMachine.Configure(State.BannerOnSelectSpeedClicked)
                 .Permit(Trigger.PremiumPackPurchaseFormShown, State.TwoPricesPremiumPackShown)
                 .Permit(Trigger.TrialPremiumPackPurchaseFormShown, State.TrialPremiumPackShown)
                 .Permit(Trigger.SubscriptionPremiumPackPurchaseFormShown, State.SubscriptionPremiumPackShown)
                 .PermitReentry(Trigger.UserSelectLimitedSpeed)
-                .OnExit(OnPurchaseFormShownOnSelectSpeed);
+                .OnExit(transition =>
+                {
+                    if (!transition.IsReentry)
+                    {
+                        OnPurchaseFormShownOnSelectSpeed();
+                    }
+                });
 
             // Help link for the premium pack. It permits only premium forms, never the
             // remove-branding ones.
@@ -136,15 +141,21 @@ namespace Monetization.Packs.Downloader
                 .OnExit(OnRemoveBrandingPurchaseFormShownOnPlate);
 
             // Repeated download clicks on the quality form re-enter this state. Closing the popup
-            // returns to Initial without any purchase form, and this OnExit runs for every way out
-            // of the state, reentry included.
+            // returns to Initial without any purchase form, so only a way out to a purchase form
+            // raises the event.
             _stateMachine.Configure(State.VideoDurationConstraintPopupShown)
                 .PermitReentry(Trigger.UserClickedDownloadButtonOnSelectQualityForm)
                 .Permit(Trigger.PremiumPackPurchaseFormShown, State.TwoPricesPremiumPackShown)
                 .Permit(Trigger.TrialPremiumPackPurchaseFormShown, State.TrialPremiumPackShown)
                 .Permit(Trigger.SubscriptionPremiumPackPurchaseFormShown, State.SubscriptionPremiumPackShown)
                 .Permit(Trigger.UserClickedCloseOnVideoDurationConstraintPopupWindow, State.Initial)
-                .OnExit(OnPurchaseFormShownAfterClickOnVideoDurationConstraintView);
+                .OnExit(transition =>
+                {
+                    if (!transition.IsReentry && transition.Destination != State.Initial)
+                    {
+                        OnPurchaseFormShownAfterClickOnVideoDurationConstraintView();
+                    }
+                });
 
             // Conversion format clicks lead to a dedicated two-price state, so its one-year and
             // unlimited clicks raise the FromConvertion events. Trial and subscription forms from
