@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -63,14 +64,15 @@ namespace Monetization.Payments
             
             // Price goes as invariant decimal text, so 9.99 stays "9.99" in every culture; the
             // country may be null, giving an empty parameter.
-            string paymentLink = string.Format(sUrlBase, _paymentAmount.ToString(CultureInfo.InvariantCulture), countryCode, base64Referrer, _productId, _currency);
+            string paymentLink = string.Format(sUrlBase, _paymentAmount.ToString(CultureInfo.InvariantCulture), countryCode, base64Referrer, WebUtility.UrlEncode(_productId), _currency);
 
             var response = String.Empty;
             try
             {
-                // A null injected client gets a new client per call, carrying the program
-                // identification handler.
-                var client = _httpClient ?? new HttpClient(new ProgramIdentificatorHandler());
+                // A null injected client gets a client of its own for this call, carrying the
+                // program identification handler, and disposed after it.
+                using var ownClient = _httpClient == null ? new HttpClient(new ProgramIdentificatorHandler()) : null;
+                var client = _httpClient ?? ownClient;
                 // Blocks on the request; failures arrive wrapped in an AggregateException, which
                 // is why the filter tests the inner exception.
                 response = client.GetStringAsync(paymentLink).Result;

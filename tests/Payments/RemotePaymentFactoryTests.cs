@@ -90,6 +90,15 @@ namespace Tests.Payments
         }
 
         [Fact]
+        public void TheServiceReceivesTheValuesAsGiven()
+        {
+            new RemotePaymentExperimentProvider(new Staging(), _httpClient).ProvideExperiment("gold & mp3 pack", "card", 1, "UA", "eyJ+Lw==", "");
+
+            var query = HttpUtility.ParseQueryString(_server.ReceivedRequests.Single().Query);
+            Assert.Equal(("gold & mp3 pack", "UA", "eyJ+Lw=="), (query["productName"], query["country"], query["referrer"]));
+        }
+
+        [Fact]
         public void CardLinkIsBuiltLocallyWhenTheServiceIsDown()
         {
             _server.Dispose();

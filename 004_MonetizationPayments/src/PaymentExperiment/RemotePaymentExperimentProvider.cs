@@ -43,26 +43,26 @@ namespace Monetization.Payments.PaymentExperiment
             string referrer,
             string experimentValue)
         {
-            // The values go in unescaped, so a product name, country or referrer with '&' or
-            // spaces changes the query. Price uses the invariant culture, so 9.99 is always sent
-            // as "9.99", never "9,99".
+            // The values go in URL-encoded, so a product name, country or referrer with '&', '+'
+            // or spaces reaches the service as it is. Price uses the invariant culture, so 9.99 is
+            // always sent as "9.99", never "9,99".
             var formattedPaymentLink = $"{_directLinkServiceBaseUrl}/payment?"
-                          + $"productName={productName}"
-                          + $"&paymentButton={paymentButton}"
+                          + $"productName={WebUtility.UrlEncode(productName)}"
+                          + $"&paymentButton={WebUtility.UrlEncode(paymentButton)}"
                           + $"&price={paymentAmount.ToString(CultureInfo.InvariantCulture)}"
-                          + $"&country={country}"
-                          + $"&referrer={referrer}";
+                          + $"&country={WebUtility.UrlEncode(country)}"
+                          + $"&referrer={WebUtility.UrlEncode(referrer)}";
 
             // Sets the header on the shared client's default headers, so it applies to every
             // request the client sends until the next call replaces it.
             AddExperimentHeader(experimentValue);
             // Blocks on the async call; an unreachable service surfaces here as an
             // AggregateException.
-            var response = _httpClient.GetAsync(formattedPaymentLink).Result;
+            using var response = _httpClient.GetAsync(formattedPaymentLink).Result;
 
-            // Only a 301 counts as an answer; any other status, including 200, yields an empty
-            // experiment.
-            if (response.StatusCode == HttpStatusCode.MovedPermanently || response.StatusCode == HttpStatusCode.MovedPermanently)
+            // Only a 301 or a 302 counts as an answer; any other status, including 200, yields an
+            // empty experiment.
+            if (response.StatusCode == HttpStatusCode.MovedPermanently || response.StatusCode == HttpStatusCode.Redirect)
             {
                 var link = string.Empty;
                 var variant = string.Empty;
