@@ -80,7 +80,9 @@ namespace Tests.Analytics
         {
             var properties = new Properties { AllowedSendToServer = false, ChunkSize = 1 };
 
-            new AccumulativeHttpSender(_httpClient, new Uri(ReceiverUrl), properties).Send(new { n = 1 }, true, true);
+            var sender = new AccumulativeHttpSender(_httpClient, new Uri(ReceiverUrl), properties);
+            sender.Send(new { n = 1 }, true, true);
+            sender.Dispose();
             new AccumulativeHttpSenderWrapper(_httpClient, new Staging(), properties).SendUserBehaviourEvent(UserBehaviourEvent("open"), true);
 
             Assert.Empty(_server.ReceivedRequests);

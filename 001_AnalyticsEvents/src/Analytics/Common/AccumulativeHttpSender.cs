@@ -54,7 +54,8 @@ namespace Analytics.Common
         {
             lock (Locker)
             {
-                // Posts whatever is still pending and blocks until the request completes.
+                // Posts whatever is still pending, if anything, and blocks until the request
+                // completes.
                 SendEventsIdNeeded(_container, true);
                 _container.Clear();
             }
@@ -62,7 +63,7 @@ namespace Analytics.Common
 
         private void SendEventsIdNeeded(IList<object> container, bool sendSynchronously = false)
         {
-            if (container == null)
+            if (container == null || container.Count == 0)
                 return;
 
             var settings = new JsonSerializerSettings

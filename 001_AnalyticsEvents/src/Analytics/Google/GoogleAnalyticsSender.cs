@@ -88,8 +88,8 @@ namespace Analytics.Google
         public void HandleApplicationShutdown()
         {
             // Any failure here is swallowed so analytics can never block or break application
-            // exit. That includes an AggregateException from a faulted request surfacing through
-            // WaitAll.
+            // exit. A faulted request surfacing through the first WaitAll does not keep the held
+            // events from being sent.
             try
             {
                 lock (_locker)
@@ -98,7 +98,14 @@ namespace Analytics.Google
                     // events are sent. Holding _locker here also stops new requests from being
                     // added until shutdown handling ends, because AddRunningRequest takes the same
                     // lock and the lock is re-entrant on this thread.
-                    Task.WaitAll(_runningRequests.ToArray(), TimeSpan.FromSeconds(10));
+                    try
+                    {
+                        Task.WaitAll(_runningRequests.ToArray(), TimeSpan.FromSeconds(10));
+                    }
+                    catch (AggregateException)
+                    {
+                        // ignored
+                    }
                     
                     // Held events go out only at shutdown, so this must come between the two
                     // waits. The second wait then covers the requests this call starts.

@@ -95,10 +95,14 @@ namespace Analytics.UserBehaviour
         public void Dispose()
         {
             // send everything , that is left
+            if(_container.Count == 0)
+            {
+                return;
+            }
             var arrayCopy = new List<UserBehaviourEvent>(_container);
             _container.Clear();
             // Posted asynchronously, so the request may still be in flight after Dispose returns;
-            // an empty buffer still posts an empty array.
+            // an empty buffer posts nothing.
             SendUserBehaviourEvents(arrayCopy);
         }
     }
