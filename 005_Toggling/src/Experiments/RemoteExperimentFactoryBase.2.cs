@@ -46,9 +46,10 @@ namespace Toggling.Experiments {
             var croupier = new EngagedCroupier<TVariantType>(distribution,
                 new OrdinaryRandom());
 
-            // Any forced variant marks the experiment finished, even if its name did not parse and
-            // the weights fell back.
-            var isFinished = _experimentDistributionData?.ForcedVariantData != null;
+            // Only a forced variant whose name parses marks the experiment finished; with an
+            // unknown name the weights fall back and the roll is kept.
+            var isFinished = _experimentDistributionData?.ForcedVariantData != null
+                && Enum.TryParse(_experimentDistributionData.ForcedVariantData.Name, out TVariantType _);
 
             return CreateExperiment(new ExperimentVariants<TVariantType>(),
                 croupier,

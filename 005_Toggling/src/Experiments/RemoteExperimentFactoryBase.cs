@@ -54,9 +54,11 @@ namespace Toggling.Experiments
 
             croupier = new EngagedCroupier<TVariant>(distributions, new OrdinaryRandom());
 
-            // A forced variant marks the experiment finished, so it is rerolled from the
-            // distribution every run, and with one entry the roll always yields that variant.
-            var isForced = !string.IsNullOrWhiteSpace(_experimentDistributionData?.ForcedVariantName);
+            // A valid forced variant marks the experiment finished, so it is rerolled from the
+            // distribution every run, and with one entry the roll always yields that variant. An
+            // invalid one leaves the experiment unfinished, so the uniform roll is kept.
+            var isForced = !string.IsNullOrWhiteSpace(_experimentDistributionData?.ForcedVariantName)
+                && Enum.TryParse(_experimentDistributionData.ForcedVariantName, out TVariant _);
 
             return CreateExperiment(
                 new ExperimentVariants<TVariant>(),

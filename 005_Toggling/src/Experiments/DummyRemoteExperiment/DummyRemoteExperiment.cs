@@ -1,7 +1,8 @@
 namespace Toggling.Experiments.DummyRemoteExperiment {
     /// <summary>
     /// Receives weights and the finished flag from the remote factory. It reads its storage key
-    /// from the key provider rather than a constant.
+    /// from the key provider rather than a constant. The completion-state storage it is handed has
+    /// no place in the base experiment, whose finished flag stands for it.
     /// </summary>
     public class DummyRemoteExperiment :
         Experiment<IExperimentVariants<DummyRemoteExperimentVariant>,
@@ -16,7 +17,6 @@ namespace Toggling.Experiments.DummyRemoteExperiment {
             base(experimentVariants,
                 croupier,
                 registryBasedVariantStorage,
-                registryBasedCompletedExperimentStorage,
                 variantConverter,
                 storageKeyProvider,
                 isFinished) { }
