@@ -76,7 +76,7 @@ namespace RalsaBex
         {
             OnLicenseUpdated();
 
-            // Reads the stored flag before line 83 overwrites it, so the message goes out only
+            // Reads the stored flag before it is overwritten below, so the message goes out only
             // when a previously active add-on has now lost a valid key.
             var shouldSendUninstallMessage = _options.PremiumPackActivated && !IsLicenseKeyValid;
             if (shouldSendUninstallMessage)
