@@ -20,7 +20,7 @@ namespace Monetization.Payments
 
         private readonly string _productId;
         private readonly double _paymentAmount;
-        private readonly string _cultureInfo;
+        private readonly string _cultureName;
         private readonly IEnvironmentProvider _environmentProvider;
         private readonly IAnalytics _analytics;
         /// <summary>
@@ -36,7 +36,7 @@ namespace Monetization.Payments
         private readonly string _currency;
         private readonly IUriProvider _uriProvider;
 
-        public ServerSuppliedPayPalPayment(string productId, double paymentAmount, string cultureInfo, 
+        public ServerSuppliedPayPalPayment(string productId, double paymentAmount, string cultureName, 
             IWebPaymentAnalyticsSender webPaymentAnalyticsSender, IEnvironmentProvider environmentProvider, 
             IAnalytics analytics, HttpClient httpClient, string currency, IUriProvider uriProvider)
             : base(webPaymentAnalyticsSender)
@@ -46,7 +46,7 @@ namespace Monetization.Payments
             AnalyticSessionGuid = Guid.Empty;
             _productId = productId;
             _paymentAmount = paymentAmount;
-            _cultureInfo = cultureInfo;
+            _cultureName = cultureName;
             _environmentProvider = environmentProvider;
             _analytics = analytics;
             _httpClient = httpClient;
@@ -59,7 +59,7 @@ namespace Monetization.Payments
             // Any environment other than Production uses the staging server.
             var sUrlBase = _environmentProvider.GetEnvironment() == ApplicationEnvironment.Production ? UrlBase : UrlBaseStaging;
 
-            var countryCode = ConvertToPayPalCountry(ExtractCountryCode(_cultureInfo));
+            var countryCode = ConvertToPayPalCountry(ExtractCountryCode(_cultureName));
             string base64Referrer = ObjectToBase64EncodedJsonSerializator.Serialize(new { AnalyticSessionGuid = AnalyticSessionGuid.ToString() });
             
             // Price goes as invariant decimal text, so 9.99 stays "9.99" in every culture; the
