@@ -72,8 +72,8 @@ namespace Monetization.Payments
 
         public IWebPayment GetPayPalPayment()
         {
-            // The PayPal link is a fixed URI; the query parameters passed to ProvideUri are
-            // ignored.
+            // The fallback PayPal link is a fixed URI; the query parameters passed to ProvideUri
+            // are ignored.
             var paypalUriProvider = new DefaultUriProvider(new Uri(PaypalDefaultUriString));
 
             return new ServerSuppliedPayPalPayment(

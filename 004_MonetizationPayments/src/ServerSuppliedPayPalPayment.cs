@@ -41,8 +41,8 @@ namespace Monetization.Payments
             IAnalytics analytics, HttpClient httpClient, string currency, IUriProvider uriProvider)
             : base(webPaymentAnalyticsSender)
         {
-            // The session guid is reset to empty, so the referrer sent to the server always
-            // carries the empty guid.
+            // The session guid is reset to empty, so the referrer sent to the server carries the
+            // empty guid unless a caller sets the payment session guid.
             AnalyticSessionGuid = Guid.Empty;
             _productId = productId;
             _paymentAmount = paymentAmount;

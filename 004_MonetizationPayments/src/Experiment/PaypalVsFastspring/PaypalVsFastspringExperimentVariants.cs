@@ -1,7 +1,7 @@
 namespace Monetization.Payments.Experiment.PaypalVsFastspring
 {
     /// <summary>
-    /// Variant names are likely turned into stored strings, so renaming one orphans saved values.
+    /// Variant names are stored as strings, so renaming one orphans saved values.
     /// </summary>
     public enum PaypalVsFastspringExperimentVariants
     {
