@@ -38,7 +38,7 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
                 queryDict["custom"] = queryParameters.Referrer;
             }
 
-            var queryString = CreateQueryString(queryDict.ToDictionary(pair => pair.Key, pair => pair.Value));
+            var queryString = CreateQueryString(queryDict);
             // Path.Combine joins with a forward slash only when the base path ends in one.
             var uriBuilder = new UriBuilder(_baseUri) {Path = System.IO.Path.Combine(_baseUri.LocalPath, queryParameters.ProductName), Query = queryString};
 
