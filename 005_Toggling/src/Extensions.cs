@@ -16,7 +16,6 @@ namespace Toggling
             }
             else
             {
-                dictionary[key].GetType();
                 // A value that is already a list is appended to rather than wrapped again, so a
                 // third add gives three items.
                 if (dictionary[key].GetType() == typeof(List<object>))
