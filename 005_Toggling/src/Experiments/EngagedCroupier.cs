@@ -39,8 +39,8 @@ namespace Toggling.Experiments
             foreach (T variant in variants)
             {
                 // A variant missing from the weights counts as weight 0 and can never be chosen.
-                _variantWeights.TryGetValue(variant, out var placeInArray);
-                currentPlace += placeInArray;
+                _variantWeights.TryGetValue(variant, out var weight);
+                currentPlace += weight;
 
                 if (currentPlace >= randomNumber)
                 {
