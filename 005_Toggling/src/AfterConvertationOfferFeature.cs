@@ -1,7 +1,7 @@
 namespace Toggling
 {
     /// <summary>
-    /// Switched on only when this name is passed on the command line, matching the base class name.
+    /// Switched on only when this name is passed on the command line, matching the class name.
     /// </summary>
     public class AfterConvertationOfferFeature : CommandLineBasedIncompleteFeature
     {

@@ -14,7 +14,7 @@ namespace Toggling.Experiments.SelviroNewDesignPurchaseWindowRbExperiment
     {
         /// <summary>
         /// Adds nothing over Experiment; the separate type lets the registry and storage key
-        /// provider tell it apart from the design experiment above.
+        /// provider tell it apart from SelviroNewDesignRbExperiment.
         /// </summary>
         public SelviroNewDesignPurchaseWindowRbExperiment(IExperimentVariants<SelviroNewDesignPurchaseWindowRbExperimentVariants> experimentVariants,
             ICroupier<SelviroNewDesignPurchaseWindowRbExperimentVariants> croupier, IVariantStorage registryBasedVariantStorage,
