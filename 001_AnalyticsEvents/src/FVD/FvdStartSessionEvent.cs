@@ -20,8 +20,6 @@ namespace Analytics.Events.FVD
 
         public FvdStartSessionEvent(Dictionary<string, string> settedVariants)
         {
-            _list.Clear();
-
             // Throws if settedVariants is null; an empty dictionary gives an empty list.
             foreach (var settedVariant in settedVariants)
             {

@@ -14,8 +14,6 @@ namespace Analytics.Events.SELVIRO
 
         public SelviroStartSessionEvent(Dictionary<string, string> settedVariants, DateTime creationDateTime)
         {
-            // The list is new and empty at this point, so this Clear has no effect.
-            _list.Clear();
             // Dictionary order is not guaranteed, so the order of entries in
             // experimentsAndVariants carries no meaning.
             foreach (var pair in settedVariants)
