@@ -599,9 +599,8 @@ namespace Analytics.Google
                     break;
                 case SelviroInAppSuccessLoadingEvent successLoadingEvent:
                     // The label joins loading time and pack name with an underscore. For example,
-                    // 2.5 seconds and pack "Web" gives "2.5_Web". Here the number goes through
-                    // interpolation, which uses the current culture, so on some systems the
-                    // decimal separator may be a comma, unlike the giraffe price labels below.
+                    // 2 seconds and pack "Web" gives "2_Web". The time is whole seconds, so the
+                    // label has no decimal separator, unlike the giraffe price labels below.
                     string message = $"{successLoadingEvent.LoadingTimeInSeconds}_{successLoadingEvent.PackName}";
                     SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, GetInappCategory(), "inapp_window_open_success", message);
                     break;
