@@ -660,8 +660,7 @@ namespace Analytics.Google
                     SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, clickAction, clickPayEvent.PaymentSystem);
                     break;
                 case FirstLaunchWithSingleButtonExperimentEvent firstLaunchEvent:
-                    var exp = firstLaunchEvent.SinglePaymentButtonExperimentVariant.ToString();
-                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, "open_fvd", exp);
+                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, "open_fvd", firstLaunchEvent.SinglePaymentButtonExperimentVariant.ToString());
                     break;
                 case ShowDiscountOfferWithSinglePaymentButtonExperimentEvent showDiscountOfferEvent:
                     SendGoogleAnalyticsEventOnce(GetEventKey(showDiscountOfferEvent), FvdExperimentsTrackingId, FvdSinglePaymentButton, "show_discount_offer", showDiscountOfferEvent.SinglePaymentButtonExperimentVariant.ToString());
