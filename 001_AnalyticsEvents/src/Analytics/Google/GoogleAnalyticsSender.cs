@@ -727,14 +727,14 @@ namespace Analytics.Google
                     break;
                 case RemoveBrandingPopupExperimentFastspringPaymentButtonClickEvent popupFastspringClickEvent:
                     var cardVariant = popupFastspringClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
-                        ? $"pay_selected_card_new_RB_popup"
-                        : $"pay_selected_card_old_RB_popup";
+                        ? "pay_selected_card_new_RB_popup"
+                        : "pay_selected_card_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, cardVariant, popupFastspringClickEvent.OfferType);
                     break;
                 case RemoveBrandingPopupExperimentPaypalPaymentButtonClickEvent popupPaypalClickEvent:
                     var paypalVariant = popupPaypalClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
-                        ? $"pay_selected_paypal_new_RB_popup"
-                        : $"pay_selected_paypal_old_RB_popup";
+                        ? "pay_selected_paypal_new_RB_popup"
+                        : "pay_selected_paypal_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, paypalVariant, popupPaypalClickEvent.OfferType);
                     break;
                 
