@@ -45,7 +45,7 @@ namespace Analytics.Common
                     // after.
                     var events = new List<object>(_container);
                     _container.Clear();
-                    SendEventsIdNeeded(events, sendSynchronously);
+                    SendEventsIfNeeded(events, sendSynchronously);
                 }
             }
         }
@@ -56,12 +56,12 @@ namespace Analytics.Common
             {
                 // Posts whatever is still pending, if anything, and blocks until the request
                 // completes.
-                SendEventsIdNeeded(_container, true);
+                SendEventsIfNeeded(_container, true);
                 _container.Clear();
             }
         }
 
-        private void SendEventsIdNeeded(IList<object> container, bool sendSynchronously = false)
+        private void SendEventsIfNeeded(IList<object> container, bool sendSynchronously = false)
         {
             if (container == null || container.Count == 0)
                 return;
