@@ -97,7 +97,7 @@ namespace Analytics.Common
             }
         }
 
-        private void HandleErrorMessage(System.Threading.Tasks.Task<HttpResponseMessage> rm)
+        private void HandleErrorMessage(System.Threading.Tasks.Task<HttpResponseMessage> postTask)
         {
         }
     }

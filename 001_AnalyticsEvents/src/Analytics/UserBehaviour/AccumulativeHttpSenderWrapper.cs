@@ -88,7 +88,7 @@ namespace Analytics.UserBehaviour
 
         }
 
-        private void HandleErrorMessage(System.Threading.Tasks.Task<HttpResponseMessage> rm)
+        private void HandleErrorMessage(System.Threading.Tasks.Task<HttpResponseMessage> postTask)
         {
         }
 
