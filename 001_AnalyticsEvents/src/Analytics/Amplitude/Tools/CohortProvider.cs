@@ -10,7 +10,7 @@ namespace Analytics.Amplitude.Tools {
 
         public string GetCohortWeek() {
             // The week runs Monday to Sunday, so a Wednesday 15.05.2024 start yields
-            // "13.05.2024-19.05.2024"; the culture may change the separators.
+            // "13.05.2024-19.05.2024".
             var startOfWeek = _applicationStartupDateTime.StartOfWeek(DayOfWeek.Monday);
             return $"{startOfWeek:dd.MM.yyyy}-{startOfWeek.AddDays(6):dd.MM.yyyy}";
         }
