@@ -49,7 +49,7 @@ namespace Analytics.UserBehaviour
             // later if sending becomes allowed.
             if(_analyticsProperties.AllowedSendToServer)
             {
-                // we create a container with events to send
+                // we add the event to the container with events to send
                 _container.Add(@event);
                 // A forced send also sets synch, so the caller blocks until the POST completes.
                 if(force || _container.Count >= _analyticsProperties.ChunkSize) {
