@@ -599,9 +599,8 @@ namespace Analytics.Google
                     break;
                 case SelviroInAppSuccessLoadingEvent successLoadingEvent:
                     // The label joins loading time and pack name with an underscore. For example,
-                    // 2.5 seconds and pack "Web" gives "2.5_Web". Here the number goes through
-                    // interpolation, which uses the current culture, so on some systems the
-                    // decimal separator may be a comma, unlike the giraffe price labels below.
+                    // 2 seconds and pack "Web" gives "2_Web". The time is whole seconds, so the
+                    // label has no decimal separator, unlike the giraffe price labels below.
                     string message = $"{successLoadingEvent.LoadingTimeInSeconds}_{successLoadingEvent.PackName}";
                     SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, GetInappCategory(), "inapp_window_open_success", message);
                     break;
@@ -661,8 +660,7 @@ namespace Analytics.Google
                     SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, clickAction, clickPayEvent.PaymentSystem);
                     break;
                 case FirstLaunchWithSingleButtonExperimentEvent firstLaunchEvent:
-                    var exp = firstLaunchEvent.SinglePaymentButtonExperimentVariant.ToString();
-                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, "open_fvd", exp);
+                    SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, FvdSinglePaymentButton, "open_fvd", firstLaunchEvent.SinglePaymentButtonExperimentVariant.ToString());
                     break;
                 case ShowDiscountOfferWithSinglePaymentButtonExperimentEvent showDiscountOfferEvent:
                     SendGoogleAnalyticsEventOnce(GetEventKey(showDiscountOfferEvent), FvdExperimentsTrackingId, FvdSinglePaymentButton, "show_discount_offer", showDiscountOfferEvent.SinglePaymentButtonExperimentVariant.ToString());
@@ -729,14 +727,14 @@ namespace Analytics.Google
                     break;
                 case RemoveBrandingPopupExperimentFastspringPaymentButtonClickEvent popupFastspringClickEvent:
                     var cardVariant = popupFastspringClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
-                        ? $"pay_selected_card_new_RB_popup"
-                        : $"pay_selected_card_old_RB_popup";
+                        ? "pay_selected_card_new_RB_popup"
+                        : "pay_selected_card_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, cardVariant, popupFastspringClickEvent.OfferType);
                     break;
                 case RemoveBrandingPopupExperimentPaypalPaymentButtonClickEvent popupPaypalClickEvent:
                     var paypalVariant = popupPaypalClickEvent.DesignExperimentVariant == RemoveBrandingPopupDesignExperimentVariant.RemoveBrandingPopupNewDesign
-                        ? $"pay_selected_paypal_new_RB_popup"
-                        : $"pay_selected_paypal_old_RB_popup";
+                        ? "pay_selected_paypal_new_RB_popup"
+                        : "pay_selected_paypal_old_RB_popup";
                     SendGoogleAnalyticsEvent(SelviroExperimentsTrackingId, RemoveBrandingPopupExperiment, paypalVariant, popupPaypalClickEvent.OfferType);
                     break;
                 
