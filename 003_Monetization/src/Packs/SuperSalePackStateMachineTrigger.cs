@@ -21,22 +21,4 @@ namespace Monetization.Packs
 		CompletedEventFired,
 		OpenedReferalUrl
 	}
-
-	/// <summary>
-	/// There are no discount states, because the super sale is itself the sale offer.
-	/// </summary>
-	public enum SuperSalePackSellingState
-	{
-		Initial,
-		Offer,
-		OpenPayPalUrl,
-		OpenFastSpringUrl,
-		OpenReferalUrl,
-		EnterKey,
-		EnterKeyTyping,
-		EnterKeyAccept,
-		EnterKeyInstalled,
-		SuccessDialog,
-		Completed
-	}
 }
