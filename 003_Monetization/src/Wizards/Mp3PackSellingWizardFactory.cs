@@ -21,7 +21,7 @@ namespace Monetization.Wizards
 	/// </summary>
 	public class Mp3PackSellingWizardFactory : IMp3PackSellingWizardFactory
 	{
-		private readonly IPack _goldPack;
+		private readonly IPack _mp3Pack;
 		private readonly INavigator _navigator;
 		private readonly IDiscountPriceProvider _discountPriceProvider;
 		private readonly ISubscriptionPricesProvider _subscriptionPricesProvider;
@@ -44,7 +44,7 @@ namespace Monetization.Wizards
 		private readonly IPackOffersFactory _packOffersFactory;
 		private readonly IAvailableExperimentsRegistry _availableExperiments;
 
-		public Mp3PackSellingWizardFactory(IPack goldPack,
+		public Mp3PackSellingWizardFactory(IPack mp3Pack,
 			INavigator navigator,
 			IDiscountPriceProvider discountPriceProvider,
 			ISubscriptionPricesProvider subscriptionPricesProvider,
@@ -67,7 +67,7 @@ namespace Monetization.Wizards
 			IPackOffersFactory packOffersFactory,
 			IAvailableExperimentsRegistry availableExperiments)
 		{
-			_goldPack = goldPack;
+			_mp3Pack = mp3Pack;
 			_navigator = navigator;
 			_discountPriceProvider = discountPriceProvider;
 			_subscriptionPricesProvider = subscriptionPricesProvider;
@@ -121,7 +121,7 @@ namespace Monetization.Wizards
 			var packSaleUiService = new PackSaleUiService(packViewModelsFactory, _navigator, _dialogShower);
 
 			return new Mp3PackSellingWizard(
-				_goldPack,
+				_mp3Pack,
 				_licenseChecker,
 				new Mp3PackStateMachine(_executor, Mp3PackSellingState.Initial),
 				packSaleUiService,
