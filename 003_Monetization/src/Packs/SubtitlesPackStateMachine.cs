@@ -197,20 +197,20 @@ namespace Monetization.Packs
         {
             // The cast runs before the executor, so a missing or wrong-typed argument throws
             // inside Fire.
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 
 
         private void OnUrlPayPalOpening(object param)
         {
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 

@@ -147,19 +147,19 @@ namespace Monetization.Packs
 
         private void OnUrlFastspringOpening(object param)
         {
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 
         private void OnUrlPayPalOpening(object param)
         {
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 

@@ -192,8 +192,8 @@ namespace Monetization.Packs.Downloader
         /// </summary>
         public void Fire(PremiumPackStateMachineTrigger trigger, params object[] parameters)
         {
-            var t = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire<object>(t, parameters);
+            var parametrizedTrigger = WrapTriggerWithParameters(trigger);
+            _stateMachine.Fire<object>(parametrizedTrigger, parameters);
         }
 
         /// <summary>
