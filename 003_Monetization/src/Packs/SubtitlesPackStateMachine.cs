@@ -56,7 +56,7 @@ namespace Monetization.Packs
                 .Permit(SubtitlesPackStateMachineTrigger.OfferAlreadyHaveKeyClicked, SubtitlesPackSellingState.EnterKey)
                 .Permit(SubtitlesPackStateMachineTrigger.CloseClicked, SubtitlesPackSellingState.DiscountOffer)
                 .OnEntry(OnOfferShow)
-                .OnEntryFrom(WrapTriggerWithParameters(SubtitlesPackStateMachineTrigger.OfferShow), OnNewOfferWindowShow); ;
+                .OnEntryFrom(WrapTriggerWithParameters(SubtitlesPackStateMachineTrigger.OfferShow), OnNewOfferWindowShow);
 
             // These mirror the Offer transitions but target the FromDiscount states. A later close
             // then completes the flow rather than looping back to DiscountOffer.
