@@ -123,7 +123,7 @@ namespace Monetization.Wizards
 			// one decides the purchase window design. The new general form design is always off
 			// for this pack, and only the pack-specific design follows the experiment.
 			var isSelviroNewDesignRbExperimentEnabled = _availableExperiments.Get<SelviroNewDesignPurchaseWindowRbExperiment, SelviroNewDesignPurchaseWindowRbExperimentVariants>().Variant == SelviroNewDesignPurchaseWindowRbExperimentVariants.Enabled;
-			var viewModelFactory = new PackSaleUiService(new PackViewModelsNewDesignRemoveBrandingFactory(
+			var packSaleUiService = new PackSaleUiService(new PackViewModelsNewDesignRemoveBrandingFactory(
 				_keyValidationTextProvider,
 				_removeBrandingPackFormTextProvider,
 				_removeBrandingPackFeaturesTextProvider,
@@ -141,7 +141,7 @@ namespace Monetization.Wizards
 				_removeBrandingPack,
 				_removeBrandingPackLicenseChecker,
 				new RemoveBrandingPackStateMachine(_executor, RemoveBrandingPackSellingState.Initial),
-				viewModelFactory,
+				packSaleUiService,
 				_keyActivationStatisticsSender,
 				_analytics,
 				_payPalPaymentSystem,
