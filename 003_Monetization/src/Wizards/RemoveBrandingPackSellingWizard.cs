@@ -330,21 +330,21 @@ namespace Monetization.Wizards
 		private void SendShowOfferEvent()
 		{
 			_analytics.HandleEvent(new ShowPackOfferEvent("Remove Branding"));
-			IEvent eventType = null;
+			IEvent showWizardEvent = null;
 			var source = string.Empty;
 			switch (_purchaseFormSource)
 			{
 				case RemoveBrandingPackPurchaseFormSource.FromMenu:
-					eventType = new RemoveBrandingPackShowWizardFromMenuEvent(_wizardSessionId);
+					showWizardEvent = new RemoveBrandingPackShowWizardFromMenuEvent(_wizardSessionId);
 					source = "menu";
 					break;
 				case RemoveBrandingPackPurchaseFormSource.FromOutputProperties:
 					_paymentParametersBuilder.SetAdditionalParameter("selviro_remove_branding_sales_pipeline", "from_format_properities");
-					eventType = new RemoveBrandingPackShowWizardFromOutputProperties(_wizardSessionId);
+					showWizardEvent = new RemoveBrandingPackShowWizardFromOutputProperties(_wizardSessionId);
 					source = "format_properities";
 					break;
 				case RemoveBrandingPackPurchaseFormSource.FromPopupNotification:
-					eventType = new RemoveBrandingPackShowWizardFromOutputProperties(_wizardSessionId);
+					showWizardEvent = new RemoveBrandingPackShowWizardFromOutputProperties(_wizardSessionId);
 					_paymentParametersBuilder.SetAdditionalParameter("selviro_remove_branding_sales_pipeline", "from_notification_popup");
 					source = "notification_popup";
 					break;
@@ -355,7 +355,7 @@ namespace Monetization.Wizards
 			var isSelviroNewDesignRbExperimentEnabled = _availableExperiments.Get<SelviroNewDesignRbExperiment, SelviroNewDesignRbExperimentVariants>().Variant == SelviroNewDesignRbExperimentVariants.Enabled;
 			_analytics.HandleEvent(new SelviroNewDesignRbShowPackOfferEvent(isSelviroNewDesignRbExperimentEnabled, source));
 
-			_analytics.HandleEvent(eventType);
+			_analytics.HandleEvent(showWizardEvent);
 			_analytics.HandleEvent(new RemoveBrandingPackShowPurchaseFormEvent(_wizardSessionId));
 		}
 
