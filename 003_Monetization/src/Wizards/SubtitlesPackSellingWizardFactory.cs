@@ -113,9 +113,9 @@ namespace Monetization.Wizards
 
 			var offers = _packOffersFactory.GetSubtitlesPackOffers(_subscriptionPricesProvider);
 
-			// Despite the variable name, the discount offer uses OfferType.Unlimited. The
-			// analytics then label its clicks as Unlimited.
-			var discountSpecificOneYearOffer = new Offer(
+			// The discount offer uses OfferType.Unlimited, so the analytics label its clicks as
+			// Unlimited.
+			var discountOffer = new Offer(
 				price: _discountPriceProvider.GetDiscountPrice(),
 				product: Products.SubtitlesPackSale,
 				pack: PackType.Subtitles,
@@ -131,7 +131,7 @@ namespace Monetization.Wizards
 				currencySymbol: currency.ToCurrencySign());
 
 			var discountOfferViewModelFactory = new DiscountOfferViewModelFactory(
-				offer: discountSpecificOneYearOffer,
+				offer: discountOffer,
 				discountOfferTextProvider: discountOfferTextProvider,
 				packFormsTextProvider: _subtitlesPackFormTextProvider,
 				availableExperiments: _availableExperiments);
