@@ -24,18 +24,18 @@ namespace Monetization.Payments
 
         public IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
-            // Named as three months, but GetShortPeriodPrice is paired with WebPackOneMonthSubscription, which the
-            // card store maps to a 1-month id.
-            var webPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            // GetShortPeriodPrice is paired with WebPackOneMonthSubscription, which the card store maps to a
+            // 1-month id.
+            var webPack1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.WebPackOneMonthSubscription, PackType.Web, OfferType.SubscriptionMonth, _currency);
-            var webPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var webPack6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.WebPackSixMonthsSubscription, PackType.Web, OfferType.SubscriptionSixMonths, _currency);
             // The unlimited entry is a plain Offer, not a SubscriptionOffer, since it is a
             // one-time payment.
             var webPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.WebPackUnlimited, PackType.Web, OfferType.Unlimited, _currency);
 
-            return new IOffer[] { webPack3MonthsOffer, webPack1YearOffer, webPackUnlimOffer };
+            return new IOffer[] { webPack1MonthOffer, webPack6MonthsOffer, webPackUnlimOffer };
         }
 
         public IEnumerable<IOffer> GetGoldPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
@@ -44,28 +44,28 @@ namespace Monetization.Payments
 
             // The short and long entries use the new subscription products, while the unlimited
             // one keeps the older GoldPackUnlimited product.
-            var goldPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var goldPack1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.GoldPackOneMonthSubscription, PackType.Gold, OfferType.SubscriptionMonth, _currency);
-            var goldPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var goldPack6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.GoldPackSixMonthsSubscription, PackType.Gold, OfferType.SubscriptionSixMonths, _currency);
             var goldPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.GoldPackUnlimited, PackType.Gold, OfferType.Unlimited, _currency);
 
-            return new IOffer[] { goldPack3MonthsOffer, goldPack1YearOffer, goldPackUnlimOffer };
+            return new IOffer[] { goldPack1MonthOffer, goldPack6MonthsOffer, goldPackUnlimOffer };
         }
 
         public IEnumerable<IOffer> GetMegaPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
 
 
-            var megaPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var megaPack1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.MegaPackOneMonthSubscription, PackType.Mega, OfferType.SubscriptionMonth, _currency);
-            var megaPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var megaPack6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.MegaPackSixMonthsSubscription, PackType.Mega, OfferType.SubscriptionSixMonths, _currency);
             var megaPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.MegaPackUnlimited, PackType.Mega, OfferType.Unlimited, _currency);
 
-            return new IOffer[] { megaPack3MonthsOffer, megaPack1YearOffer, megaPackUnlimOffer };
+            return new IOffer[] { megaPack1MonthOffer, megaPack6MonthsOffer, megaPackUnlimOffer };
         }
 
         /// <summary>
@@ -74,13 +74,13 @@ namespace Monetization.Payments
         /// </summary>
         public IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
-            var conversionToMp33MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var conversionToMp31MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.Mp3PackOneMonthSubscription, PackType.Mp3, OfferType.SubscriptionMonth, _currency);
-            var conversionToMp31YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var conversionToMp36MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.Mp3PackSixMonthsSubscription, PackType.Mp3, OfferType.SubscriptionSixMonths, _currency);
             var conversionToMp3UnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.Mp3PackUnlimited, PackType.Mp3, OfferType.Unlimited, _currency);
-            return new IOffer[] { conversionToMp33MonthsOffer, conversionToMp31YearOffer, conversionToMp3UnlimOffer };
+            return new IOffer[] { conversionToMp31MonthOffer, conversionToMp36MonthsOffer, conversionToMp3UnlimOffer };
         }
 
         /// <summary>
@@ -88,26 +88,26 @@ namespace Monetization.Payments
         /// </summary>
         public IEnumerable<IOffer> GetSubtitlesPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
-            var subtitlesPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var subtitlesPack1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.SubtitlesPackOneMonthSubscription, PackType.Subtitles, OfferType.SubscriptionMonth, _currency);
-            var subtitlesPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var subtitlesPack6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.SubtitlesPackSixMonthsSubscription, PackType.Subtitles, OfferType.SubscriptionSixMonths, _currency);
             var subtitlesPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.SubtitlesPackUnlimited, PackType.Subtitles, OfferType.Unlimited, _currency);
 
-            return new IOffer[] { subtitlesPack3MonthsOffer, subtitlesPack1YearOffer, subtitlesPackUnlimOffer };
+            return new IOffer[] { subtitlesPack1MonthOffer, subtitlesPack6MonthsOffer, subtitlesPackUnlimOffer };
         }
 
         public IEnumerable<IOffer> GetSuperSpeedPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
-            var superSpeedPack3MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var superSpeedPack1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.SuperSpeedPackOneMonthSubscription, PackType.SuperSpeed, OfferType.SubscriptionMonth, _currency);
-            var superSpeedPack1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var superSpeedPack6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.SuperSpeedPackSixMonthsSubscription, PackType.SuperSpeed, OfferType.SubscriptionSixMonths, _currency);
             var superSpeedPackUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.SuperSpeedPackUnlimited, PackType.SuperSpeed, OfferType.Unlimited, _currency);
 
-            return new IOffer[] { superSpeedPack3MonthsOffer, superSpeedPack1YearOffer, superSpeedPackUnlimOffer };
+            return new IOffer[] { superSpeedPack1MonthOffer, superSpeedPack6MonthsOffer, superSpeedPackUnlimOffer };
         }
 
         /// <summary>
@@ -128,16 +128,16 @@ namespace Monetization.Payments
             Currency currency)
         {
 
-            var removeBranding3MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
+            var removeBranding1MonthOffer = new SubscriptionOffer(subscriptionPricesProvider.GetShortPeriodPrice(),
                 Products.RemoveBrandingPackOneMonthSubscription, PackType.RemoveBranding, OfferType.SubscriptionMonth, currency);
-            var removeBranding1YearOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
+            var removeBranding6MonthsOffer = new SubscriptionOffer(subscriptionPricesProvider.GetLongPeriodPrice(),
                 Products.RemoveBrandingPackSixMonthsSubscription, PackType.RemoveBranding, OfferType.SubscriptionSixMonths, currency);
             // The unlimited remove branding offer is tied to the RemoveBrandingPackUnlimited product. The
             // card store therefore charges the "dravotogoldpacktotalunlimited" item for it.
             var removeBrandingUnlimOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
                 Products.RemoveBrandingPackUnlimited, PackType.RemoveBranding, OfferType.Unlimited, currency);
 
-            return new IOffer[] { removeBranding3MonthOffer, removeBranding1YearOffer, removeBrandingUnlimOffer };
+            return new IOffer[] { removeBranding1MonthOffer, removeBranding6MonthsOffer, removeBrandingUnlimOffer };
         }
 
         private IEnumerable<IOffer> GetRemoveBrandingPackOffersForDravotoPPT(ISubscriptionPricesProvider subscriptionPricesProvider)
