@@ -160,8 +160,7 @@ namespace Monetization.Payments
         /// </summary>
         public IOffer GetSuperSalePackOffer()
         {
-            var superSale = new Offer(19, Products.SuperSalePack, PackType.SuperSale, OfferType.Unlimited, _currency);
-            return superSale;
+            return new Offer(19, Products.SuperSalePack, PackType.SuperSale, OfferType.Unlimited, _currency);
         }
     }
 }
