@@ -92,11 +92,10 @@ namespace Monetization.Wizards
             MegaPackStateMachine machine = new MegaPackStateMachine(_asyncExecutor, MegaPackSellingState.Initial);
             // The purchase form source is given only to the wizard. It selects which show-wizard
             // analytics event is sent when the offer appears.
-            MegaPackSellingWizard wizard = new MegaPackSellingWizard(
+            return new MegaPackSellingWizard(
                 _megaPack, _megaPackLicenseChecker, machine, packSaleUiService, _keyActivationStatisticsSender, _analytics, _payPalPaymentSystem, _fastSpringPaymentSystem,
                 _inAppFastSpringPaymentSystem, _inAppCompatibilityChecker, _reactivateKeyService,
                 _availableExperiments, purchaseFormSource);
-            return wizard;
         }
     }
 }

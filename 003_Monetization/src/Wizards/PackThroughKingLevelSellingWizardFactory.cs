@@ -132,14 +132,13 @@ namespace Monetization.Wizards
             // The machine is built here with only the executor. The wizard is given both the
             // machine and the UI service, so it can wire the two together.
             KingLevelSaleStateMachine machine = new KingLevelSaleStateMachine(_executor);
-            PackThroughKingLevelSellingWizard wizard = new PackThroughKingLevelSellingWizard(
+            return new PackThroughKingLevelSellingWizard(
                 _pack, _analytics, _premiumPackLicenseChecker, machine, kingLevelSaleUiService,
                 _keyActivationStatisticsSender, _payPalPaymentSystem, _fastSpringPaymentSystem,
                 _inAppFastSpringPaymentSystem, _inAppCompatibilityChecker,
                 _reactivateKeyService,
                 _kingLevelEventsFactory,
                 _availableExperiments);
-            return wizard;
         }
     }
 }
