@@ -19,7 +19,7 @@ namespace Monetization.Wizards
     /// <summary>
     /// Sells a pack through the king level flow. It uses the same split as the infinite pack
     /// wizard, adding reactivation of existing keys and an in-app FastSpring checkout. The spy
-    /// interface exposes the current state and the UI service.
+    /// interface exposes the UI service.
     /// </summary>
     public class PackThroughKingLevelSellingWizard : IPackThroughKingLevelSellingWizard, IOfferResultHandler, ICloseHandler,
         IEnterKeyResultHandler, IPackThroughKingLevelSellingWizardSpy

@@ -79,9 +79,9 @@ namespace Monetization.Packs.Downloader
         /// </summary>
         event EventHandler PayPalOneYearClickedOnTwoPricesWindow;
         /// <summary>
-        /// The eight events from here on are one per pair of payment method (PayPal or card) and
-        /// term (one year or unlimited), split between the premium and remove-branding two-price
-        /// windows.
+        /// With the PayPal one-year event above, the events from here on are one per pair of
+        /// payment method (PayPal or card) and term (one year or unlimited), split between the
+        /// premium and remove-branding two-price windows.
         /// </summary>
         event EventHandler CardOneYearClickedOnTwoPricesWindow;
         event EventHandler PayPalUnlimitedClickedOnTwoPricesWindow;

@@ -97,7 +97,7 @@ namespace Monetization.Wizards.Downloader
             var currency = _offerCurrencyProvider.GetCurrency();
 
             // The one-year product is sent as a one-time offer and the lifetime product as a
-            // subscription. The shown code only passes these tags along.
+            // subscription. This factory only passes these tags along.
             var oneYearOffer = new Offer(_premiumPackPricesProvider.GetOneYearPrice(), Products.ConversionPremiumOneYear, PackType.ConversionPremium, OfferType.OneYear, currency);
             var unlimitedOffer = new Offer(_premiumPackPricesProvider.GetUnlimitedPrice(), Products.ConversionPremiumUnlimited, PackType.ConversionPremium, OfferType.Subscription, currency);
 

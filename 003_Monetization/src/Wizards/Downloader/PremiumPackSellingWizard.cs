@@ -240,8 +240,8 @@ namespace Monetization.Wizards.Downloader
         {
             _analytics.HandleEvent(new ShowPackOfferWithSingleButtonExperimentEvent(_singlePaymentButtonExperiment.Variant.ToString(), _wizardSessionId));
 
-            // The offerwall analytics is sent only for the Premium pack type. The factories
-            // shown here pass other types.
+            // The offerwall analytics is sent only for the Premium pack type. The conversion and
+            // remove-branding factories pass other types.
             if (_packType == PackType.Premium)
             {
                 _analytics.HandleEvent(new FvdShowPurchaseWithOfferwall(_availableExperiments.Get<FvdSoftOfferwallExperiment, FvdSoftOfferwallExperimentVariants>().Variant));
