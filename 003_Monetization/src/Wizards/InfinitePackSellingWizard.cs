@@ -89,7 +89,7 @@ namespace Monetization.Wizards
             _packSaleUiService.ApplyKeyValidationResult(validationResult);
         }
 
-        private void ShowBarrier(object o, EventArgs eventArgs)
+        private void ShowBarrier(object sender, EventArgs eventArgs)
         {
             _packSaleUiService.ShowBarrier(new AudioDurationConstraintPopupViewModel(new AudioDurationConstraintTextProvider()), this);
         }

@@ -257,7 +257,7 @@ namespace Monetization.Wizards.Downloader
             _packSaleUiService.ShowOffer();
         }
 
-        private void ShowBarrier(object o, EventArgs eventArgs)
+        private void ShowBarrier(object sender, EventArgs eventArgs)
         {
             _analytics.HandleEvent(new FvdSoftOfferwallShowEvent());
 
