@@ -16,7 +16,7 @@ namespace Monetization.Packs
 			{
 					// Application.Current must still exist when the background thread runs, or
 					// this throws.
-					Application.Current.Dispatcher.Invoke(new Action(action));
+					Application.Current.Dispatcher.Invoke(action);
 			});
 			// The task is not awaited, so the caller never sees exceptions the action throws.
 			// (Delegate.BeginInvoke is not supported on .NET.)
@@ -27,7 +27,7 @@ namespace Monetization.Packs
 		{
 			var backgroundAction = new Action<object>(p =>
 			{
-				Application.Current.Dispatcher.Invoke(new Action<object>(action), p);
+				Application.Current.Dispatcher.Invoke(action, p);
 			});
 			System.Threading.Tasks.Task.Run(() => backgroundAction(parameter));
 		}
