@@ -21,7 +21,7 @@ namespace Monetization.Wizards
 	/// </summary>
 	public class Mp3PackSellingWizard : IMp3PackSellingWizard, IOfferResultHandler, ICloseHandler, IEnterKeyResultHandler, IPackSellingWizardSpy
 	{
-		private readonly IPack _mp3Pack;
+		private readonly IPack _goldPack;
 		private readonly ILicenseChecker _licenseChecker;
 		private readonly IMp3PackStateMachine _stateMachine;
 		private readonly IPackSaleUiService _packSaleUiService;
@@ -61,7 +61,7 @@ namespace Monetization.Wizards
 			}
 		}
 		
-		public Mp3PackSellingWizard(IPack mp3Pack,
+		public Mp3PackSellingWizard(IPack goldPack,
 			ILicenseChecker licenseChecker,
 			IMp3PackStateMachine stateMachine,
 			IPackSaleUiService packSaleUiService,
@@ -76,7 +76,7 @@ namespace Monetization.Wizards
 			IBusinessFeature giraffeDisplayCondition, 
 			IAvailableExperimentsRegistry availableExperiments)
 		{
-			_mp3Pack = mp3Pack;
+			_goldPack = goldPack;
 			_licenseChecker = licenseChecker;
 			_stateMachine = stateMachine;
 			_packSaleUiService = packSaleUiService;
@@ -273,7 +273,7 @@ namespace Monetization.Wizards
 		{
 			// The key is activated before the success trigger fires and before the dialog closes.
 			// If activation throws, the wizard stays on the key entry step.
-			_mp3Pack.Activate(e.Key);
+			_goldPack.Activate(e.Key);
 
 			// The statistics sender may be null, in which case activation is simply not reported.
 			if (_keyActivationStatisticsSender != null)
@@ -300,9 +300,9 @@ namespace Monetization.Wizards
 		{
 			// An installed pack skips the offer and goes straight to the installed-key view,
 			// showing the current licence key.
-			if (_mp3Pack.IsInstalled)
+			if (_goldPack.IsInstalled)
 			{
-				_stateMachine.Fire(Mp3PackStateMachineTrigger.EnterKeyInstalledShow, _mp3Pack.GetLicense().Key);
+				_stateMachine.Fire(Mp3PackStateMachineTrigger.EnterKeyInstalledShow, _goldPack.GetLicense().Key);
 			}
 			else
 			{
@@ -354,7 +354,7 @@ namespace Monetization.Wizards
 		{
 			if (_reactivateKeyService.TryReactivateKey(key))
 			{
-				_mp3Pack.Activate(key);
+				_goldPack.Activate(key);
 
 				if (_keyActivationStatisticsSender != null)
 				{

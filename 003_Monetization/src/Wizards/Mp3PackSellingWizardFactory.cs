@@ -21,7 +21,7 @@ namespace Monetization.Wizards
 	/// </summary>
 	public class Mp3PackSellingWizardFactory : IMp3PackSellingWizardFactory
 	{
-		private readonly IPack _mp3Pack;
+		private readonly IPack _goldPack;
 		private readonly INavigator _navigator;
 		private readonly IDiscountPriceProvider _discountPriceProvider;
 		private readonly ISubscriptionPricesProvider _subscriptionPricesProvider;
@@ -44,7 +44,7 @@ namespace Monetization.Wizards
 		private readonly IPackOffersFactory _packOffersFactory;
 		private readonly IAvailableExperimentsRegistry _availableExperiments;
 
-		public Mp3PackSellingWizardFactory(IPack mp3Pack,
+		public Mp3PackSellingWizardFactory(IPack goldPack,
 			INavigator navigator,
 			IDiscountPriceProvider discountPriceProvider,
 			ISubscriptionPricesProvider subscriptionPricesProvider,
@@ -67,7 +67,7 @@ namespace Monetization.Wizards
 			IPackOffersFactory packOffersFactory,
 			IAvailableExperimentsRegistry availableExperiments)
 		{
-			_mp3Pack = mp3Pack;
+			_goldPack = goldPack;
 			_navigator = navigator;
 			_discountPriceProvider = discountPriceProvider;
 			_subscriptionPricesProvider = subscriptionPricesProvider;
@@ -121,7 +121,7 @@ namespace Monetization.Wizards
 			var packSaleUiService = new PackSaleUiService(packViewModelsFactory, _navigator, _dialogShower);
 
 			return new Mp3PackSellingWizard(
-				_mp3Pack,
+				_goldPack,
 				_licenseChecker,
 				new Mp3PackStateMachine(_executor, Mp3PackSellingState.Initial),
 				packSaleUiService,
