@@ -56,7 +56,7 @@ namespace Monetization.Packs
                 .Permit(SubtitlesPackStateMachineTrigger.OfferAlreadyHaveKeyClicked, SubtitlesPackSellingState.EnterKey)
                 .Permit(SubtitlesPackStateMachineTrigger.CloseClicked, SubtitlesPackSellingState.DiscountOffer)
                 .OnEntry(OnOfferShow)
-                .OnEntryFrom(WrapTriggerWithParameters(SubtitlesPackStateMachineTrigger.OfferShow), OnNewOfferWindowShow); ;
+                .OnEntryFrom(WrapTriggerWithParameters(SubtitlesPackStateMachineTrigger.OfferShow), OnNewOfferWindowShow);
 
             // These mirror the Offer transitions but target the FromDiscount states. A later close
             // then completes the flow rather than looping back to DiscountOffer.
@@ -197,20 +197,20 @@ namespace Monetization.Packs
         {
             // The cast runs before the executor, so a missing or wrong-typed argument throws
             // inside Fire.
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlFastspringOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 
 
         private void OnUrlPayPalOpening(object param)
         {
-            var p = (IOffer)((object[])param)[0];
+            var offer = (IOffer)((object[])param)[0];
             _wrapper.Execute(() =>
             {
-                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(p));
+                UrlPayPalOpening?.Invoke(this, new OfferAcceptedEventArgs(offer));
             });
         }
 
