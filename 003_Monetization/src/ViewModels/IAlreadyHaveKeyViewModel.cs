@@ -29,13 +29,4 @@ namespace Monetization.ViewModels
         event Action<string> OnReactivateLinkClicked;
         event Action OnCancel;
     }
-
-	/// <summary>
-	/// Barrier screen, which raises accept or close.
-	/// </summary>
-	public interface IBarrierViewModel
-	{
-		event Action AcceptOfferPressed;
-		event Action ClosePressed;
-	}
 }
