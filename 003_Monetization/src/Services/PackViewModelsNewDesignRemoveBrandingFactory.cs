@@ -37,8 +37,7 @@ namespace Monetization.Services
                 return base.CreatePackContainerViewModel();
             }
 
-            var packContainerViewModel = new PackStateViewModelNewDesignRemoveBranding(_packFormsTextProvider);
-            return packContainerViewModel;
+            return new PackStateViewModelNewDesignRemoveBranding(_packFormsTextProvider);
         }
     }
 }
