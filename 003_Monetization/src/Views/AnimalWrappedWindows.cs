@@ -29,11 +29,11 @@ namespace Monetization.Views
         private static void PropertyChangedCallback(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            var currentValue = dependencyObject as AnimalWrappedWindow;
-            if (currentValue != null)
+            var window = dependencyObject as AnimalWrappedWindow;
+            if (window != null)
             {
                 // Pushes the new value to the controller, which shows or hides the mascot window.
-                currentValue._animalWindowController.IsAnimalVisible = (bool) dependencyPropertyChangedEventArgs.NewValue;
+                window._animalWindowController.IsAnimalVisible = (bool) dependencyPropertyChangedEventArgs.NewValue;
             }
         }
     }
