@@ -8,7 +8,7 @@ namespace Monetization.Views.CustomControls
   public partial class PriceSelectThreeButtonsControl
   {    
     /// <summary>
-    /// Prices and enabled state come from XAML bindings on Data.
+    /// Prices and enabled state come from XAML bindings on Offers.
     /// </summary>
     public PriceSelectThreeButtonsControl()
     {
