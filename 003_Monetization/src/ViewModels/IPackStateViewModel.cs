@@ -1,41 +1,30 @@
 using System;
+using System.Drawing.Printing;
+using System.Windows;
 using System.Windows.Input;
 
 namespace Monetization.ViewModels
 {
     /// <summary>
-    /// Standalone key entry view model. The events carry the current key text.
+    /// Pack window that holds the offer, discount and key panels.
     /// </summary>
-    public interface IAlreadyHaveKeyViewModel : Common.ViewModels.IViewModelBase
+    public interface IPackStateViewModel
     {
-        string Key { get; set; }
-        string Text { get; set; }
-        bool IsEnterKeyFieldDisabled { get; set; }
+        event Action OnCloseClicked;
+        string Title { get; }
+
+        IOfferViewModel OfferViewModel { get; set; }
+        IDiscountOfferViewModel DiscountOfferViewModel { get; set; }
+
+        IEnterKeyViewModel EnterKeyViewModel { get; set; }
+
+        ICommand CloseCommand { get; }
 
         /// <summary>
-        /// IsCheckmarkVisible and IsCrossVisible are derived from this result.
+        /// Shows the given panel; the container holds several panels and shows one at a time.
         /// </summary>
-        Common.Tools.KeyValidationResult KeyValidationResult { get; set; }
-        bool IsCheckmarkVisible { get; }
-        bool IsCrossVisible { get; }
-        ICommand EnterKeyCommand { get; }
+        void SwitchTo(IViewModelWithVisibility viewModel);
 
-        ICommand AcceptCommand { get; }
-        ICommand CloseCommand { get; }
-        ICommand ReactivateKeyCommand { get; }
-
-        event Action<string> OnAcceptButtonClicked;
-        event Action<string> OnKeyPropertyChanged;
-        event Action<string> OnReactivateLinkClicked;
-        event Action OnCancel;
+	    bool IsAnimalVisible { get; }	    
     }
-
-	/// <summary>
-	/// Barrier screen, which raises accept or close.
-	/// </summary>
-	public interface IBarrierViewModel
-	{
-		event Action AcceptOfferPressed;
-		event Action ClosePressed;
-	}
 }
